@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Same landing trigger for the boat mission, calling BoatDrive.Success.
+/// </summary>
+public class ColPadBoat : MonoBehaviour {
+	
+	BoatDrive myTruck;
+	Collider heliCollider1;
+	Collider heliCollider2;
+		
+	void Start()
+	{
+		
+		myTruck=(BoatDrive)GameObject.Find("Boat").GetComponent(typeof(BoatDrive));		
+		heliCollider1=GameObject.Find("ColAtterissage1").collider;
+		heliCollider2=GameObject.Find("ColAtterissage2").collider;
+	}
+	
+	void OnTriggerEnter(Collider check)
+	{
+		if (myTruck.isFinnished || Config.Step!=1)
+			return;
+		
+	    if (check==heliCollider1 || check==heliCollider2)
+		{
+	       	myTruck.Success();				       	
+		}
+	} 
+}

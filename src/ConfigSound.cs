@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds winch start and end clips for other scripts.
+/// </summary>
+public class ConfigSound : MonoBehaviour {
+
+	public AudioClip debutTreuil;
+	public AudioClip finTreuil;
+}

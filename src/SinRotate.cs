@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class SinRotate : MonoBehaviour
+{
+	private Transform thisTransform;
+
+	public float HzX = 1f;
+
+	public float DistX = 45f;
+
+	public float timeX;
+
+	public float Init;
+
+	public SinRotate()
+	{
+	}
+
+	private void Start()
+	{
+		this.thisTransform = base.transform;
+	}
+
+	private void Update()
+	{
+		// timeX is never wrapped and keeps growing for the object's lifetime.
+		this.timeX += Time.deltaTime * this.HzX;
+		// Sets the y angle to Init ± DistX degrees. The x and z angles are left as they are.
+		float single = Mathf.Sin(this.timeX) * this.DistX + this.Init;
+		Vector3 vector3 = this.thisTransform.localEulerAngles;
+		vector3.y = single;
+		this.thisTransform.localEulerAngles = vector3;
+	}
+}

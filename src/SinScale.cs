@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class SinScale : MonoBehaviour
+{
+	private Transform thisTransform;
+
+	public float Speed = 1f;
+
+	private float mytime;
+
+	public float Scale = 1f;
+
+	private Vector3 tmp;
+
+	private float initScale = 1f;
+
+	public SinScale()
+	{
+	}
+
+	private void Start()
+	{
+		this.thisTransform = base.transform;
+		// Only the x scale is read, and the result is applied to all three axes.
+		this.initScale = this.thisTransform.localScale.x;
+		this.mytime = 0f;
+		this.tmp = new Vector3(0f, 0f, 0f);
+	}
+
+	private void Update()
+	{
+		this.mytime += Time.deltaTime * this.Speed;
+		if (this.mytime >= 6.2831855f)
+		{
+			this.mytime = 0f;
+		}
+		// Scale larger than the initial scale makes the object shrink through zero at the low
+		// point.
+		float initScale = this.initScale + Mathf.Sin(this.mytime) * this.Scale;
+		this.tmp.x = initScale;
+		this.tmp.y = initScale;
+		this.tmp.z = initScale;
+		this.thisTransform.localScale = this.tmp;
+	}
+}
