@@ -144,7 +144,7 @@ public class Write : MonoBehaviour
     // msg = first line ; msg2 = second line empty if not use ; delay = display duration in second
     // type = 0 win ; 1 fail ; 2 pause
     // color = 0 rouge; 1 vert; 2 blanc
-    public void ecrire(string msg, string msg2, float delay, int type, int color)
+    public void ecrire(string msg, string msg2, float delay, int type, int color = -1)
     {
         // An empty first line is ignored and leaves the current instruction and its timer
         // untouched.
