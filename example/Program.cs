@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+/// Does the engine's part for the game's first scene: loads the menu, runs the frame loop and takes the
+/// player's commands from standard input, one a line.
+public static class Program {
+	public static void Main() {
+		Host.ThrowErrors = false;
+		Host.OnLog = Console.WriteLine;
+		MenuScene.Register();
+		Host.LoadScene("menu");
+		Host.Run(2);
+		string line;
+		while (!Application.quitting && (line = Console.ReadLine()) != null) {
+			string[] words = line.Trim().Split(' ', 2);
+			string arg = words.Length > 1 ? words[1] : "";
+			switch (words[0]) {
+			case "click":
+				if (!Host.ClickControl(arg)) {
+					Console.WriteLine("no button or toggle \"" + arg + "\" on screen");
+				}
+				Host.Run(1);
+				break;
+			case "key":
+				Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				Host.Run(1);
+				break;
+			case "frames":
+				Host.Run(int.Parse(arg));
+				break;
+			case "screen":
+				foreach (GuiEntry e in GUI.Drawn) {
+					Console.WriteLine(e);
+				}
+				break;
+			case "quit":
+				return;
+			case "":
+				break;
+			default:
+				Console.WriteLine("commands: click <text or style>, key <KeyCode>, frames <n>, screen, quit");
+				break;
+			}
+		}
+	}
+}
