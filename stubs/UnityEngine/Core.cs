@@ -667,7 +667,7 @@ namespace UnityEngine {
 			}
 			if (Time.timeScale > 0f) {
 				Each("FixedUpdate");
-				foreach (Rigidbody rb in Live().Count == 0 ? new List<Rigidbody>() : GameObject.scene.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) {
+				foreach (Rigidbody rb in GameObject.scene.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) {
 					rb.Step(Time.fixedDeltaTime);
 				}
 			}
