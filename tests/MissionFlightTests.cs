@@ -1,0 +1,412 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// J12-J15: start sequence, flight by keyboard, touch and tilt, HUD layout, camera views.
+public class MissionFlightTests : World {
+	static Transform Heli => MissionScene.Apache.transform;
+	static CopterPhysique Physique => MissionScene.Apache.GetComponent<CopterPhysique>();
+
+	/// Waits out MonHeli's 2 s, then gives the first altitude input (Step 5 → 1) and climbs for a second.
+	static void TakeOff() {
+		Host.RunSeconds(2.1f);
+		Host.SetAxis("Vertical", 1);
+		Host.RunSeconds(1);
+		Host.SetAxis("Vertical", 0);
+	}
+
+	static float Turned(float from, float to) => ((to - from) % 360 + 360) % 360;
+
+	static GameObject Obj(string name, params System.Type[] components) {
+		GameObject go = new GameObject(name);
+		foreach (System.Type t in components) {
+			go.AddComponent(t);
+		}
+		return go;
+	}
+
+	/// Also finds objects under the hidden AllControls/PadControls.
+	static GameObject Named(string name) => GameObject.All.First(g => g.name == name);
+	static Rect Inset(string name) => Hud(name).pixelInset;
+	static GUITexture Hud(string name) => Named(name).GetComponent<GUITexture>();
+
+	static void FailBoxShown() {
+		Host.RunSeconds(3);
+		Assert.Equal(2, Config.Step);
+		Assert.Contains(GUI.Drawn, e => e.Style == "MenuBT" && e.Owner == "WinLostGui");
+		Assert.Contains(GUI.Drawn, e => e.Text == "Mission  Failed");
+	}
+
+	[Fact]
+	public void J12_TourThenTakeOffWaitThenControlsThenTheFirstAltitudeInputPlays() {
+		MissionScene.Build(113, intro: true);
+		Assert.Equal(4, Config.Step);
+		AudioSource music = MissionScene.Camera.audio;
+
+		Host.RunSeconds(6);
+		Assert.Equal(4, Config.Step);
+		Assert.Equal("airMove", music.clip.name);
+		Host.RunSeconds(1);
+		Assert.Equal(0, Config.Step);
+		Assert.Equal(Config.currentMISSION.DistanceCam, Vector3.Distance(MissionScene.Camera.transform.position, Heli.position), 1);
+		Assert.Equal("musicFond", music.clip.name);
+		Assert.True(music.isPlaying && music.loop);
+		Assert.False(Named("AllControls").activeSelf);
+
+		Host.RunSeconds(2.1f);
+		Assert.Equal(5, Config.Step);
+		Assert.True(GameObject.Find("AllControls").activeSelf && GameObject.Find("PadControls").activeSelf && Config.showGUI);
+		Host.SetAxis("Vertical", 1);
+		Host.Run(1);
+		Assert.Equal(1, Config.Step);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void J12_EscapeOrAPressAfterHalfASecondSkipsTheTour(bool escape) {
+		MissionScene.Build(113, intro: true);
+		if (escape) {
+			Host.Run(5);
+			Host.KeyDown(KeyCode.Escape);
+		} else {
+			Host.SetMouse(new Vector2(400, 50), true);
+			Host.RunSeconds(0.4f);
+			Assert.Equal(4, Config.Step);
+			Host.RunSeconds(0.1f);
+		}
+		Host.Run(3);
+		Assert.Equal(0, Config.Step);
+		Assert.Equal("musicFond", MissionScene.Camera.audio.clip.name);
+		Assert.True(MissionScene.Camera.audio.isPlaying);
+	}
+
+	[Fact]
+	public void J13_KeyboardTakesOffFliesTurnsAndLandsOnAPad() {
+		GameObject pad = null;
+		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, new Vector3(0, 0, 0), new Vector3(4, 0.2f, 4)));
+		TakeOff();
+		Assert.Equal(1, Config.Step);
+		Assert.False(MissionScene.Apache.rigidbody.isKinematic);
+		Assert.True(Heli.position.y > 4);
+		Vector3 p = Heli.position;
+
+		Host.SetAxis("Vertical2", 1);
+		Host.RunSeconds(1);
+		Host.SetAxis("Vertical2", 0);
+		Assert.True(Heli.position.z - p.z > 3 && Mathf.Abs(Heli.position.x - p.x) < 0.1f);
+		Host.RunSeconds(2);
+		p = Heli.position;
+		Host.SetAxis("Horizontal", 1);
+		Host.RunSeconds(1);
+		Host.SetAxis("Horizontal", 0);
+		Assert.True(Heli.position.x - p.x > 2);
+
+		Host.RunSeconds(2);
+		Host.PressButton("Uturn");
+		Host.RunSeconds(2.5f);
+		Assert.InRange(Heli.eulerAngles.y, 175f, 200f);
+		float yaw = Heli.eulerAngles.y;
+		Host.SetAxis("Horizontal2", -1);
+		Host.RunSeconds(0.5f);
+		Host.SetAxis("Horizontal2", 0);
+		Assert.True(yaw - Heli.eulerAngles.y > 5);
+
+		Host.SetAxis("Vertical", -1);
+		Host.RunSeconds(0.5f);
+		Host.CollisionEnter(MissionScene.Apache, pad, new Vector3(0.3f, 0.9f, 0));
+		Assert.Equal(0, Physique.Atterissage);
+		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
+		Assert.Equal(1, Physique.Atterissage);
+		Assert.True(MissionScene.Apache.rigidbody.isKinematic);
+		Host.SetAxis("Vertical", 0);
+		Host.SetAxis("Vertical2", 1);
+		p = Heli.position;
+		Host.RunSeconds(1);
+		Assert.Equal(p, Heli.position);
+	}
+
+	[Fact]
+	public void J13_LandingNeedsASlowDescentAndAPadExitBeforeTheNextOne() {
+		GameObject pad = null;
+		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, Vector3.zero, new Vector3(4, 0.2f, 4)));
+		TakeOff();
+		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
+		Assert.Equal(0, Physique.Atterissage);
+
+		Host.SetAxis("Vertical", -1);
+		Host.Run(30);
+		Host.CollisionEnter(MissionScene.Apache, MissionScene.Block("Wall", 13, Vector3.zero, Vector3.one), Vector3.up);
+		Assert.Equal(0, Physique.Atterissage);
+		Host.CollisionStay(MissionScene.Apache, pad, Vector3.up);
+		Assert.Equal(1, Physique.Atterissage);
+
+		Host.SetAxis("Vertical", 1);
+		Host.Run(10);
+		Host.SetAxis("Vertical", -1);
+		Host.Run(30);
+		Assert.Equal(0, Physique.Atterissage);
+		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
+		Assert.Equal(0, Physique.Atterissage);
+		Host.CollisionExit(MissionScene.Apache, pad, Vector3.up);
+		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
+		Assert.Equal(1, Physique.Atterissage);
+	}
+
+	[Theory]
+	[InlineData(4, "Splash")]
+	[InlineData(19, "Explosion")]
+	public void J13_WaterOrFailTriggerEndsInTheFailBoxOnlyInPlay(int layer, string effect) {
+		GameObject zone = null;
+		MissionScene.Build(113, extra: () => zone = MissionScene.Block("Zone", layer, new Vector3(0, -5, 0), new Vector3(50, 1, 50), true));
+		Host.RunSeconds(2.1f);
+		Host.TriggerEnter(MissionScene.Apache, zone.GetComponent<Collider>());
+		Assert.Equal(5, Config.Step);
+
+		TakeOff();
+		Host.TriggerEnter(MissionScene.Apache, zone.GetComponent<Collider>());
+		Assert.True(MissionScene.Apache.rigidbody.useGravity);
+		Assert.Contains(GameObject.All, g => g.name == effect + "(Clone)");
+		FailBoxShown();
+	}
+
+	[Fact]
+	public void J13_TouchPadsOnAndroidFlyAndACentreSwipeUTurns() {
+		Host.SetPlatform(RuntimePlatform.Android);
+		MissionScene.Build(113);
+		Host.RunSeconds(2.1f);
+		Rect left = Inset("LeftPad"), right = Inset("RightPad"), centre = Inset("CenterPad");
+
+		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Began));
+		Host.Run(1);
+		Assert.Equal(1, Config.Step);
+		Host.RunSeconds(1);
+		Assert.True(Heli.position.y > 4);
+		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, left.center.y), TouchPhase.Moved),
+			new Touch(2, new Vector2(right.center.x, right.yMax - 5), TouchPhase.Began));
+		Vector3 p = Heli.position;
+		Host.RunSeconds(1);
+		Assert.True(Heli.position.x - p.x > 2 && Heli.position.z - p.z > 2);
+		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, left.center.y), TouchPhase.Ended),
+			new Touch(2, new Vector2(right.xMax - 5, right.center.y), TouchPhase.Moved));
+		Host.RunSeconds(0.5f);
+		Assert.True(Physique.vitesseX > 20);
+		Host.SetTouches(new Touch(2, new Vector2(right.xMax - 5, right.center.y), TouchPhase.Ended));
+		Host.RunSeconds(3);
+
+		float yaw = Heli.eulerAngles.y;
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 20, centre.center.y), TouchPhase.Began));
+		Host.Run(1);
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, centre.center.y), TouchPhase.Moved));
+		Host.Run(1);
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, centre.center.y), TouchPhase.Ended));
+		Host.Run(1);
+		Assert.Equal(1, Physique.makeDemiTour);
+		Host.RunSeconds(2.5f);
+		Assert.InRange(Turned(yaw, Heli.eulerAngles.y), 175f, 200f);
+	}
+
+	[Fact]
+	public void J13_TiltOnAndroidTurnsAndFliesForwardPastItsDeadZone() {
+		PlayerPrefs.SetInt("pad", 0);
+		Host.SetPlatform(RuntimePlatform.Android);
+		Host.SetAcceleration(new Vector3(0, 0.3f, -0.9f));
+		MissionScene.Build(113);
+		Host.RunSeconds(2.1f);
+		Rect left = Inset("LeftPad");
+		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Began));
+		Host.RunSeconds(1);
+		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Ended));
+		Host.Run(1);
+		Assert.Equal(1, Config.Step);
+
+		Host.SetAcceleration(new Vector3(0.02f, 0.32f, -0.9f));
+		Host.RunSeconds(1);
+		Assert.Equal(0, Physique.vitesseX);
+		Assert.Equal(0, Physique.vitesseZ);
+		float yaw = Heli.eulerAngles.y;
+		Host.SetAcceleration(new Vector3(0.2f, 0.5f, -0.8f));
+		Host.RunSeconds(1);
+		Assert.True(Physique.vitesseX > 20 && Physique.vitesseZ > 3);
+		Assert.True(Turned(yaw, Heli.eulerAngles.y) > 10);
+	}
+
+	[Theory]
+	[InlineData(113, false, "FireButton", 630f, "tuto1", false)]
+	[InlineData(113, true, "FireButton", 20f, "tuto1", false)]
+	[InlineData(106, false, "CanadairButton", 672f, null, true)]
+	[InlineData(106, true, "CanadairButton", 48f, null, true)]
+	[InlineData(111, false, null, 0f, null, false)]
+	public void J14_TheHudIsLaidOutByMissionKindAndMirroredForTheLeftHand(int id, bool leftHand, string action, float actionX, string canadair, bool gauge) {
+		PlayerPrefs.SetInt("lefthand", leftHand ? 1 : 0);
+		MissionScene.Build(id);
+		Assert.Equal(leftHand ? 632f : 8f, Inset("LeftPad").x);
+		Assert.Equal(leftHand ? 32f : 564f, Inset("RightPad").x);
+		Assert.Equal(new Rect(leftHand ? 244f : 188f, 144f, 368f, 240f), Inset("CenterPad"));
+		Assert.Equal(action == "FireButton", Hud("FireButton").enabled);
+		Assert.Equal(id != 111, Hud("CanadairButton").enabled);
+		Assert.Equal(canadair, Hud("CanadairButton").texture?.name);
+		Assert.Equal(gauge, Hud("JaugeWaterButton").enabled && Hud("FillButton").enabled);
+		if (action != null) {
+			Assert.Equal(actionX, Inset(action).x);
+			Assert.Equal(Inset(action), GameObject.Find(action).GetComponent<GuiButton>().touchZone);
+		}
+	}
+
+	[Fact]
+	public void J14_RefreshMethodsSwapTheButtonTextures() {
+		MissionScene.Build(113);
+		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
+		gui.RefreshFireTexture(false, false);
+		Assert.Equal("fire4", Hud("FireButton").texture.name);
+		gui.RefreshFireTexture(false, true);
+		Assert.Equal("fire3", Hud("FireButton").texture.name);
+		gui.RefreshFireTexture(true, false);
+		Assert.Equal("fire2", Hud("FireButton").texture.name);
+		gui.RefreshFireTexture(true, true);
+		Assert.Equal("fire1", Hud("FireButton").texture.name);
+		Rect tuto0 = Inset("CanadairButton");
+		gui.RefreshTutoTexture(true);
+		Assert.Equal("tuto2", Hud("CanadairButton").texture.name);
+		Assert.Equal(Inset("CanadairButton"), GameObject.Find("CanadairButton").GetComponent<GuiButton>().touchZone);
+		Assert.True(Inset("CanadairButton").x > 700);
+		gui.RefreshTutoTexture(false);
+		Assert.Equal(tuto0, Inset("CanadairButton"));
+	}
+
+	[Theory]
+	[InlineData(106, "canadair0", "canadair1")]
+	[InlineData(114, "mit1", "mit2")]
+	[InlineData(101, "rock1", "rock2")]
+	[InlineData(107, "dock1", "dock2")]
+	[InlineData(110, "treuil0", "treuil1")]
+	[InlineData(112, "lightoff", "lighton")]
+	public void J14_EachKindSwapsItsActionButtonBetweenItsTwoImages(int id, string on, string off) {
+		MissionScene.Build(id);
+		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
+		GUITexture button = Hud("CanadairButton");
+		switch (Config.currentMISSION.TypeSB) {
+			case 1: gui.RefreshCanadairTexture(false, false, 0.5f); Assert.Equal(on, button.texture.name); gui.RefreshCanadairTexture(true, false, 0.5f); break;
+			case 3: gui.RefreshFireTexture(false, false); Assert.Equal(on, button.texture.name); gui.RefreshFireTexture(false, true); break;
+			case 5: gui.RefreshFireTexture(false, true); Assert.Equal(on, button.texture.name); gui.RefreshFireTexture(true, true); break;
+			case 8: gui.RefreshLightTexture(true); Assert.Equal(on, button.texture.name); gui.RefreshLightTexture(false);
+				gui.RefreshBatteryLightTexture(2);
+				Assert.Equal("flashlight2", Hud("Flashlight").texture.name);
+				break;
+			default: gui.RefreshDockerTexture(true); Assert.Equal(on, button.texture.name); gui.RefreshDockerTexture(false); break;
+		}
+		Assert.Equal(off, button.texture.name);
+	}
+
+	[Fact]
+	public void J14_ABoatMissionStartsOnTheBoatPadAndSwitchesToTheHelicopterPads() {
+		PhysiqueBoat boat = null;
+		MissionScene.Build(102, extra: () => {
+			boat = MissionScene.Block("Boat", 0, new Vector3(10, 0, 0), Vector3.one).AddComponent<PhysiqueBoat>();
+			boat.gameObject.AddComponent<Rigidbody>();
+			boat.gameObject.AddComponent<AudioSource>();
+			MissionScene.Child(boat.gameObject, "BoatModele", typeof(Renderer));
+			MissionScene.Child(boat.gameObject, "BoatSplash", typeof(ParticleEmitter));
+			Obj("PiscineWater", typeof(MeshFilter), typeof(Renderer), typeof(Waves));
+			Obj("Mesh_Rope_Start", typeof(QuickRope2));
+			Obj("Magnet", typeof(AudioSource), typeof(DockerMain));
+			Obj("Trash", typeof(DockerEnd));
+		});
+		Assert.True(Hud("BoatPad").enabled);
+		Assert.False(Hud("LeftPad").enabled || Hud("RightPad").enabled || Hud("CameraButton").enabled || Hud("CanadairButton").enabled);
+		Host.RunSeconds(2.1f);
+		Assert.True(Vector3.Distance(MissionScene.Camera.transform.position, boat.transform.position) < Config.BOATdistance + 0.5f);
+
+		MissionScene.Gui.GetComponent<ManageGUI>().SwitchVehicles(-1);
+		Assert.False(Hud("BoatPad").enabled || Hud("LeftPad").enabled);
+		Config.currentMISSION.currentVehicleControl = 0;
+		MissionScene.Camera.GetComponent<CameraMove>().SwitchVehicles(0, true);
+		Assert.Equal(3, Config.isCockpit);
+		Host.RunSeconds(3.2f);
+		Assert.Equal(0, Config.isCockpit);
+		Assert.True(Hud("LeftPad").enabled && Hud("RightPad").enabled && Hud("CameraButton").enabled && Hud("CanadairButton").enabled);
+		Assert.False(Hud("BoatPad").enabled);
+		Assert.True(GameObject.Find("LeftPad").GetComponent<GuiPad>().touchZone.width > 0);
+	}
+
+	static void ClickCamera() {
+		Rect cam = Inset("CameraButton");
+		Host.SetMouse(cam.center, true);
+		Host.Run(1);
+		Host.SetMouse(cam.center, false);
+		Host.Run(1);
+	}
+
+	static string CameraText() => GUI.Drawn.Where(e => e.Style == "GameLabel3" && e.Owner == "Write").Select(e => e.Text).FirstOrDefault();
+
+	[Fact]
+	public void J15_TheCameraButtonCyclesChaseStaticAndCockpitWithItsModeText() {
+		MissionScene.Build(111);
+		TakeOff();
+		Transform cam = MissionScene.Camera.transform;
+		float chase = Vector3.Distance(cam.position, Heli.position);
+		Assert.Equal(Config.currentMISSION.DistanceCam, chase, 1);
+
+		ClickCamera();
+		Assert.Equal(1, Config.isCockpit);
+		Assert.Equal("Static  Cam", CameraText());
+		Assert.Equal(GameObject.Find("FreeCamPoint").transform.position, cam.position);
+		ClickCamera();
+		Assert.Equal(2, Config.isCockpit);
+		Assert.Equal("Cockpit View", CameraText());
+		Assert.Equal(0.5f, Vector3.Distance(cam.position, Heli.position), 2);
+		Assert.False(GameObject.Find("modele_corps").renderer.enabled);
+		ClickCamera();
+		Assert.Equal(0, Config.isCockpit);
+		Assert.Equal("Normal View", CameraText());
+		Assert.True(GameObject.Find("modele_corps").renderer.enabled);
+		Assert.Equal(chase, Vector3.Distance(cam.position, Heli.position), 1);
+	}
+
+	[Theory]
+	[InlineData(114, new[] { 2, 0, 2 }, "Cockpit View")]
+	[InlineData(112, new[] { 1, 0, 1 }, "Static  Cam")]
+	[InlineData(118, new[] { 0, 0, 0 }, "Can't change View")]
+	public void J15_MissionsSkipTheViewsTheyDoNotAllow(int id, int[] modes, string text) {
+		MissionScene.Build(id, extra: () => {
+			if (id == 112) {
+				MissionScene.Mission.AddComponent<AudioSource>();
+				MissionScene.Mission.AddComponent<SearchLightMain>();
+				Obj("Spotlight22", typeof(Light));
+				Obj("Searchlight", typeof(Renderer));
+			} else if (id == 118) {
+				Obj("ViseurRocket", typeof(GUITexture));
+			}
+		});
+		Host.RunSeconds(2.1f);
+		ClickCamera();
+		Assert.Equal(text, CameraText());
+		foreach (int mode in modes) {
+			Assert.Equal(mode, Config.isCockpit);
+			ClickCamera();
+		}
+	}
+
+	[Fact]
+	public void J15_DraggingTheCentrePadTurnsTheViewUntilReleased() {
+		MissionScene.Build(111);
+		TakeOff();
+		Host.RunSeconds(3);
+		CameraMove camera = MissionScene.Camera.GetComponent<CameraMove>();
+		Rect centre = Inset("CenterPad");
+		Vector3 behind = MissionScene.Camera.transform.position - Heli.position;
+		Host.SetMouse(new Vector2(centre.x + 10, centre.center.y), true);
+		Host.Run(1);
+		for (int i = 1; i <= 20; i++) {
+			Host.SetMouse(new Vector2(centre.x + 10 + 16 * i, centre.center.y), true);
+			Host.Run(1);
+		}
+		Assert.Equal(320 * 72f / 256f, camera.rotateView.y, 1);
+		Vector3 turned = MissionScene.Camera.transform.position - Heli.position;
+		Assert.InRange(Vector3.Angle(new Vector3(behind.x, 0, behind.z), new Vector3(turned.x, 0, turned.z)), 85f, 95f);
+		Host.SetMouse(new Vector2(centre.x + 330, centre.center.y), false);
+		Host.RunSeconds(3);
+		Assert.Equal(0, Physique.makeDemiTour);
+		Assert.True(camera.rotateView.magnitude < 0.1f);
+	}
+}
