@@ -469,6 +469,9 @@ namespace UnityEngine {
 		/// Host side: (class, method, arguments) of every construction and call, in order.
 		public static readonly List<(string className, string method, object[] args)> Calls = new List<(string className, string method, object[] args)>();
 
+		/// Host side: what the Java side answers to a method, by method name (the type's default when absent).
+		public static readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
+
 		readonly string className;
 
 		public AndroidJavaObject(string className, params object[] args) {
@@ -482,7 +485,7 @@ namespace UnityEngine {
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) {
 			Calls.Add((className, methodName, args));
-			return default(ReturnType);
+			return Answers.TryGetValue(methodName, out object answer) ? (ReturnType)answer : default(ReturnType);
 		}
 	}
 

@@ -388,11 +388,12 @@ namespace UnityEngine {
 		}
 
 		/// Puts physics and media globals back as at start (gravity, ignored layers, AudioListener.pause,
-		/// AndroidJavaObject.Calls, Graphics.Blits).
+		/// AndroidJavaObject.Calls and Answers, Graphics.Blits).
 		internal static void ResetPhysicsAndMedia() {
 			Physics.ResetAll();
 			AudioListener.pause = false;
 			AndroidJavaObject.Calls.Clear();
+			AndroidJavaObject.Answers.Clear();
 			Graphics.Blits = 0;
 		}
 	}
