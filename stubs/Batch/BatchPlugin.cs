@@ -84,8 +84,8 @@ namespace Batch
 	/// </summary>
 	public class BatchPlugin : MonoBehaviour
 	{
-		public UnlockModule Unlock = new UnlockModule();
-		public PushModule Push = new PushModule();
+		public readonly UnlockModule Unlock = new UnlockModule();
+		public readonly PushModule Push = new PushModule();
 
 		Config config;
 
