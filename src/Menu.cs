@@ -104,6 +104,7 @@ public class Menu : MonoBehaviour {
 		
 		if (GameObject.Find ("BatchUnityPlugin") == null) {
 			GameObject instance = Instantiate(Resources.Load("BatchUnityPlugin")) as GameObject;
+			instance.name="BatchUnityPlugin";
 			myBatch = (BatchModule)instance.GetComponent(typeof(BatchModule));
 		} else {
 			myBatch = (BatchModule)GameObject.Find("BatchUnityPlugin").GetComponent(typeof(BatchModule));
