@@ -1,0 +1,205 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Batch;
+using ChartboostSDK;
+using UnityEngine;
+using Xunit;
+
+/// The menu's outside services: remove-ads purchase (J08), house ad with its server (J09), interstitials (J10), tweet (J11).
+public class ServicesTests : World {
+	const string Studio = "www.studio.example";
+	const string TwitterJava = "com.teldelin.twitterunity.twitterunity";
+	const string AdmobJava = "com.teldelin.admobhover.admobhover";
+
+	static void LoadMenu() {
+		MenuScene.Register();
+		Host.LoadScene("menu");
+		Host.Run(2);
+	}
+
+	static void Click(string control) {
+		Assert.True(Host.ClickControl(control), control);
+		Host.Run(2);
+	}
+
+	static bool Shows(string text) {
+		return GUI.Drawn.Any(e => e.Text == text);
+	}
+
+	/// Runs frames until done() (the requests are real, on their own threads), at most 5 s.
+	static void RunUntil(Func<bool> done) {
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!done() && watch.ElapsedMilliseconds < 5000) {
+			Host.Frame();
+			Thread.Sleep(5);
+		}
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void J08_RemoveAdsFailsUnpaidThenAReportedPurchaseRemovesAdsAndBackReloadsTheMenu() {
+		LoadMenu();
+		Click("BuyBT");
+		Click("$0.99");
+		Assert.True(Shows("Purchase Failed..."));
+		Assert.False(Config.NOADS);
+		Assert.Equal(0, PlayerPrefs.GetInt("mission1", 0));
+
+		GoogleIAB.ReportPurchaseForTest("mission1");
+		Host.Run(1);
+		Assert.True(Shows("Thank you very much !"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mission1", 0));
+		Assert.True(Config.NOADS);
+		Click("RetourBT");
+		Host.Run(2);
+		Assert.Contains("LoadLevel menu", Host.Log);
+		Assert.DoesNotContain(GUI.Drawn, e => e.Style == "BuyBT");
+	}
+
+	[Fact]
+	public void J08_BatchRestoresNothingUnpaidAnAdFreeOfferRemovesAdsAndTheNextMenuFindsThePlugin() {
+		LoadMenu();
+		Assert.False(Config.NOADS);
+		BatchPlugin plugin = (BatchPlugin)GameObject.Find("BatchUnityPlugin").GetComponent(typeof(BatchPlugin));
+		Offer offer = new Offer();
+		offer.Features.Add(new Feature { Reference = "AD_FREE", Value = "1" });
+		plugin.Unlock.GrantOfferForTest(offer);
+		Host.Run(1);
+		Assert.True(Config.NOADS);
+		Assert.Equal(1, PlayerPrefs.GetInt("mission1", 0));
+		Assert.True(Shows("Congrats !") && Shows("Ads have been removed"));
+
+		Click("RetourBT");
+		Host.Run(2);
+		Assert.Contains("LoadLevel menu", Host.Log);
+		Assert.Single(GameObject.All, g => g.GetComponent(typeof(BatchModule)) != null);
+	}
+
+	[Fact]
+	public void J09_FirstPlaySendsTheStatThenTheHouseAdIsSavedShownAndReadBackAtTheNextStart() {
+		using HouseAdServer server = new HouseAdServer(0, AppContext.BaseDirectory);
+		WWW.HostOverrides[Studio] = "127.0.0.1:" + server.Port;
+		string image = Path.Combine(dataPath, "hoverdroid_3.png");
+		byte[] served = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "house.png"));
+		LoadMenu();
+		Click("Play2BT");
+		RunUntil(() => File.Exists(image) && Config.pub_image != null && Config.pub_image.width == 16);
+
+		Assert.Equal(new[] { "/heli/version.php?do=new&type=heli3b", "/heli/house.png" }, server.Requests);
+		Assert.Equal(3, PlayerPrefs.GetInt("pub_version", 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("pubprovider", 0));
+		Assert.Equal("Try our new game", PlayerPrefs.GetString("pub_line1", ""));
+		Assert.Equal("for free", PlayerPrefs.GetString("pub_line3", ""));
+		Assert.Equal("market://details?id=com.example.newgame", PlayerPrefs.GetString("pub_url", ""));
+		Assert.Equal(served, File.ReadAllBytes(image));
+		Assert.Same(Config.pub_image, ((GUISkin)Resources.Load("MainGui")).GetStyle("helipubBT").normal.background);
+
+		// the next start reads it back from disk; its first Play sends a visit
+		Host.Reset();
+		Host.SetDataPath(dataPath);
+		Config.isInitailzed = false;
+		Config.StatOnce = false;
+		Config.pub_image = null;
+		Config.pub_line2 = "";
+		LoadMenu();
+		RunUntil(() => Config.pub_image != null);
+		Assert.Equal(16, Config.pub_image.width);
+		Assert.Equal("-- a house ad from the stand-in --", Config.pub_line2);
+		Click("helipubBT");
+		Assert.True(Shows("Try our new game") && Shows("-- a house ad from the stand-in --") && Shows("for free"));
+		Click("Yes");
+		Assert.Contains("OpenURL market://details?id=com.example.newgame", Host.Log);
+		Click("RetourBT");
+		Click("Play2BT");
+		RunUntil(() => server.Requests.Count == 3);
+		Assert.Equal("/heli/version.php?do=visit&type=heli3b", server.Requests.Last());
+	}
+
+	[Fact]
+	public void J09_WithoutTheServerTheStatFailsAndTheMenuGoesOnWithTheBuiltInIcon() {
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		WWW.HostOverrides[Studio] = "127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();
+		Config.DEBUG = true;
+		LoadMenu();
+		Click("Play2BT");
+		RunUntil(() => Host.Log.Any(l => l.StartsWith("Stat Error : ")));
+		Host.Run(1);
+		Assert.Equal("pubicon", Config.pub_image.name);
+		Assert.Equal(0, PlayerPrefs.GetInt("pub_version", 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("firstlaunch", 0));
+		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
+	}
+
+	[Fact]
+	public void J10_EveryThirdReturnShowsChartboostsInterstitialThenTheSelectScreen() {
+		PlayerPrefs.SetInt("pubprovider", 1);
+		LoadMenu();
+		LoadMenu();
+		Assert.False(Chartboost.isImpressionVisible());
+		Assert.Equal(1, Config.nbMissionJouer);
+		LoadMenu();
+		Assert.True(Chartboost.isImpressionVisible());
+		Assert.True(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Host.RunSeconds(1.1f);
+		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
+	}
+
+	[Fact]
+	public void J10_OnAndroidAdmobsLoadedInterstitialIsShownEveryThirdReturn() {
+		Host.SetPlatform(RuntimePlatform.Android);
+		AndroidJavaObject.Answers["isInterstitialLoaded"] = true;
+		Config.nbMissionJouer = 1;
+		LoadMenu();
+		LoadMenu();
+		Assert.Contains(AndroidJavaObject.Calls, c => c.className == AdmobJava && c.method == "showInterstitial");
+		Assert.True(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Host.RunSeconds(1.1f);
+		Assert.Equal("loadInterstitial", AndroidJavaObject.Calls.Last(c => c.className == AdmobJava).method);
+		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
+	}
+
+	[Fact]
+	public void J10_OffAndroidAdmobCallsNoJavaAndWithoutAdsNothingIsShown() {
+		Config.nbMissionJouer = 1;
+		LoadMenu();
+		LoadMenu();
+		Assert.NotNull(GameObject.Find("Admob"));
+		Assert.Empty(AndroidJavaObject.Calls);
+		Assert.False(Shows("LOADING interstitiel, PLEASE WAIT..."));
+
+		Host.Reset();
+		Config.NOADS = true;
+		LoadMenu();
+		LoadMenu();
+		Assert.Null(GameObject.Find("Admob"));
+		Assert.False(Shows("LOADING interstitiel, PLEASE WAIT..."));
+	}
+
+	[Fact]
+	public void J11_OnAndroidTheTweetButtonHandsTheTextToJavasPostFeed() {
+		Host.SetPlatform(RuntimePlatform.Android);
+		LoadMenu();
+		Click("TwitterBT");
+		Click("TwitterBT");
+		Assert.Single(GameObject.All, g => g.name == "Twitter");
+		var posts = AndroidJavaObject.Calls.Where(c => c.className == TwitterJava && c.method == "postFeed").ToList();
+		Assert.Equal(2, posts.Count);
+		Assert.Contains("http://bit.ly/helidroid3b", (string)posts[0].args[0]);
+	}
+
+	[Fact]
+	public void J11_OffAndroidTheTweetOnlyLogsWithDebug() {
+		Config.DEBUG = true;
+		LoadMenu();
+		Click("TwitterBT");
+		Assert.Contains("postTwitter", Host.Log);
+		Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.className == TwitterJava);
+	}
+}
