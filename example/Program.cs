@@ -10,6 +10,7 @@ public static class Program {
 		MenuScene.Register();
 		Host.LoadScene("menu");
 		Host.Run(2);
+		string scene = Application.loadedLevelName;
 		string line;
 		while (!Application.quitting && (line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(' ', 2);
@@ -19,14 +20,25 @@ public static class Program {
 				if (!Host.ClickControl(arg)) {
 					Console.WriteLine("no button or toggle \"" + arg + "\" on screen");
 				}
-				Host.Run(1);
+				// One frame answers the click, the next draws what it changed.
+				Host.Run(2);
 				break;
 			case "key":
-				Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				KeyCode key;
+				if (!Enum.TryParse(arg, true, out key)) {
+					Console.WriteLine("no key \"" + arg + "\"");
+					break;
+				}
+				Host.KeyDown(key);
 				Host.Run(1);
 				break;
 			case "frames":
-				Host.Run(int.Parse(arg));
+				int n;
+				if (!int.TryParse(arg, out n)) {
+					Console.WriteLine("frames takes a number");
+					break;
+				}
+				Host.Run(n);
 				break;
 			case "screen":
 				foreach (GuiEntry e in GUI.Drawn) {
@@ -40,6 +52,10 @@ public static class Program {
 			default:
 				Console.WriteLine("commands: click <text or style>, key <KeyCode>, frames <n>, screen, quit");
 				break;
+			}
+			if (Application.loadedLevelName != scene) {
+				scene = Application.loadedLevelName;
+				Console.WriteLine("scene " + scene + " loaded");
 			}
 		}
 	}
