@@ -20,8 +20,9 @@ public static class Program {
 				if (!Host.ClickControl(arg)) {
 					Console.WriteLine("no button or toggle \"" + arg + "\" on screen");
 				}
-				// One frame answers the click, the next draws what it changed.
-				Host.Run(2);
+				// One frame answers the click, the next two draw what it changed (a control one OnGUI
+				// turns on for another, as RetourButton's, shows a frame later).
+				Host.Run(3);
 				break;
 			case "key":
 				KeyCode key;
