@@ -678,6 +678,7 @@ namespace UnityEngine {
 				}
 			}
 			Each("LateUpdate");
+			Render();
 			List<MonoBehaviour> gui = Live().OfType<MonoBehaviour>().Where(b => b.started && Has(b, "OnGUI")).ToList();
 			GUI.RunFrame(gui, b => {
 				if (b.IsActiveAndEnabled) {
@@ -687,6 +688,23 @@ namespace UnityEngine {
 			Input.EndFrame();
 			RunDestroys();
 			Application.EndFrame();
+		}
+
+		// Each enabled camera renders the frame: the scripts on its object get OnRenderImage(source, destination).
+		static void Render() {
+			foreach (Camera cam in Live().OfType<Camera>()) {
+				foreach (MonoBehaviour m in cam.gameObject.components.OfType<MonoBehaviour>().Where(b => b.started && b.IsActiveAndEnabled).ToList()) {
+					MethodInfo render = m.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+					try {
+						render?.Invoke(m, new object[] { new RenderTexture(), new RenderTexture() });
+					} catch (TargetInvocationException e) {
+						Debug.LogException(e.InnerException);
+						if (Host.ThrowErrors) {
+							System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+						}
+					}
+				}
+			}
 		}
 
 		static void RunTimers(MonoBehaviour m) {
