@@ -86,8 +86,9 @@ namespace UnityEngine {
 			PlayerPrefs.Unload();
 		}
 
-		/// A new world: no objects, no scene, time at 0, input and GUI cleared.
+		/// A new world: no objects, no scene, time at 0 and frames of 0.02 s, input and GUI cleared.
 		public static void Reset() {
+			FrameTime = 0.02f;
 			Engine.ClearScene(true);
 			Time.ResetAll();
 			Application.ResetAll();
