@@ -59,9 +59,17 @@ public static class MissionScene {
 		Apache.AddComponent<Collider>();
 		Apache.AddComponent<AudioSource>();
 		Apache.AddComponent<CopterPhysique>();
-		Apache.AddComponent<PlayerMove>().myRocket = Prefab<Rocket>("Rocket");
+		Rocket rocket = Prefab<Rocket>("Rocket");
+		rocket.gameObject.AddComponent<Rigidbody>();
+		rocket.gameObject.AddComponent<Collider>();
+		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
+		rocket.rocketExplosion = Prefab<Transform>("RocketExplosion");
+		rocket.impactRocket = Prefab<ImpactRocket>("ImpactRocket");
+		Apache.AddComponent<PlayerMove>().myRocket = rocket;
 		MachineGun gun = Apache.AddComponent<MachineGun>();
 		gun.myBullet = Prefab<Bullet>("Bullet");
+		gun.myBullet.gameObject.AddComponent<AudioSource>();
+		gun.myBullet.bulletExplosion = gun.myBullet.bulletSplash = gun.myBullet.bulletAI = Prefab<Transform>("BulletImpact");
 		gun.haveViseur = true;
 		Apache.AddComponent<MonHeli>();
 		Apache.AddComponent<Ombre>();
