@@ -38,4 +38,22 @@ public class PauseTests : World {
 		Assert.Equal("LoadLevel menu", Host.Log[^1]);
 		Assert.Equal(1f, Time.timeScale);
 	}
+
+	[Fact]
+	public void InTiltModeThePanelsResetGyroTakesTheCurrentTiltAsLevelAndResumes() {
+		Host.SetPlatform(RuntimePlatform.Android);
+		PlayerPrefs.SetInt("pad", 0);
+		InFlight.Load(113);
+		InFlight.Tap("Back");
+		Host.SetAcceleration(new Vector3(0f, -0.2f, -1f));
+		Host.RunSeconds(0.5f);
+		InputGyro gyro = MissionScene.Apache.GetComponent<InputGyro>();
+		Assert.Equal(0f, gyro.defaultRoll);
+
+		Assert.True(Host.ClickControl("Reset Gyro"));
+		Host.RunSeconds(0.5f);
+		Assert.Equal(18f, gyro.defaultRoll, 3);
+		Assert.Equal(5, Config.Step);
+		Assert.Equal(1f, Time.timeScale);
+	}
 }
