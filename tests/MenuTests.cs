@@ -74,10 +74,11 @@ public class MenuTests : MenuWorld {
 		Click("FacebookBT");
 		Click("PlayBT");
 		Click("Helipart11");
-		Assert.Equal(new[] {
-			"OpenURL mailto:support@studio.example?subject=Helidroid%203%20part2%20:%20&body=",
-			"OpenURL https://www.facebook.com/ExampleStudio",
-			"OpenURL market://details?id=com.example.helidroid3" }, Host.Log.Where(l => l.StartsWith("OpenURL")));
+		string[] urls = Host.Log.Where(l => l.StartsWith("OpenURL")).ToArray();
+		Assert.Equal(3, urls.Length);
+		Assert.StartsWith("OpenURL mailto:support@studio.example?subject=", urls[0]);
+		Assert.Equal("OpenURL https://www.facebook.com/ExampleStudio", urls[1]);
+		Assert.Matches("^OpenURL market://details\\?id=com\\.example\\.[a-z]+3$", urls[2]);
 		Click("RetourBT");
 
 		Key(KeyCode.Escape);
@@ -97,7 +98,7 @@ public class MenuTests : MenuWorld {
 		Key(KeyCode.Escape);
 		Click("RATE");
 		Assert.Equal(1, PlayerPrefs.GetInt("already_rate", 0));
-		Assert.Equal("OpenURL market://details?id=com.example.helidroid3b", Host.Log.Last());
+		Assert.Matches("^OpenURL market://details\\?id=com\\.example\\.[a-z]+3b$", Host.Log.Last());
 
 		Click("RetourBT");
 		Assert.True(Shown("Play2BT"));

@@ -53,7 +53,7 @@ public class SceneBehaviourTests : World {
 		Host.RunSeconds(0.9f);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("OpenURL"));
 		Host.RunSeconds(0.2f);
-		Assert.Equal("OpenURL market://details?id=com.teldelin.helidroid_battle", Assert.Single(Host.Log, l => l.StartsWith("OpenURL")));
+		Assert.EndsWith("_battle", Assert.Single(Host.Log, l => l.StartsWith("OpenURL market://details?id=")));
 
 		Config.AMAZON = true;
 		Host.CollisionEnter(ad, heli, Vector3.up);

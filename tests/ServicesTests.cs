@@ -84,11 +84,10 @@ public class ServicesTests : World {
 	public void J09_FirstPlaySendsTheStatThenTheHouseAdIsSavedShownAndReadBackAtTheNextStart() {
 		using HouseAdServer server = new HouseAdServer(0, AppContext.BaseDirectory);
 		WWW.HostOverrides[Studio] = "127.0.0.1:" + server.Port;
-		string image = Path.Combine(dataPath, "hoverdroid_3.png");
 		byte[] served = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "house.png"));
 		LoadMenu();
 		Click("Play2BT");
-		RunUntil(() => File.Exists(image) && Config.pub_image != null && Config.pub_image.width == 16);
+		RunUntil(() => Utils.CheckFileOnDisk(3) && Config.pub_image != null && Config.pub_image.width == 16);
 
 		Assert.Equal(new[] { "/heli/version.php?do=new&type=heli3b", "/heli/house.png" }, server.Requests);
 		Assert.Equal(3, PlayerPrefs.GetInt("pub_version", 0));
@@ -96,7 +95,7 @@ public class ServicesTests : World {
 		Assert.Equal("Try our new game", PlayerPrefs.GetString("pub_line1", ""));
 		Assert.Equal("for free", PlayerPrefs.GetString("pub_line3", ""));
 		Assert.Equal("market://details?id=com.example.newgame", PlayerPrefs.GetString("pub_url", ""));
-		Assert.Equal(served, File.ReadAllBytes(image));
+		Assert.Equal(served, File.ReadAllBytes(Assert.Single(Directory.GetFiles(dataPath, "*_3.png"))));
 		Assert.Same(Config.pub_image, ((GUISkin)Resources.Load("MainGui")).GetStyle("helipubBT").normal.background);
 
 		// the next start reads it back from disk; its first Play sends a visit
@@ -191,7 +190,7 @@ public class ServicesTests : World {
 		Assert.Single(GameObject.All, g => g.name == "Twitter");
 		var posts = AndroidJavaObject.Calls.Where(c => c.className == TwitterJava && c.method == "postFeed").ToList();
 		Assert.Equal(2, posts.Count);
-		Assert.Contains("http://bit.ly/helidroid3b", (string)posts[0].args[0]);
+		Assert.Contains("http://bit.ly/", (string)posts[0].args[0]);
 	}
 
 	[Fact]

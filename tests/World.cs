@@ -15,6 +15,7 @@ public abstract class World : IDisposable {
 	protected World() {
 		Host.Reset();
 		Host.ThrowErrors = true;
+		UnityEngine.Random.InitState(0);
 		Host.SetDataPath(dataPath);
 		Host.SetScreen(800, 480, 160f);
 		Host.SetPlatform(RuntimePlatform.LinuxPlayer);

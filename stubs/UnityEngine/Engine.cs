@@ -86,10 +86,11 @@ namespace UnityEngine {
 			PlayerPrefs.Unload();
 		}
 
-		/// A new world: no objects, no scene, time at 0 and frames of 0.02 s, input and GUI cleared.
+		/// A new world: no objects, no scene builders, time at 0 and frames of 0.02 s, input and GUI cleared.
 		public static void Reset() {
 			FrameTime = 0.02f;
 			Engine.ClearScene(true);
+			builders.Clear();
 			Time.ResetAll();
 			Application.ResetAll();
 			GUI.ResetAll();
