@@ -1,17 +1,24 @@
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 /// Steps shared by the mission tests of J20 to J23: the player's flight by the keyboard axes, and the
 /// contacts the physics would report when the copter sits down on a pad.
 static class Missions1 {
 	static Vector3 Heli { get { return MissionScene.Apache.transform.position; } }
 
-	/// Waits for the controls (Step 5), then climbs one second: the first push starts play (Step 1).
+	/// Waits for the controls (Step 5), then climbs: the first push starts play (Step 1).
 	public static void TakeOff() {
 		Host.RunSeconds(2.1f);
+		Climb(1f);
+	}
+
+	/// Pushes up for some seconds, then lets the copter settle: a one-second push lifts it about 9.
+	public static void Climb(float seconds) {
 		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(1f);
+		Host.RunSeconds(seconds);
 		Host.SetAxis("Vertical", 0);
+		Host.RunSeconds(2f);
 	}
 
 	/// Flies straight ahead (the copter faces +z) until it is over z.
@@ -44,6 +51,45 @@ static class Missions1 {
 		}
 		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
 		Host.CollisionEnter(pad, MissionScene.Apache, Vector3.down);
+	}
+
+	/// The player's rocket as its prefab holds it: a body on layer 9 with its box and its sound.
+	public static void ArmRockets() {
+		Rocket rocket = MissionScene.Prefab<Rocket>("Rocket");
+		rocket.gameObject.layer = 9;
+		rocket.gameObject.AddComponent<Rigidbody>();
+		rocket.gameObject.AddComponent<Collider>();
+		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
+		MissionScene.Apache.GetComponent<PlayerMove>().myRocket = rocket;
+	}
+
+	/// Fires a rocket with the fire key and follows it until its box meets the target's; then the
+	/// contacts of the hit (a trigger target lets it through). Returns the rocket.
+	public static GameObject Shoot(GameObject target) {
+		Host.PressButton("Mitraillette");
+		Host.Frame();
+		Host.ReleaseButton("Mitraillette");
+		GameObject rocket = GameObject.All.Last(g => g.name == "Rocket(Clone)");
+		for (int i = 0; i < 500 && !Meet(rocket, target); i++) {
+				Host.Frame();
+		}
+		Assert.True(Meet(rocket, target), "the rocket missed " + target.name);
+		Collider hit = target.collider;
+		if (hit.isTrigger) {
+			Host.TriggerEnter(target, rocket.collider);
+			Host.TriggerEnter(rocket, hit);
+		} else {
+			Vector3 normal = -rocket.transform.forward;
+			Host.CollisionEnter(target, rocket, normal);
+			Host.CollisionEnter(rocket, target, -normal);
+		}
+		return rocket;
+	}
+
+	static bool Meet(GameObject a, GameObject b) {
+		Bounds x = a.collider.bounds, y = b.collider.bounds;
+		Vector3 d = x.center - y.center, e = x.extents + y.extents;
+		return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
 	}
 
 	/// The stars lit in the result box, once its stars have grown in.
