@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -63,26 +64,29 @@ static class Missions1 {
 		MissionScene.Apache.GetComponent<PlayerMove>().myRocket = rocket;
 	}
 
-	/// Fires a rocket with the fire key and follows it until its box meets the target's; then the
-	/// contacts of the hit (a trigger target lets it through). Returns the rocket.
-	public static GameObject Shoot(GameObject target) {
+	/// Fires a rocket with the fire key and follows it: each target whose box it meets gets the contacts of
+	/// the hit, a trigger letting it fly on, a solid stopping it. Returns the rocket.
+	public static GameObject Shoot(params GameObject[] targets) {
 		Host.PressButton("Mitraillette");
 		Host.Frame();
 		Host.ReleaseButton("Mitraillette");
 		GameObject rocket = GameObject.All.Last(g => g.name == "Rocket(Clone)");
-		for (int i = 0; i < 500 && !Meet(rocket, target); i++) {
-				Host.Frame();
+		List<GameObject> left = targets.ToList();
+		for (int i = 0; i < 300 && left.Count > 0; i++) {
+			foreach (GameObject target in left.Where(t => Meet(rocket, t)).ToList()) {
+				left.Remove(target);
+				if (target.collider.isTrigger) {
+					Host.TriggerEnter(target, rocket.collider);
+					Host.TriggerEnter(rocket, target.collider);
+				} else {
+					Host.CollisionEnter(target, rocket, -rocket.transform.forward);
+					Host.CollisionEnter(rocket, target, rocket.transform.forward);
+					left.Clear();
+				}
+			}
+			Host.Frame();
 		}
-		Assert.True(Meet(rocket, target), "the rocket missed " + target.name);
-		Collider hit = target.collider;
-		if (hit.isTrigger) {
-			Host.TriggerEnter(target, rocket.collider);
-			Host.TriggerEnter(rocket, hit);
-		} else {
-			Vector3 normal = -rocket.transform.forward;
-			Host.CollisionEnter(target, rocket, normal);
-			Host.CollisionEnter(rocket, target, -normal);
-		}
+		Assert.True(left.Count == 0, "the rocket missed");
 		return rocket;
 	}
 
