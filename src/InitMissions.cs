@@ -378,8 +378,8 @@ public static class InitMissions
 		mission.TypeSB = 6;
 		mission.Scene = "BattleExt";
 		mission.starsigne = ">=";
-		mission.star3 = 10f;
-		mission.star2 = 50f;
+		mission.star3 = 50f;
+		mission.star2 = 10f;
 		mission.starmsg = "health points";
 		mission.initCam = new Vector3(0,40,0);
 		mission.starunite = "HP";
