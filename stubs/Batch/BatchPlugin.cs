@@ -87,16 +87,9 @@ namespace Batch
 		public readonly UnlockModule Unlock = new UnlockModule();
 		public readonly PushModule Push = new PushModule();
 
-		Config config;
-
 		public void StartPlugin(Config config)
 		{
-			this.config = config;
 			Unlock.started = true;
 		}
-
-		// ---- host side ----
-
-		public Config StartedWith { get { return config; } }
 	}
 }

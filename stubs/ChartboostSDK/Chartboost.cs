@@ -118,9 +118,6 @@ namespace ChartboostSDK
 
 		// ---- host side: only the host or a test calls these ----
 
-		public static bool ShouldRequestInFirstSession { get { return shouldRequestInFirstSession; } }
-		public static bool AutoCacheAds { get { return autoCacheAds; } }
-
 		/// <summary>
 		/// Host side: the player closes the visible ad (didDismiss then didClose); with auto-caching
 		/// on, a new ad is cached for that location.
@@ -140,31 +137,6 @@ namespace ChartboostSDK
 			if (didCloseInterstitial != null)
 			{
 				didCloseInterstitial(location);
-			}
-			if (autoCacheAds)
-			{
-				cacheInterstitial(location);
-			}
-		}
-
-		/// <summary>
-		/// Host side: the player taps the visible ad (didClick then didDismiss).
-		/// </summary>
-		public static void ClickInterstitial()
-		{
-			CBLocation location = visible;
-			if (location == null)
-			{
-				return;
-			}
-			visible = null;
-			if (didClickInterstitial != null)
-			{
-				didClickInterstitial(location);
-			}
-			if (didDismissInterstitial != null)
-			{
-				didDismissInterstitial(location);
 			}
 			if (autoCacheAds)
 			{

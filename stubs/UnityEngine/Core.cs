@@ -20,10 +20,6 @@ namespace UnityEngine {
 			set { objectName = value; }
 		}
 
-		public int GetInstanceID() {
-			return instanceId;
-		}
-
 		internal virtual bool IsAlive {
 			get { return !destroyed; }
 		}
@@ -238,9 +234,6 @@ namespace UnityEngine {
 			return scene.FirstOrDefault(g => !g.destroyed && g.tag == tag && g.activeInHierarchy);
 		}
 
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return scene.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
-		}
 	}
 
 	public class Component : Object {
@@ -432,14 +425,6 @@ namespace UnityEngine {
 			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
-		public int childCount {
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		public Transform Find(string name) {
 			Transform t = this;
 			foreach (string part in name.Split('/')) {
@@ -514,10 +499,6 @@ namespace UnityEngine {
 
 		public Vector3 InverseTransformDirection(Vector3 d) {
 			return Quaternion.Inverse(rotation) * d;
-		}
-
-		public void Translate(Vector3 translation) {
-			position = position + rotation * translation;
 		}
 
 		public void Rotate(Vector3 eulerAngles) {

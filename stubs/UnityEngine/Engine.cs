@@ -293,10 +293,6 @@ namespace UnityEngine {
 			return Values.ContainsKey(key);
 		}
 
-		public static void DeleteAll() {
-			Values.Clear();
-		}
-
 		public static void Save() {
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "\t" + Uri.EscapeDataString(kv.Value ?? "")));

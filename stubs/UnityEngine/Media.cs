@@ -286,11 +286,6 @@ namespace UnityEngine {
 			colors[propertyName] = color;
 		}
 
-		/// Host side: reads what SetFloat stored.
-		public float GetFloat(string propertyName) {
-			return floats.TryGetValue(propertyName, out float f) ? f : 0f;
-		}
-
 		public void SetFloat(string propertyName, float value) {
 			floats[propertyName] = value;
 		}
