@@ -11,7 +11,6 @@ public class MissionBalloonsTests : World {
 	// low strings, the first balloon floats higher so that its string is at flight height.
 	void Build(bool lowString = false) {
 		MissionScene.Build(118, extra: () => {
-			Missions1.ArmRockets();
 			MissionScene.PadFin.GetComponent<Clignote>().isWarning = false;
 			MissionScene.Mission.AddComponent<BalloonMain>();
 			MissionScene.Child(GameObject.Find("AllControls"), "ViseurRocket", typeof(GUITexture), typeof(ViseurRocket));

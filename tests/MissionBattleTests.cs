@@ -26,12 +26,10 @@ public class MissionBattleTests : World {
 			AiPhysique physique = ai.AddComponent<AiPhysique>();
 			physique.falledSound = new AudioClip { name = "falled" };
 			physique.crashSound = new AudioClip { name = "crash" };
-			Rocket rocket = MissionScene.Prefab<Rocket>("AiRocket");
-			rocket.gameObject.AddComponent<Rigidbody>();
+			Rocket rocket = MissionScene.RocketPrefab("AiRocket");
 			rocket.isAI = true;
 			ai.AddComponent<AiMove>().myRocket = rocket;
-			ai.AddComponent<AiMachinegun>().myBullet = Armed(MissionScene.Prefab<Bullet>("AiBullet"));
-			Armed(MissionScene.Apache.GetComponent<MachineGun>().myBullet);
+			ai.AddComponent<AiMachinegun>().myBullet = MissionScene.BulletPrefab("AiBullet");
 			ai.AddComponent<AiPointToPointMove>();
 			ai.AddComponent<AiFire>();
 			ai.AddComponent<AiEsquive>();
@@ -55,19 +53,6 @@ public class MissionBattleTests : World {
 		Host.RunSeconds(0.2f);
 		Host.SetAxis("Vertical", 0);
 		Assert.Equal(0, MissionScene.Apache.GetComponent<CopterPhysique>().Atterissage);
-	}
-
-	// The bullet prefabs as the inspector fills them: a sound source and the impact effects they spawn.
-	static Bullet Armed(Bullet b) {
-		if (b.audio == null) {
-			b.gameObject.AddComponent<AudioSource>();
-		}
-		b.bulletExplosion = b.bulletAI = b.bulletSplash = MissionScene.Prefab<Transform>("BulletImpact");
-		b.impactBullet = MissionScene.Prefab<ImpactBullet>("ImpactBullet");
-		if (b.impactBullet.audio == null) {
-			b.impactBullet.gameObject.AddComponent<AudioSource>();
-		}
-		return b;
 	}
 
 	void ToggleGun() {

@@ -9,7 +9,6 @@ public class MissionBirdsOutTests : World {
 	void Build() {
 		Vector3[] at = { new Vector3(0, 10, 12), new Vector3(0, 10, 18), new Vector3(0, 10, 24), new Vector3(0, 19.5f, 30) };
 		MissionScene.Build(101, extra: () => {
-			Missions1.ArmRockets();
 			MissionScene.PadFin.GetComponent<Clignote>().isWarning = false;
 			MissionScene.Mission.AddComponent<BirdExt>();
 			for (int i = 0; i < birds.Length; i++) {

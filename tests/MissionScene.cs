@@ -51,6 +51,28 @@ public static class MissionScene {
 		return go;
 	}
 
+	/// A bullet prefab as the inspector fills it: its sound, the effects of its impacts and the overlay of a hit.
+	public static Bullet BulletPrefab(string name) {
+		Bullet bullet = Prefab<Bullet>(name);
+		bullet.gameObject.AddComponent<AudioSource>();
+		bullet.bulletExplosion = bullet.bulletSplash = bullet.bulletAI = Prefab<Transform>("BulletImpact");
+		bullet.impactBullet = Prefab<ImpactBullet>("ImpactBullet");
+		bullet.impactBullet.gameObject.AddComponent<AudioSource>();
+		return bullet;
+	}
+
+	/// A rocket prefab: a body on layer 9 with its box, its second sound, its explosion and the overlay of a hit.
+	public static Rocket RocketPrefab(string name) {
+		Rocket rocket = Prefab<Rocket>(name);
+		rocket.gameObject.layer = 9;
+		rocket.gameObject.AddComponent<Rigidbody>();
+		rocket.gameObject.AddComponent<Collider>();
+		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
+		rocket.rocketExplosion = Prefab<Transform>("RocketExplosion");
+		rocket.impactRocket = Prefab<ImpactRocket>("ImpactRocket");
+		return rocket;
+	}
+
 	static void BuildHeli() {
 		Apache = new GameObject("Apache");
 		Apache.layer = 8;
@@ -59,17 +81,9 @@ public static class MissionScene {
 		Apache.AddComponent<Collider>();
 		Apache.AddComponent<AudioSource>();
 		Apache.AddComponent<CopterPhysique>();
-		Rocket rocket = Prefab<Rocket>("Rocket");
-		rocket.gameObject.AddComponent<Rigidbody>();
-		rocket.gameObject.AddComponent<Collider>();
-		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
-		rocket.rocketExplosion = Prefab<Transform>("RocketExplosion");
-		rocket.impactRocket = Prefab<ImpactRocket>("ImpactRocket");
-		Apache.AddComponent<PlayerMove>().myRocket = rocket;
+		Apache.AddComponent<PlayerMove>().myRocket = RocketPrefab("Rocket");
 		MachineGun gun = Apache.AddComponent<MachineGun>();
-		gun.myBullet = Prefab<Bullet>("Bullet");
-		gun.myBullet.gameObject.AddComponent<AudioSource>();
-		gun.myBullet.bulletExplosion = gun.myBullet.bulletSplash = gun.myBullet.bulletAI = Prefab<Transform>("BulletImpact");
+		gun.myBullet = BulletPrefab("Bullet");
 		gun.haveViseur = true;
 		Apache.AddComponent<MonHeli>();
 		Apache.AddComponent<Ombre>();

@@ -12,7 +12,6 @@ public class MissionShootDownTests : World {
 	static void Build(int id, bool loop, params float[] waypointsZ) {
 		MissionScene.Build(id, extra: () => {
 			MissionScene.Apache.transform.position = new Vector3(0, 10, 0);
-			EquipWeapons(MissionScene.Apache.GetComponent<PlayerMove>(), MissionScene.Apache.GetComponent<MachineGun>());
 			ai = new GameObject("AI");
 			ai.layer = 20;
 			ai.transform.position = new Vector3(0, 10, 15);
@@ -44,19 +43,6 @@ public class MissionShootDownTests : World {
 		Host.Run(1);
 		Host.SetAxis("Vertical", 0f);
 		Assert.Equal(1, Config.Step);
-	}
-
-	/// The bullet and rocket prefabs as the inspector fills them: sound, body, the effects they leave.
-	static void EquipWeapons(PlayerMove move, MachineGun gun) {
-		Bullet bullet = MissionScene.Prefab<Bullet>("Bullet");
-		bullet.gameObject.AddComponent<AudioSource>();
-		bullet.bulletAI = bullet.bulletExplosion = bullet.bulletSplash = MissionScene.Prefab<Transform>("BulletImpact");
-		gun.myBullet = bullet;
-		Rocket rocket = MissionScene.Prefab<Rocket>("Rocket");
-		rocket.gameObject.AddComponent<Rigidbody>();
-		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
-		rocket.rocketExplosion = MissionScene.Prefab<Transform>("RocketExplosion");
-		move.myRocket = rocket;
 	}
 
 	static void Press(string button) {

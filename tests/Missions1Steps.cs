@@ -54,16 +54,6 @@ static class Missions1 {
 		Host.CollisionEnter(pad, MissionScene.Apache, Vector3.down);
 	}
 
-	/// The player's rocket as its prefab holds it: a body on layer 9 with its box and its sound.
-	public static void ArmRockets() {
-		Rocket rocket = MissionScene.Prefab<Rocket>("Rocket");
-		rocket.gameObject.layer = 9;
-		rocket.gameObject.AddComponent<Rigidbody>();
-		rocket.gameObject.AddComponent<Collider>();
-		rocket.thisAudio2 = rocket.gameObject.AddComponent<AudioSource>();
-		MissionScene.Apache.GetComponent<PlayerMove>().myRocket = rocket;
-	}
-
 	/// Fires a rocket with the fire key and follows it: each target whose box it meets gets the contacts of
 	/// the hit, a trigger letting it fly on, a solid stopping it. Returns the rocket.
 	public static GameObject Shoot(params GameObject[] targets) {
