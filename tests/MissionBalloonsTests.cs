@@ -34,16 +34,16 @@ public class MissionBalloonsTests : World {
 	[Fact]
 	public void J22_OneRocketThroughTheRowPopsThemAllAndLandingOnTheArmedPadWins() {
 		Build();
-		Missions1.TakeOff();
-		Missions1.Shoot(balloons);
+		InFlight.TakeOffAndClimb();
+		InFlight.Shoot(balloons);
 		Host.RunSeconds(0.5f);
 
 		Assert.Equal(5f, Config.currentScore);
 		Assert.False(balloons[4].renderer.enabled);
 		Assert.True(MissionScene.PadFin.GetComponent<Clignote>().isWarning);
-		Missions1.FlyForwardTo(MissionScene.PadFin.transform.position.z);
-		Missions1.LandOn(MissionScene.PadFin);
-		Assert.Equal(3, Missions1.ShownStars());
+		InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
+		InFlight.LandOn(MissionScene.PadFin);
+		Assert.Equal(3, InFlight.ShownStars());
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_118", 0));
 		Assert.Contains(GUI.Drawn, e => e.Text == "your Nb Rocket : 1 ");
 	}
@@ -55,18 +55,13 @@ public class MissionBalloonsTests : World {
 	[InlineData(5, 1)]
 	public void J22_StarsByTheRocketsUsed(int missed, int stars) {
 		Build();
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(0.2f);
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff(0.2f);
 		for (int i = 0; i < missed; i++) {
-			Host.PressButton("Mitraillette");
-			Host.Frame();
-			Host.ReleaseButton("Mitraillette");
+			InFlight.Press("Mitraillette");
 			Host.RunSeconds(0.5f);
 		}
-		Missions1.Climb(1f);
-		Missions1.Shoot(balloons);
+		InFlight.Climb(1f);
+		InFlight.Shoot(balloons);
 		Host.RunSeconds(0.5f);
 
 		Assert.Equal(missed + 1, MissionScene.Apache.GetComponent<PlayerMove>().nbRocket);
@@ -77,8 +72,8 @@ public class MissionBalloonsTests : World {
 	[Fact]
 	public void J22_ARocketThroughAStringSetsItsBalloonFreeUncounted() {
 		Build(lowString: true);
-		Missions1.TakeOff();
-		Missions1.Shoot(strings[0]);
+		InFlight.TakeOffAndClimb();
+		InFlight.Shoot(strings[0]);
 		Host.RunSeconds(1f);
 
 		Assert.True(balloons[0].transform.position.y > 15f);

@@ -49,9 +49,7 @@ public class MissionBattleTests : World {
 		});
 		Host.RunSeconds(2.1f);
 		heliFull = heliBar.pixelInset;
-		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(0.2f);
-		Host.SetAxis("Vertical", 0);
+		InFlight.Lift(0.2f);
 		Assert.Equal(0, MissionScene.Apache.GetComponent<CopterPhysique>().Atterissage);
 	}
 

@@ -45,10 +45,7 @@ public class MissionBirdTests : World {
 	public void J32_TheBirdFliesOnAsTheHeliNearsAndLandingOnTheLastWinsWithTheRoutesStars() {
 		PlayerPrefs.SetInt("birdway", 4);
 		Build();
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 		Host.RunSeconds(3);
 		Assert.True(ToBird(c0) < 1);

@@ -27,9 +27,9 @@ public class MissionBirdsOutTests : World {
 	}
 
 	void ShootTheFirstThree() {
-		Missions1.TakeOff();
+		InFlight.TakeOffAndClimb();
 		for (int i = 0; i < 3; i++) {
-			Missions1.Shoot(birds[i].gameObject);
+			InFlight.Shoot(birds[i].gameObject);
 			Host.RunSeconds(1f);
 			Assert.True(birds[i].isOut && birds[i].rocketHit);
 		}
@@ -40,8 +40,8 @@ public class MissionBirdsOutTests : World {
 	public void J21_EveryBirdChasedOutArmsThePadAndLandingWins() {
 		Build();
 		ShootTheFirstThree();
-		Missions1.FlyForwardTo(MissionScene.PadFin.transform.position.z);
-		Missions1.LandOn(MissionScene.PadFin);
+		InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
+		InFlight.LandOn(MissionScene.PadFin);
 		Assert.Equal(1, Config.Step);
 
 		Host.SetAxis("Vertical", 1);
@@ -49,10 +49,10 @@ public class MissionBirdsOutTests : World {
 			Host.Frame();
 		}
 		Assert.True(birds[3].isOut && !birds[3].rocketHit);
-		Missions1.LandOn(MissionScene.PadFin);
+		InFlight.LandOn(MissionScene.PadFin);
 
 		Assert.Equal(2, Config.Step);
-		Assert.Equal(2, Missions1.ShownStars());
+		Assert.Equal(2, InFlight.ShownStars());
 		Assert.Equal(2, PlayerPrefs.GetInt("mission_101", 0));
 		Assert.Contains(GUI.Drawn, e => e.Text == "your Time : " + Config.winScore + " sec");
 	}
@@ -64,14 +64,14 @@ public class MissionBirdsOutTests : World {
 	public void J21_ThreeStarsOnlyWhenEveryBirdWasRocketHit(bool lastByRocket, float wait, int stars) {
 		Build();
 		ShootTheFirstThree();
-		Missions1.Climb(1f);
+		InFlight.Climb(1f);
 		Host.RunSeconds(wait);
 		Assert.False(MissionScene.PadFin.GetComponent<Clignote>().isWarning);
 		if (lastByRocket) {
-			Missions1.Shoot(birds[3].gameObject);
+			InFlight.Shoot(birds[3].gameObject);
 			Host.RunSeconds(1f);
 		} else {
-			Missions1.FlyForwardTo(MissionScene.PadFin.transform.position.z);
+			InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
 		}
 
 		Assert.True(birds[3].isOut);

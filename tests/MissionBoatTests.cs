@@ -27,10 +27,7 @@ public class MissionBoatTests : World {
 			MissionScene.Child(MissionScene.Apache, "ColAtterissage1", typeof(Collider));
 			MissionScene.Child(MissionScene.Apache, "ColAtterissage2", typeof(Collider));
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1f);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0f);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

@@ -27,10 +27,7 @@ public class MissionCandleTests : World {
 				candles[i] = candle.GetComponent<CandleWater>();
 			}
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.Frame();
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

@@ -59,12 +59,6 @@ public class MissionCarRescueTests : World {
 		});
 	}
 
-	static bool Meet(GameObject a, GameObject b) {
-		Bounds x = a.collider.bounds, y = b.collider.bounds;
-		Vector3 d = x.center - y.center, e = x.extents + y.extents;
-		return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
-	}
-
 	static void RunUntil(System.Func<bool> done, float seconds) {
 		for (int i = 0; i < seconds / Host.FrameTime && !done(); i++) {
 			Host.Frame();
@@ -74,11 +68,8 @@ public class MissionCarRescueTests : World {
 
 	// A touch of the stick starts play with the copter in the air; the car drives into the magnet.
 	void StartAndCatch(bool inTheAir = false) {
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 0.2f);
-		Host.Frame();
-		Host.SetAxis("Vertical", 0);
-		RunUntil(() => Meet(magnet, car), 20f);
+		InFlight.TakeOff(push: 0.2f);
+		RunUntil(() => InFlight.Meet(magnet, car), 20f);
 		foreach (WheelCollider w in wheels) {
 			w.isGrounded = !inTheAir;
 		}
@@ -87,13 +78,13 @@ public class MissionCarRescueTests : World {
 
 	// Up with the car on the rope, its wheels off the ground, on to Trash, and down into it.
 	void CarryToTrash() {
-		Missions1.Climb(1f);
+		InFlight.Climb(1f);
 		foreach (WheelCollider w in wheels) {
 			w.isGrounded = false;
 		}
-		Missions1.FlyForwardTo(trash.transform.position.z);
+		InFlight.FlyForwardTo(trash.transform.position.z);
 		Host.SetAxis("Vertical", -1);
-		RunUntil(() => Meet(hull, trash), 5f);
+		RunUntil(() => InFlight.Meet(hull, trash), 5f);
 		Host.SetAxis("Vertical", 0);
 		Host.TriggerEnter(trash, hull.collider);
 	}
@@ -110,7 +101,7 @@ public class MissionCarRescueTests : World {
 		Host.RunSeconds(2.1f);
 
 		Assert.Equal(2, Config.Step);
-		Assert.Equal(2, Missions1.ShownStars());
+		Assert.Equal(2, InFlight.ShownStars());
 		Assert.Equal(2, PlayerPrefs.GetInt("mission_107", 0));
 		Assert.Contains(GUI.Drawn, e => e.Text == "Car's Speed : " + Config.currentScore2 + " km/h");
 	}
@@ -119,9 +110,8 @@ public class MissionCarRescueTests : World {
 	public void J23_TheCarInTheSeaFails() {
 		// The copter climbs at once: the car drives under the magnet into the sea.
 		Build(40);
-		Host.RunSeconds(2.1f);
-		Missions1.Climb(1f);
-		RunUntil(() => Meet(car, sea), 30f);
+		InFlight.TakeOffAndClimb();
+		RunUntil(() => InFlight.Meet(car, sea), 30f);
 		Host.TriggerEnter(car, sea.collider);
 		Host.RunSeconds(1.5f);
 

@@ -10,12 +10,12 @@ public class MissionFreeFlightTests : World {
 	[Fact]
 	public void J20_LandingOnTheRedPadWinsWithStarsByTime() {
 		Build();
-		Missions1.TakeOff();
-		Missions1.FlyForwardTo(MissionScene.PadFin.transform.position.z);
-		Missions1.LandOn(MissionScene.PadFin);
+		InFlight.TakeOffAndClimb();
+		InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
+		InFlight.LandOn(MissionScene.PadFin);
 
 		Assert.Equal(2, Config.Step);
-		Assert.Equal(3, Missions1.ShownStars());
+		Assert.Equal(3, InFlight.ShownStars());
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_113", 0));
 		Assert.Contains(GUI.Drawn, e => e.Text == "your Time : " + Config.winScore + " sec");
 	}
@@ -27,12 +27,9 @@ public class MissionFreeFlightTests : World {
 	[InlineData(2005, 1, "40.1")]
 	public void J20_StarsByTheTimeInPlayRoundedToATenth(int framesInPlay, int stars, string score) {
 		Build();
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.Frame();
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff();
 		Host.Run(framesInPlay - 1);
-		Missions1.TouchDown(MissionScene.PadFin);
+		InFlight.TouchDown(MissionScene.PadFin);
 
 		Assert.Equal(stars, Config.winNbStar);
 		Assert.Equal(score, Config.winScore);

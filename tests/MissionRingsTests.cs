@@ -29,10 +29,7 @@ public class MissionRingsTests : World {
 			MissionScene.Child(alt, "torus", typeof(Renderer));
 			rings[1].GetComponent<CheckWarn>().have3StarEquivalent = alternate;
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1f);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0f);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

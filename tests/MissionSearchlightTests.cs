@@ -15,10 +15,7 @@ public class MissionSearchlightTests : World {
 			MissionScene.Child(MissionScene.Apache, "Spotlight22", typeof(Light));
 			MissionScene.Child(MissionScene.Apache, "Searchlight", typeof(Renderer));
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1f);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0f);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

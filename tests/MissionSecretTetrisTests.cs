@@ -7,13 +7,6 @@ public class MissionSecretTetrisTests : World {
 	GameObject start, finish, wall;
 	readonly GameObject[] stars = new GameObject[3];
 
-	static void TakeOff() {
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(0.5f);
-		Host.SetAxis("Vertical", 0);
-	}
-
 	[Fact]
 	public void J34_TheCoinSavesTheSecretMissionAndTheMenuOpensItsCellOnTheNextRun() {
 		GameObject coin = null;
@@ -23,7 +16,7 @@ public class MissionSecretTetrisTests : World {
 			coin.AddComponent<AudioSource>();
 			coin.AddComponent<PieceSecret>();
 		});
-		TakeOff();
+		InFlight.TakeOff(0.5f);
 		Host.TriggerEnter(coin, MissionScene.Apache.collider);
 		Assert.False(coin.renderer.enabled);
 		Assert.True(Config.showSecretMission);
@@ -66,7 +59,7 @@ public class MissionSecretTetrisTests : World {
 			finish.AddComponent<TetrisStart>();
 			wall = MissionScene.Block("Block", 13, new Vector3(0, 3, 30), new Vector3(4, 4, 4));
 		});
-		TakeOff();
+		InFlight.TakeOff(0.5f);
 	}
 
 	[Fact]

@@ -38,10 +38,7 @@ public class MissionShootDownTests : World {
 			MissionScene.Block("Ground", 12, new Vector3(0, -1, 0), new Vector3(500, 2, 500));
 			MissionScene.Block("Lake", 4, new Vector3(0, 0, 0), new Vector3(500, 1, 500), true);
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1f);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0f);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

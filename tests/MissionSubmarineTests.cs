@@ -32,10 +32,7 @@ public class MissionSubmarineTests : World {
 				subs[i] = body;
 			}
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.Frame();
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
 	}
 

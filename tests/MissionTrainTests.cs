@@ -41,10 +41,7 @@ public class MissionTrainTests : World {
 			new GameObject("WaterFall1").AddComponent<ParticleEmitter>();
 			water = MissionScene.Block("Lake", 4, new Vector3(40, -5, 0), new Vector3(30, 4, 30), true);
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.Run(1);
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff();
 	}
 
 	void Mitraillette() {

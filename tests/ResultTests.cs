@@ -18,7 +18,7 @@ public class ResultTests : World {
 	[Fact]
 	public void J17_LandingOnTheArmedPadWinsSavesTheStarsAndOffersRestartAndMenu() {
 		LoadFreeFlight();
-		InFlight.TakeOff();
+		InFlight.Lift(0.5f);
 		Land(Vector3.up);
 
 		Assert.Equal(2, Config.Step);
@@ -35,7 +35,7 @@ public class ResultTests : World {
 	public void LandingCountsOnlyWhilePlayingOnAnArmedPadWithAFlatContactOfTheHeli() {
 		LoadFreeFlight();
 		Land(Vector3.up);
-		InFlight.TakeOff();
+		InFlight.Lift(0.5f);
 		Host.CollisionEnter(MissionScene.PadFin, MissionScene.Block("Crate", 0, Vector3.zero, Vector3.one), Vector3.up);
 		Land(new Vector3(0.2f, 0.98f, 0f).normalized);
 		Land(Vector3.down + new Vector3(0f, 0f, 0.1f));
@@ -63,7 +63,7 @@ public class ResultTests : World {
 	[Fact]
 	public void HeliFailedEndsPlayInTheFailBoxWithRestartAndMenu() {
 		LoadFreeFlight();
-		InFlight.TakeOff();
+		InFlight.Lift(0.5f);
 		InFlight.Tap("Mitraillette");
 		MissionScene.Failed.GetComponent<HeliFailed>().failedFin(3);
 

@@ -105,10 +105,7 @@ public class SceneBehaviourTests : World {
 			turret2.Target = MissionScene.Apache.transform;
 			turret2.myBullet = MissionScene.BulletPrefab("TurretBullet");
 		});
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(0.5f);
-		Host.SetAxis("Vertical", 0);
+		InFlight.TakeOff(0.5f);
 		Assert.Equal(1, Config.Step);
 
 		// Rotors turn, the shadow lies on the ground under the heli, the sea moves, the decor animates.

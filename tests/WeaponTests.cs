@@ -11,7 +11,7 @@ public class WeaponTests : World {
 			ai = MissionScene.Block("AI", 20, new Vector3(0f, 1f, 25f), new Vector3(6f, 40f, 2f));
 			ai.AddComponent<Rigidbody>().isKinematic = true;
 		});
-		InFlight.TakeOff();
+		InFlight.Lift(0.5f);
 	}
 
 	static GameObject[] Rockets() {
