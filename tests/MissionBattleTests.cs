@@ -53,15 +53,9 @@ public class MissionBattleTests : World {
 		Assert.Equal(0, MissionScene.Apache.GetComponent<CopterPhysique>().Atterissage);
 	}
 
-	void ToggleGun() {
-		Host.PressButton("Mitraillette");
-		Host.Frame();
-		Host.ReleaseButton("Mitraillette");
-	}
-
 	// The player keeps 10 units behind the AI, nose on it, gun firing, until the AI is downed.
 	void ShootDown() {
-		ToggleGun();
+		InFlight.Press("Mitraillette");
 		for (int i = 0; i < 1000 && Config.currentScore2 > 0; i++) {
 			Vector3 back = ai.transform.forward;
 			back.y = 0;

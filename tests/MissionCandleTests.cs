@@ -37,11 +37,7 @@ public class MissionCandleTests : World {
 		Host.TriggerExit(bucket, lake.collider);
 	}
 
-	void Drop() {
-		Host.PressButton("Mitraillette");
-		Host.Frame();
-		Host.ReleaseButton("Mitraillette");
-	}
+	void Drop() => InFlight.Press("Mitraillette");
 
 	void PutOut(int i) {
 		MissionScene.Apache.transform.position = candles[i].transform.position + new Vector3(0, 4.5f, 0);

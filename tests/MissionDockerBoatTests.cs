@@ -66,18 +66,12 @@ public class MissionDockerBoatTests : World {
 		Assert.False(GameObject.Find("BoatPad").GetComponent<GUITexture>().enabled);
 	}
 
-	void PressMagnet() {
-		Host.PressButton("Mitraillette");
-		Host.Frame();
-		Host.ReleaseButton("Mitraillette");
-	}
-
 	void Unload(int i) {
 		Host.TriggerEnter(magnet, containers[i].collider);
 		MissionScene.Apache.transform.position = trash.transform.position + new Vector3(0, 9, 0);
 		Host.Frame();
 		Host.TriggerEnter(trash, containers[i].collider);
-		PressMagnet();
+		InFlight.Press("Mitraillette");
 		Host.TriggerStay(trash, containers[i].collider);
 	}
 
@@ -92,7 +86,7 @@ public class MissionDockerBoatTests : World {
 		Assert.Equal(-20f, containers[0].transform.position.x, 1);
 		Host.TriggerEnter(trash, containers[0].collider);
 		Assert.Equal(0f, Config.currentScore);
-		PressMagnet();
+		InFlight.Press("Mitraillette");
 		Host.TriggerStay(trash, containers[0].collider);
 		Assert.Equal(1f, Config.currentScore);
 		Unload(1);

@@ -41,16 +41,11 @@ public class MissionRingsTests : World {
 		Host.Run(1);
 	}
 
-	static void Land() {
-		MissionScene.Apache.transform.position = MissionScene.PadFin.transform.position + Vector3.up;
-		Host.CollisionEnter(MissionScene.PadFin, MissionScene.Apache, Vector3.up);
-	}
-
 	[Fact]
 	public void J24_RingsInOrderArmThePadAndTheLandingWinsThreeStars() {
 		Build(111);
 		Clignote pad = MissionScene.PadFin.GetComponent<Clignote>();
-		Land();
+		InFlight.PutOnPad();
 		Assert.Equal(1, Config.Step);
 		Pass(1);
 		Pass(0);
@@ -60,7 +55,7 @@ public class MissionRingsTests : World {
 		Pass(2);
 		Assert.True(pad.isWarning);
 		Assert.Equal(3, Config.winNbStar);
-		Land();
+		InFlight.PutOnPad();
 		Assert.Equal(2, Config.Step);
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_111", 0));
 		Assert.Equal("5.1", Config.winScore);
@@ -79,7 +74,7 @@ public class MissionRingsTests : World {
 		}
 		Host.RunSeconds(seconds);
 		Pass(1);
-		Land();
+		InFlight.PutOnPad();
 		Assert.Equal(stars, PlayerPrefs.GetInt("mission_105", 0));
 	}
 

@@ -25,11 +25,7 @@ public class MissionSearchlightTests : World {
 		Host.RunSeconds(2.3f);
 	}
 
-	static void SwitchLight() {
-		Host.PressButton("Mitraillette");
-		Host.Run(1);
-		Host.ReleaseButton("Mitraillette");
-	}
+	static void SwitchLight() => InFlight.Press("Mitraillette");
 
 	[Fact]
 	public void J27_TheKeysFoundWinWithTheBatteryLeftAndTheLampOffSavesIt() {

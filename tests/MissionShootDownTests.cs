@@ -42,15 +42,9 @@ public class MissionShootDownTests : World {
 		Assert.Equal(1, Config.Step);
 	}
 
-	static void Press(string button) {
-		Host.PressButton(button);
-		Host.Run(1);
-		Host.ReleaseButton(button);
-	}
-
 	/// A rocket flies to the AI, which it hits.
 	static void RocketHit() {
-		Press("Rocket");
+		InFlight.Press("Rocket");
 		GameObject rocket = GameObject.All.Last(g => g.name == "Rocket(Clone)");
 		for (int i = 0; i < 100 && Vector3.Distance(rocket.transform.position, ai.transform.position) > 2f; i++) {
 			Host.Run(1);
@@ -78,7 +72,7 @@ public class MissionShootDownTests : World {
 		Rect full = GameObject.Find("VieBarre").GetComponent<GUITexture>().pixelInset;
 		RocketHit();
 		Assert.Equal(82f, Config.currentScore2);
-		Press("Mitraillette");
+		InFlight.Press("Mitraillette");
 		Host.RunSeconds(1f);
 		Assert.InRange(Config.currentScore2, 50f, 80f);
 		Assert.True(GameObject.Find("VieBarre").GetComponent<GUITexture>().pixelInset.width < full.width);
@@ -114,7 +108,7 @@ public class MissionShootDownTests : World {
 	public void J26_StarsByRocketsOrWaterThenTime(int id, float wait, string surface, int stars) {
 		Build(id, true, 25, 50);
 		Host.RunSeconds(wait * 1.5f);
-		Press("Mitraillette");
+		InFlight.Press("Mitraillette");
 		for (int i = 0; i < 1000 && Config.currentScore2 > 0; i++) {
 			Host.Run(1);
 		}

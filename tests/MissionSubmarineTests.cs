@@ -36,13 +36,6 @@ public class MissionSubmarineTests : World {
 		Assert.Equal(1, Config.Step);
 	}
 
-	void Hold(string button, float seconds) {
-		Host.PressButton(button);
-		Host.RunSeconds(seconds);
-		Host.ReleaseButton(button);
-		Host.Frame();
-	}
-
 	void Catch(params int[] which) {
 		foreach (int i in which) {
 			Host.CollisionEnter(magnet, subs[i], Vector3.up);
@@ -60,13 +53,13 @@ public class MissionSubmarineTests : World {
 	public void J28_TheWinchLowersTheMagnetOntoTheSubmarinesAndAllThreeAtOnceGiveThreeStars() {
 		Build();
 		float length = rope.length;
-		Hold("RopeExtend", 1f);
+		InFlight.Tap("RopeExtend", 1f);
 		Assert.Equal(length + 2f, rope.length, 1);
 		Host.RunSeconds(0.5f);
 		Assert.Equal(length + 2f, rope.length, 1);
 		Assert.Equal(MissionScene.Apache.transform.position.y - rope.length, magnet.transform.position.y, 2);
 		Catch(0, 1, 2);
-		Hold("RopeRetract", 0.5f);
+		InFlight.Tap("RopeRetract", 0.5f);
 		Assert.Equal(length + 1f, rope.length, 1);
 		MissionScene.Apache.transform.position = new Vector3(30, 8, 0);
 		Host.Frame();

@@ -44,12 +44,6 @@ public class MissionTrainTests : World {
 		InFlight.TakeOff();
 	}
 
-	void Mitraillette() {
-		Host.PressButton("Mitraillette");
-		Host.Run(1);
-		Host.ReleaseButton("Mitraillette");
-	}
-
 	[Fact]
 	public void J33_TheFireOutBeforeTheEndArmsThePadAndLandingWinsWithStarsByCoalLeft() {
 		Build();
@@ -64,7 +58,7 @@ public class MissionTrainTests : World {
 		Host.CollisionEnter(MissionScene.PadFin, MissionScene.Apache, Vector3.up);
 		Assert.Equal(1, Config.Step);
 
-		Mitraillette();
+		InFlight.Press("Mitraillette");
 		for (int i = 0; i < 250 && !bucket.GetComponent<FillWater>().isFinnished; i++) {
 			MissionScene.Apache.transform.position = fire.transform.position + new Vector3(0, 6, 0);
 			Host.Run(1);
@@ -72,13 +66,12 @@ public class MissionTrainTests : World {
 		Assert.Equal(0, fire.GetComponent<FireWater>().Life);
 		Assert.True(MissionScene.PadFin.GetComponent<Clignote>().isWarning);
 		Assert.Equal(2, Config.winNbStar); // 25 <= coal < 45
-		Mitraillette();
+		InFlight.Press("Mitraillette");
 		float coal = Config.currentScore;
 		Host.RunSeconds(1);
 		Assert.Equal(coal, Config.currentScore);
 
-		MissionScene.Apache.transform.position = MissionScene.PadFin.transform.position + Vector3.up;
-		Host.CollisionEnter(MissionScene.PadFin, MissionScene.Apache, Vector3.up);
+		InFlight.PutOnPad();
 		Assert.Equal(2, Config.Step);
 		Assert.Equal(2, PlayerPrefs.GetInt("mission_117", 0));
 		Assert.Equal(Mathf.Floor(coal).ToString(), Config.winScore);
