@@ -7,28 +7,9 @@ public class MissionFlightTests : World {
 	static Transform Heli => MissionScene.Apache.transform;
 	static CopterPhysique Physique => MissionScene.Apache.GetComponent<CopterPhysique>();
 
-	/// Waits out MonHeli's 2 s, then gives the first altitude input (Step 5 → 1) and climbs for a second.
-	static void TakeOff() {
-		Host.RunSeconds(2.1f);
-		Host.SetAxis("Vertical", 1);
-		Host.RunSeconds(1);
-		Host.SetAxis("Vertical", 0);
-	}
-
 	static float Turned(float from, float to) => ((to - from) % 360 + 360) % 360;
 
-	static GameObject Obj(string name, params System.Type[] components) {
-		GameObject go = new GameObject(name);
-		foreach (System.Type t in components) {
-			go.AddComponent(t);
-		}
-		return go;
-	}
-
-	/// Also finds objects under the hidden AllControls/PadControls.
-	static GameObject Named(string name) => GameObject.All.First(g => g.name == name);
-	static Rect Inset(string name) => Hud(name).pixelInset;
-	static GUITexture Hud(string name) => Named(name).GetComponent<GUITexture>();
+	static Rect Inset(string name) => InFlight.Hud(name).pixelInset;
 
 	static void FailBoxShown() {
 		Host.RunSeconds(3);
@@ -51,7 +32,7 @@ public class MissionFlightTests : World {
 		Assert.Equal(Config.currentMISSION.DistanceCam, Vector3.Distance(MissionScene.Camera.transform.position, Heli.position), 1);
 		Assert.Equal("musicFond", music.clip.name);
 		Assert.True(music.isPlaying && music.loop);
-		Assert.False(Named("AllControls").activeSelf);
+		Assert.False(InFlight.Get("AllControls").activeSelf);
 
 		Host.RunSeconds(2.1f);
 		Assert.Equal(5, Config.Step);
@@ -85,7 +66,7 @@ public class MissionFlightTests : World {
 	public void J13_KeyboardTakesOffFliesTurnsAndLandsOnAPad() {
 		GameObject pad = null;
 		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, new Vector3(0, 0, 0), new Vector3(4, 0.2f, 4)));
-		TakeOff();
+		InFlight.TakeOff(1f);
 		Assert.Equal(1, Config.Step);
 		Assert.False(MissionScene.Apache.rigidbody.isKinematic);
 		Assert.True(Heli.position.y > 4);
@@ -130,7 +111,7 @@ public class MissionFlightTests : World {
 	public void J13_LandingNeedsASlowDescentAndAPadExitBeforeTheNextOne() {
 		GameObject pad = null;
 		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, Vector3.zero, new Vector3(4, 0.2f, 4)));
-		TakeOff();
+		InFlight.TakeOff(1f);
 		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
 		Assert.Equal(0, Physique.Atterissage);
 
@@ -163,7 +144,7 @@ public class MissionFlightTests : World {
 		Host.TriggerEnter(MissionScene.Apache, zone.GetComponent<Collider>());
 		Assert.Equal(5, Config.Step);
 
-		TakeOff();
+		InFlight.TakeOff(1f);
 		Host.TriggerEnter(MissionScene.Apache, zone.GetComponent<Collider>());
 		Assert.True(MissionScene.Apache.rigidbody.useGravity);
 		Assert.Contains(GameObject.All, g => g.name == effect + "(Clone)");
@@ -243,10 +224,10 @@ public class MissionFlightTests : World {
 		Assert.Equal(leftHand ? 632f : 8f, Inset("LeftPad").x);
 		Assert.Equal(leftHand ? 32f : 564f, Inset("RightPad").x);
 		Assert.Equal(new Rect(leftHand ? 244f : 188f, 144f, 368f, 240f), Inset("CenterPad"));
-		Assert.Equal(action == "FireButton", Hud("FireButton").enabled);
-		Assert.Equal(id != 111, Hud("CanadairButton").enabled);
-		Assert.Equal(canadair, Hud("CanadairButton").texture?.name);
-		Assert.Equal(gauge, Hud("JaugeWaterButton").enabled && Hud("FillButton").enabled);
+		Assert.Equal(action == "FireButton", InFlight.Hud("FireButton").enabled);
+		Assert.Equal(id != 111, InFlight.Hud("CanadairButton").enabled);
+		Assert.Equal(canadair, InFlight.Hud("CanadairButton").texture?.name);
+		Assert.Equal(gauge, InFlight.Hud("JaugeWaterButton").enabled && InFlight.Hud("FillButton").enabled);
 		if (action != null) {
 			Assert.Equal(actionX, Inset(action).x);
 			Assert.Equal(Inset(action), GameObject.Find(action).GetComponent<GuiButton>().touchZone);
@@ -258,16 +239,16 @@ public class MissionFlightTests : World {
 		MissionScene.Build(113);
 		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
 		gui.RefreshFireTexture(false, false);
-		Assert.Equal("fire4", Hud("FireButton").texture.name);
+		Assert.Equal("fire4", InFlight.Hud("FireButton").texture.name);
 		gui.RefreshFireTexture(false, true);
-		Assert.Equal("fire3", Hud("FireButton").texture.name);
+		Assert.Equal("fire3", InFlight.Hud("FireButton").texture.name);
 		gui.RefreshFireTexture(true, false);
-		Assert.Equal("fire2", Hud("FireButton").texture.name);
+		Assert.Equal("fire2", InFlight.Hud("FireButton").texture.name);
 		gui.RefreshFireTexture(true, true);
-		Assert.Equal("fire1", Hud("FireButton").texture.name);
+		Assert.Equal("fire1", InFlight.Hud("FireButton").texture.name);
 		Rect tuto0 = Inset("CanadairButton");
 		gui.RefreshTutoTexture(true);
-		Assert.Equal("tuto2", Hud("CanadairButton").texture.name);
+		Assert.Equal("tuto2", InFlight.Hud("CanadairButton").texture.name);
 		Assert.Equal(Inset("CanadairButton"), GameObject.Find("CanadairButton").GetComponent<GuiButton>().touchZone);
 		Assert.True(Inset("CanadairButton").x > 700);
 		gui.RefreshTutoTexture(false);
@@ -284,14 +265,14 @@ public class MissionFlightTests : World {
 	public void J14_EachKindSwapsItsActionButtonBetweenItsTwoImages(int id, string on, string off) {
 		MissionScene.Build(id);
 		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
-		GUITexture button = Hud("CanadairButton");
+		GUITexture button = InFlight.Hud("CanadairButton");
 		switch (Config.currentMISSION.TypeSB) {
 			case 1: gui.RefreshCanadairTexture(false, false, 0.5f); Assert.Equal(on, button.texture.name); gui.RefreshCanadairTexture(true, false, 0.5f); break;
 			case 3: gui.RefreshFireTexture(false, false); Assert.Equal(on, button.texture.name); gui.RefreshFireTexture(false, true); break;
 			case 5: gui.RefreshFireTexture(false, true); Assert.Equal(on, button.texture.name); gui.RefreshFireTexture(true, true); break;
 			case 8: gui.RefreshLightTexture(true); Assert.Equal(on, button.texture.name); gui.RefreshLightTexture(false);
 				gui.RefreshBatteryLightTexture(2);
-				Assert.Equal("flashlight2", Hud("Flashlight").texture.name);
+				Assert.Equal("flashlight2", InFlight.Hud("Flashlight").texture.name);
 				break;
 			default: gui.RefreshDockerTexture(true); Assert.Equal(on, button.texture.name); gui.RefreshDockerTexture(false); break;
 		}
@@ -307,34 +288,26 @@ public class MissionFlightTests : World {
 			boat.gameObject.AddComponent<AudioSource>();
 			MissionScene.Child(boat.gameObject, "BoatModele", typeof(Renderer));
 			MissionScene.Child(boat.gameObject, "BoatSplash", typeof(ParticleEmitter));
-			Obj("PiscineWater", typeof(MeshFilter), typeof(Renderer), typeof(Waves));
-			Obj("Mesh_Rope_Start", typeof(QuickRope2));
-			Obj("Magnet", typeof(AudioSource), typeof(DockerMain));
-			Obj("Trash", typeof(DockerEnd));
+			MissionScene.Obj("PiscineWater", Vector3.zero, typeof(MeshFilter), typeof(Renderer), typeof(Waves));
+			MissionScene.Obj("Mesh_Rope_Start", Vector3.zero, typeof(QuickRope2));
+			MissionScene.Obj("Magnet", Vector3.zero, typeof(AudioSource), typeof(DockerMain));
+			MissionScene.Obj("Trash", Vector3.zero, typeof(DockerEnd));
 		});
-		Assert.True(Hud("BoatPad").enabled);
-		Assert.False(Hud("LeftPad").enabled || Hud("RightPad").enabled || Hud("CameraButton").enabled || Hud("CanadairButton").enabled);
+		Assert.True(InFlight.Hud("BoatPad").enabled);
+		Assert.False(InFlight.Hud("LeftPad").enabled || InFlight.Hud("RightPad").enabled || InFlight.Hud("CameraButton").enabled || InFlight.Hud("CanadairButton").enabled);
 		Host.RunSeconds(2.1f);
 		Assert.True(Vector3.Distance(MissionScene.Camera.transform.position, boat.transform.position) < Config.BOATdistance + 0.5f);
 
 		MissionScene.Gui.GetComponent<ManageGUI>().SwitchVehicles(-1);
-		Assert.False(Hud("BoatPad").enabled || Hud("LeftPad").enabled);
+		Assert.False(InFlight.Hud("BoatPad").enabled || InFlight.Hud("LeftPad").enabled);
 		Config.currentMISSION.currentVehicleControl = 0;
 		MissionScene.Camera.GetComponent<CameraMove>().SwitchVehicles(0, true);
 		Assert.Equal(3, Config.isCockpit);
 		Host.RunSeconds(3.2f);
 		Assert.Equal(0, Config.isCockpit);
-		Assert.True(Hud("LeftPad").enabled && Hud("RightPad").enabled && Hud("CameraButton").enabled && Hud("CanadairButton").enabled);
-		Assert.False(Hud("BoatPad").enabled);
+		Assert.True(InFlight.Hud("LeftPad").enabled && InFlight.Hud("RightPad").enabled && InFlight.Hud("CameraButton").enabled && InFlight.Hud("CanadairButton").enabled);
+		Assert.False(InFlight.Hud("BoatPad").enabled);
 		Assert.True(GameObject.Find("LeftPad").GetComponent<GuiPad>().touchZone.width > 0);
-	}
-
-	static void ClickCamera() {
-		Rect cam = Inset("CameraButton");
-		Host.SetMouse(cam.center, true);
-		Host.Run(1);
-		Host.SetMouse(cam.center, false);
-		Host.Run(1);
 	}
 
 	static string CameraText() => GUI.Drawn.Where(e => e.Style == "GameLabel3" && e.Owner == "Write").Select(e => e.Text).FirstOrDefault();
@@ -342,21 +315,21 @@ public class MissionFlightTests : World {
 	[Fact]
 	public void J15_TheCameraButtonCyclesChaseStaticAndCockpitWithItsModeText() {
 		MissionScene.Build(111);
-		TakeOff();
+		InFlight.TakeOff(1f);
 		Transform cam = MissionScene.Camera.transform;
 		float chase = Vector3.Distance(cam.position, Heli.position);
 		Assert.Equal(Config.currentMISSION.DistanceCam, chase, 1);
 
-		ClickCamera();
+		InFlight.Click("CameraButton");
 		Assert.Equal(1, Config.isCockpit);
 		Assert.Equal("Static  Cam", CameraText());
 		Assert.Equal(GameObject.Find("FreeCamPoint").transform.position, cam.position);
-		ClickCamera();
+		InFlight.Click("CameraButton");
 		Assert.Equal(2, Config.isCockpit);
 		Assert.Equal("Cockpit View", CameraText());
 		Assert.Equal(0.5f, Vector3.Distance(cam.position, Heli.position), 2);
 		Assert.False(GameObject.Find("modele_corps").renderer.enabled);
-		ClickCamera();
+		InFlight.Click("CameraButton");
 		Assert.Equal(0, Config.isCockpit);
 		Assert.Equal("Normal View", CameraText());
 		Assert.True(GameObject.Find("modele_corps").renderer.enabled);
@@ -372,25 +345,25 @@ public class MissionFlightTests : World {
 			if (id == 112) {
 				MissionScene.Mission.AddComponent<AudioSource>();
 				MissionScene.Mission.AddComponent<SearchLightMain>();
-				Obj("Spotlight22", typeof(Light));
-				Obj("Searchlight", typeof(Renderer));
+				MissionScene.Obj("Spotlight22", Vector3.zero, typeof(Light));
+				MissionScene.Obj("Searchlight", Vector3.zero, typeof(Renderer));
 			} else if (id == 118) {
-				Obj("ViseurRocket", typeof(GUITexture));
+				MissionScene.Obj("ViseurRocket", Vector3.zero, typeof(GUITexture));
 			}
 		});
 		Host.RunSeconds(2.1f);
-		ClickCamera();
+		InFlight.Click("CameraButton");
 		Assert.Equal(text, CameraText());
 		foreach (int mode in modes) {
 			Assert.Equal(mode, Config.isCockpit);
-			ClickCamera();
+			InFlight.Click("CameraButton");
 		}
 	}
 
 	[Fact]
 	public void J15_DraggingTheCentrePadTurnsTheViewUntilReleased() {
 		MissionScene.Build(111);
-		TakeOff();
+		InFlight.TakeOff(1f);
 		Host.RunSeconds(3);
 		CameraMove camera = MissionScene.Camera.GetComponent<CameraMove>();
 		Rect centre = Inset("CenterPad");

@@ -31,6 +31,16 @@ public static class MissionScene {
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
+	/// An object at a place with its components.
+	public static GameObject Obj(string name, Vector3 position, params Type[] components) {
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		foreach (Type t in components) {
+			go.AddComponent(t);
+		}
+		return go;
+	}
+
 	public static GameObject Child(GameObject parent, string name, params Type[] components) {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;

@@ -1,26 +1,16 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// J35: the scene behaviours: low-FPS switch, store link, and the decor, sound, shadow and turret scripts in a scene.
 public class SceneBehaviourTests : World {
-	static GameObject Obj(string name, Vector3 pos, params Type[] components) {
-		GameObject go = new GameObject(name);
-		go.transform.position = pos;
-		foreach (Type t in components) {
-			go.AddComponent(t);
-		}
-		return go;
-	}
-
 	static int Plays(GameObject go) {
 		return go.audio.plays;
 	}
 
 	[Fact]
 	public void J35_FpsSwitchesToLowAfterMoreThanThreeSlowSecondsAndBackUnlessForced() {
-		Host.Build(() => Obj("Fps", Vector3.zero, typeof(Fps)));
+		Host.Build(() => MissionScene.Obj("Fps", Vector3.zero, typeof(Fps)));
 		Host.FrameTime = 0.05f; // 20 frames a second, under Config.constLowFps
 		Host.RunSeconds(3.5f);
 		Assert.False(Config.LOW_FPS);
@@ -42,7 +32,7 @@ public class SceneBehaviourTests : World {
 	public void J35_LinkAdOpensItsStorePageASecondAfterTheHelicopterHitsItButNotOnAmazon() {
 		GameObject ad = null, heli = null;
 		Host.Build(() => {
-			ad = Obj("Pub", Vector3.zero, typeof(Collider), typeof(AudioSource), typeof(LinkAd));
+			ad = MissionScene.Obj("Pub", Vector3.zero, typeof(Collider), typeof(AudioSource), typeof(LinkAd));
 			ad.GetComponent<LinkAd>().HelidroidNb = 2;
 			heli = MissionScene.Block("Apache", 8, Vector3.up, Vector3.one);
 		});
@@ -72,35 +62,35 @@ public class SceneBehaviourTests : World {
 			sea.AddComponent<Renderer>();
 			sea.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[4] };
 			sea.AddComponent<Waves>();
-			rotor = Obj("Rotor", Vector3.zero, typeof(RotateX), typeof(RotateGun));
+			rotor = MissionScene.Obj("Rotor", Vector3.zero, typeof(RotateX), typeof(RotateGun));
 			sins = new[] { typeof(SinAlpha), typeof(SinColor), typeof(SinColorReal), typeof(SinRotate), typeof(SinScale), typeof(SinTrans) }
-				.Select(t => Obj(t.Name, new Vector3(5, 5, 5), typeof(Renderer), t)).ToArray();
-			circle = Obj("Can", new Vector3(-5, 0, 0), typeof(Rigidbody), typeof(CanMagnet), typeof(MoveCircle));
-			clock = Obj("Clock", Vector3.zero, typeof(AudioSource), typeof(Clock));
+				.Select(t => MissionScene.Obj(t.Name, new Vector3(5, 5, 5), typeof(Renderer), t)).ToArray();
+			circle = MissionScene.Obj("Can", new Vector3(-5, 0, 0), typeof(Rigidbody), typeof(CanMagnet), typeof(MoveCircle));
+			clock = MissionScene.Obj("Clock", Vector3.zero, typeof(AudioSource), typeof(Clock));
 			foreach (string hand in new[] { "Hour", "Minute_Hand", "Second_Hand" }) {
 				MissionScene.Child(clock, hand);
 			}
-			led = Obj("Led", Vector3.zero, typeof(Light), typeof(LedWarn));
+			led = MissionScene.Obj("Led", Vector3.zero, typeof(Light), typeof(LedWarn));
 			led.light.color = Color.red;
-			oak = Obj("Oak", Vector3.zero, typeof(Renderer));
+			oak = MissionScene.Obj("Oak", Vector3.zero, typeof(Renderer));
 			oak.renderer.materials = new Material[4].Select(m => new Material()).ToArray();
-			Obj("Fern", Vector3.zero, typeof(Renderer));
-			Obj("Fern2", Vector3.zero, typeof(Renderer));
-			Obj("Willow", Vector3.zero, typeof(Renderer)).renderer.materials = new[] { new Material(), new Material() };
-			Obj("Arbres", Vector3.zero, typeof(ColorArbre));
-			cont = Obj("Container", Vector3.zero, typeof(AudioSource), typeof(ContSound));
-			can = MissionScene.Child(Obj("Barrel", Vector3.zero, typeof(Rigidbody)), "Bump", typeof(Collider), typeof(AudioSource), typeof(CanImpact));
-			canMove = Obj("Box", Vector3.zero, typeof(AudioSource), typeof(CanMove));
-			ball = Obj("Ball", Vector3.zero, typeof(Rigidbody), typeof(AudioSource), typeof(BallImpact));
+			MissionScene.Obj("Fern", Vector3.zero, typeof(Renderer));
+			MissionScene.Obj("Fern2", Vector3.zero, typeof(Renderer));
+			MissionScene.Obj("Willow", Vector3.zero, typeof(Renderer)).renderer.materials = new[] { new Material(), new Material() };
+			MissionScene.Obj("Arbres", Vector3.zero, typeof(ColorArbre));
+			cont = MissionScene.Obj("Container", Vector3.zero, typeof(AudioSource), typeof(ContSound));
+			can = MissionScene.Child(MissionScene.Obj("Barrel", Vector3.zero, typeof(Rigidbody)), "Bump", typeof(Collider), typeof(AudioSource), typeof(CanImpact));
+			canMove = MissionScene.Obj("Box", Vector3.zero, typeof(AudioSource), typeof(CanMove));
+			ball = MissionScene.Obj("Ball", Vector3.zero, typeof(Rigidbody), typeof(AudioSource), typeof(BallImpact));
 			ball.rigidbody.isKinematic = true;
-			detail = Obj("Detail", Vector3.zero, typeof(AudioSource), typeof(DetailImpact));
-			bloc = Obj("Bloc", Vector3.zero, typeof(AudioSource), typeof(SecretBloc));
+			detail = MissionScene.Obj("Detail", Vector3.zero, typeof(AudioSource), typeof(DetailImpact));
+			bloc = MissionScene.Obj("Bloc", Vector3.zero, typeof(AudioSource), typeof(SecretBloc));
 			MissionScene.Camera.AddComponent<GrayscaleEffect>().textureRamp = new Texture2D(4, 4);
-			Turret turret = Obj("Turret", new Vector3(0, 0, 40), typeof(Turret)).GetComponent<Turret>();
+			Turret turret = MissionScene.Obj("Turret", new Vector3(0, 0, 40), typeof(Turret)).GetComponent<Turret>();
 			MissionScene.Child(turret.gameObject, "departRocket");
 			turret.Target = MissionScene.Apache.transform;
 			turret.Rocket = MissionScene.RocketPrefab("TurretRocket").transform;
-			Turret2 turret2 = Obj("Turret2", new Vector3(0, 0, -40), typeof(Turret2)).GetComponent<Turret2>();
+			Turret2 turret2 = MissionScene.Obj("Turret2", new Vector3(0, 0, -40), typeof(Turret2)).GetComponent<Turret2>();
 			MissionScene.Child(turret2.gameObject, "departBullet");
 			turret2.Target = MissionScene.Apache.transform;
 			turret2.myBullet = MissionScene.BulletPrefab("TurretBullet");
