@@ -72,11 +72,6 @@ public static class InFlight {
 		return Get(name).GetComponent<GUITexture>();
 	}
 
-	/// A text drawn last frame.
-	public static bool Shown(string text) {
-		return GUI.Drawn.Any(e => e.Text == text);
-	}
-
 	/// The stars lit in the result box after `wait` seconds, once its stars have grown in.
 	public static int ShownStars(float wait = 6f) {
 		Host.RunSeconds(wait);

@@ -7,15 +7,12 @@ using Xunit;
 public abstract class MenuWorld : World {
 	protected static void StartMenu() {
 		Config.StatOnce = true; // no stats request (J09)
-		MenuScene.Register();
-		Host.LoadScene("menu");
-		Host.Run(2);
+		OnScreen.LoadMenu();
 	}
 
 	/// One frame answers the click; a control one OnGUI turns on for another shows a frame later.
 	protected static void Click(string textOrStyle) {
-		Assert.True(Host.ClickControl(textOrStyle), textOrStyle + " is not on screen");
-		Host.Run(3);
+		OnScreen.Click(textOrStyle, 3);
 	}
 
 	protected static void ClickCell(int index) {

@@ -12,7 +12,7 @@ public class PauseTests : World {
 		Assert.Equal(3, Config.Step);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(InFlight.Get("AllControls").activeSelf);
-		Assert.True(InFlight.Shown("Pause : Mission 1"));
+		Assert.True(OnScreen.Shown("Pause : Mission 1"));
 
 		Assert.True(Host.ClickControl("PauseBT"));
 		Host.RunSeconds(0.5f);

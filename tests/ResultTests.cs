@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,8 +23,8 @@ public class ResultTests : World {
 		Assert.Equal(2, Config.Step);
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_113", 0));
 		Host.RunSeconds(5f);
-		Assert.True(InFlight.Shown("Mission  Completed !"));
-		Assert.Equal(3, GUI.Drawn.Count(e => e.Texture == "starOn" && e.Rect.width > 40f));
+		Assert.True(OnScreen.Shown("Mission  Completed !"));
+		Assert.Equal(3, InFlight.ShownStars(0f));
 		Assert.True(Host.ClickControl("RestartBT"));
 		Host.Run(1);
 		Assert.Contains("LoadLevel mission113", Host.Log);
@@ -70,7 +69,7 @@ public class ResultTests : World {
 		Assert.Equal(2, Config.Step);
 		Assert.False(MissionScene.Apache.GetComponent<PlayerMove>().fireGun);
 		Host.RunSeconds(3f);
-		Assert.True(InFlight.Shown("Mission  Failed"));
+		Assert.True(OnScreen.Shown("Mission  Failed"));
 		Assert.False(PlayerPrefs.HasKey("mission_113"));
 		Assert.True(Host.ClickControl("MenuBT"));
 		Host.Run(1);

@@ -16,21 +16,6 @@ public class ServicesTests : World {
 	const string TwitterJava = "com.teldelin.twitterunity.twitterunity";
 	const string AdmobJava = "com.teldelin.admobhover.admobhover";
 
-	static void LoadMenu() {
-		MenuScene.Register();
-		Host.LoadScene("menu");
-		Host.Run(2);
-	}
-
-	static void Click(string control) {
-		Assert.True(Host.ClickControl(control), control);
-		Host.Run(2);
-	}
-
-	static bool Shows(string text) {
-		return GUI.Drawn.Any(e => e.Text == text);
-	}
-
 	/// Runs frames until done() (the requests are real, on their own threads), at most 5 s.
 	static void RunUntil(Func<bool> done) {
 		Stopwatch watch = Stopwatch.StartNew();
@@ -43,19 +28,19 @@ public class ServicesTests : World {
 
 	[Fact]
 	public void J08_RemoveAdsFailsUnpaidThenAReportedPurchaseRemovesAdsAndBackReloadsTheMenu() {
-		LoadMenu();
-		Click("BuyBT");
-		Click("$0.99");
-		Assert.True(Shows("Purchase Failed..."));
+		OnScreen.LoadMenu();
+		OnScreen.Click("BuyBT");
+		OnScreen.Click("$0.99");
+		Assert.True(OnScreen.Shown("Purchase Failed..."));
 		Assert.False(Config.NOADS);
 		Assert.Equal(0, PlayerPrefs.GetInt("mission1", 0));
 
 		GoogleIAB.ReportPurchaseForTest("mission1");
 		Host.Run(1);
-		Assert.True(Shows("Thank you very much !"));
+		Assert.True(OnScreen.Shown("Thank you very much !"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission1", 0));
 		Assert.True(Config.NOADS);
-		Click("RetourBT");
+		OnScreen.Click("RetourBT");
 		Host.Run(2);
 		Assert.Contains("LoadLevel menu", Host.Log);
 		Assert.DoesNotContain(GUI.Drawn, e => e.Style == "BuyBT");
@@ -63,7 +48,7 @@ public class ServicesTests : World {
 
 	[Fact]
 	public void J08_BatchRestoresNothingUnpaidAnAdFreeOfferRemovesAdsAndTheNextMenuFindsThePlugin() {
-		LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.False(Config.NOADS);
 		BatchPlugin plugin = (BatchPlugin)GameObject.Find("BatchUnityPlugin").GetComponent(typeof(BatchPlugin));
 		Offer offer = new Offer();
@@ -72,9 +57,9 @@ public class ServicesTests : World {
 		Host.Run(1);
 		Assert.True(Config.NOADS);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission1", 0));
-		Assert.True(Shows("Congrats !") && Shows("Ads have been removed"));
+		Assert.True(OnScreen.Shown("Congrats !") && OnScreen.Shown("Ads have been removed"));
 
-		Click("RetourBT");
+		OnScreen.Click("RetourBT");
 		Host.Run(2);
 		Assert.Contains("LoadLevel menu", Host.Log);
 		Assert.Single(GameObject.All, g => g.GetComponent(typeof(BatchModule)) != null);
@@ -85,8 +70,8 @@ public class ServicesTests : World {
 		using HouseAdServer server = new HouseAdServer(0, AppContext.BaseDirectory);
 		WWW.HostOverrides[Studio] = "127.0.0.1:" + server.Port;
 		byte[] served = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "house.png"));
-		LoadMenu();
-		Click("Play2BT");
+		OnScreen.LoadMenu();
+		OnScreen.Click("Play2BT");
 		RunUntil(() => Utils.CheckFileOnDisk(3) && Config.pub_image != null && Config.pub_image.width == 16);
 
 		Assert.Equal(new[] { "/heli/version.php?do=new&type=heli3b", "/heli/house.png" }, server.Requests);
@@ -105,16 +90,16 @@ public class ServicesTests : World {
 		Config.StatOnce = false;
 		Config.pub_image = null;
 		Config.pub_line2 = "";
-		LoadMenu();
+		OnScreen.LoadMenu();
 		RunUntil(() => Config.pub_image != null);
 		Assert.Equal(16, Config.pub_image.width);
 		Assert.Equal("-- a house ad from the stand-in --", Config.pub_line2);
-		Click("helipubBT");
-		Assert.True(Shows("Try our new game") && Shows("-- a house ad from the stand-in --") && Shows("for free"));
-		Click("Yes");
+		OnScreen.Click("helipubBT");
+		Assert.True(OnScreen.Shown("Try our new game") && OnScreen.Shown("-- a house ad from the stand-in --") && OnScreen.Shown("for free"));
+		OnScreen.Click("Yes");
 		Assert.Contains("OpenURL market://details?id=com.example.newgame", Host.Log);
-		Click("RetourBT");
-		Click("Play2BT");
+		OnScreen.Click("RetourBT");
+		OnScreen.Click("Play2BT");
 		RunUntil(() => server.Requests.Count == 3);
 		Assert.Equal("/heli/version.php?do=visit&type=heli3b", server.Requests.Last());
 	}
@@ -126,8 +111,8 @@ public class ServicesTests : World {
 		WWW.HostOverrides[Studio] = "127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
 		closed.Stop();
 		Config.DEBUG = true;
-		LoadMenu();
-		Click("Play2BT");
+		OnScreen.LoadMenu();
+		OnScreen.Click("Play2BT");
 		RunUntil(() => Host.Log.Any(l => l.StartsWith("Stat Error : ")));
 		Host.Run(1);
 		Assert.Equal("pubicon", Config.pub_image.name);
@@ -139,13 +124,13 @@ public class ServicesTests : World {
 	[Fact]
 	public void J10_EveryThirdReturnShowsChartboostsInterstitialThenTheSelectScreen() {
 		PlayerPrefs.SetInt("pubprovider", 1);
-		LoadMenu();
-		LoadMenu();
+		OnScreen.LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.False(Chartboost.isImpressionVisible());
 		Assert.Equal(1, Config.nbMissionJouer);
-		LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.True(Chartboost.isImpressionVisible());
-		Assert.True(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Assert.True(OnScreen.Shown("LOADING interstitiel, PLEASE WAIT..."));
 		Host.RunSeconds(1.1f);
 		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
 	}
@@ -155,10 +140,10 @@ public class ServicesTests : World {
 		Host.SetPlatform(RuntimePlatform.Android);
 		AndroidJavaObject.Answers["isInterstitialLoaded"] = true;
 		Config.nbMissionJouer = 1;
-		LoadMenu();
-		LoadMenu();
+		OnScreen.LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.Contains(AndroidJavaObject.Calls, c => c.className == AdmobJava && c.method == "showInterstitial");
-		Assert.True(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Assert.True(OnScreen.Shown("LOADING interstitiel, PLEASE WAIT..."));
 		Host.RunSeconds(1.1f);
 		Assert.Equal("loadInterstitial", AndroidJavaObject.Calls.Last(c => c.className == AdmobJava).method);
 		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
@@ -167,26 +152,26 @@ public class ServicesTests : World {
 	[Fact]
 	public void J10_OffAndroidAdmobCallsNoJavaAndWithoutAdsNothingIsShown() {
 		Config.nbMissionJouer = 1;
-		LoadMenu();
-		LoadMenu();
+		OnScreen.LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.NotNull(GameObject.Find("Admob"));
 		Assert.Empty(AndroidJavaObject.Calls);
-		Assert.False(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Assert.False(OnScreen.Shown("LOADING interstitiel, PLEASE WAIT..."));
 
 		Host.Reset();
 		Config.NOADS = true;
-		LoadMenu();
-		LoadMenu();
+		OnScreen.LoadMenu();
+		OnScreen.LoadMenu();
 		Assert.Null(GameObject.Find("Admob"));
-		Assert.False(Shows("LOADING interstitiel, PLEASE WAIT..."));
+		Assert.False(OnScreen.Shown("LOADING interstitiel, PLEASE WAIT..."));
 	}
 
 	[Fact]
 	public void J11_OnAndroidTheTweetButtonHandsTheTextToJavasPostFeed() {
 		Host.SetPlatform(RuntimePlatform.Android);
-		LoadMenu();
-		Click("TwitterBT");
-		Click("TwitterBT");
+		OnScreen.LoadMenu();
+		OnScreen.Click("TwitterBT");
+		OnScreen.Click("TwitterBT");
 		Assert.Single(GameObject.All, g => g.name == "Twitter");
 		var posts = AndroidJavaObject.Calls.Where(c => c.className == TwitterJava && c.method == "postFeed").ToList();
 		Assert.Equal(2, posts.Count);
@@ -196,8 +181,8 @@ public class ServicesTests : World {
 	[Fact]
 	public void J11_OffAndroidTheTweetOnlyLogsWithDebug() {
 		Config.DEBUG = true;
-		LoadMenu();
-		Click("TwitterBT");
+		OnScreen.LoadMenu();
+		OnScreen.Click("TwitterBT");
 		Assert.Contains("postTwitter", Host.Log);
 		Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.className == TwitterJava);
 	}

@@ -7,15 +7,15 @@ public class TutoTests : World {
 	static readonly string[] controls = { "LeftPad", "RightPad", "CameraButton", "FireButton", "PauseButton" };
 
 	static bool ControlsShown() {
-		return controls.All(c => InFlight.Get(c).GetComponent<GUITexture>().enabled);
+		return controls.All(c => InFlight.Hud(c).enabled);
 	}
 
 	/// Runs until the tutorial writes its hint, then does the step's action.
 	static void Step(string hint, Action action) {
-		for (int i = 0; i < 600 && !InFlight.Shown(hint); i++) {
+		for (int i = 0; i < 600 && !OnScreen.Shown(hint); i++) {
 			Host.Run(1);
 		}
-		Assert.True(InFlight.Shown(hint), hint);
+		Assert.True(OnScreen.Shown(hint), hint);
 		action();
 	}
 
@@ -39,7 +39,7 @@ public class TutoTests : World {
 	public void J18_TheTutorialButtonLeadsThroughNineStepsEachDoneByItsActionThenGivesTheControlsBack() {
 		InFlight.Load(113);
 		InFlight.Tap("Tuto");
-		Assert.True(InFlight.Shown("TUTORIAL"));
+		Assert.True(OnScreen.Shown("TUTORIAL"));
 		Assert.False(ControlsShown());
 
 		Step("left pad", () => Hold("Vertical", 1f));
@@ -60,11 +60,11 @@ public class TutoTests : World {
 		InFlight.Load(113);
 		InFlight.Tap("Tuto");
 		Host.RunSeconds(5f);
-		Assert.True(InFlight.Shown("left pad"));
+		Assert.True(OnScreen.Shown("left pad"));
 		InFlight.Tap("Tuto");
 		Assert.True(ControlsShown());
 		Host.RunSeconds(10f);
-		Assert.False(InFlight.Shown("left pad"));
-		Assert.False(InFlight.Shown("right pad"));
+		Assert.False(OnScreen.Shown("left pad"));
+		Assert.False(OnScreen.Shown("right pad"));
 	}
 }
