@@ -140,6 +140,18 @@ public static class InFlight {
 		return rocket;
 	}
 
+	/// Runs until the falling wreck is down to `y`, then delivers its contact with the surface, a trigger or a solid.
+	public static void CrashOn(GameObject wreck, GameObject surface, float y) {
+		for (int i = 0; i < 1000 && wreck.transform.position.y > y; i++) {
+			Host.Frame();
+		}
+		if (surface.collider.isTrigger) {
+			Host.TriggerEnter(wreck, surface.collider);
+		} else {
+			Host.CollisionEnter(wreck, surface, Vector3.up);
+		}
+	}
+
 	/// Whether the boxes of two objects overlap.
 	public static bool Meet(GameObject a, GameObject b) {
 		Bounds x = a.collider.bounds, y = b.collider.bounds;

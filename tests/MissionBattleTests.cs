@@ -64,10 +64,7 @@ public class MissionBattleTests : World {
 			Host.Frame();
 		}
 		Assert.True(ai.rigidbody.useGravity);
-		for (int i = 0; i < 500 && ai.transform.position.y > 0.5f; i++) {
-			Host.Frame();
-		}
-		Host.CollisionEnter(ai, ground, Vector3.up);
+		InFlight.CrashOn(ai, ground, 0.5f);
 		Assert.True(ai.GetComponent<AiPhysique>().isDead);
 		Host.RunSeconds(0.6f);
 		Assert.Equal(2, Config.Step);

@@ -53,19 +53,6 @@ public class MissionShootDownTests : World {
 		Host.CollisionEnter(rocket, ai, Vector3.back);
 	}
 
-	/// Runs until the falling wreck is down to `y`, then delivers its contact with the ground or the lake.
-	static void CrashOn(string surface, float y) {
-		for (int i = 0; i < 1000 && ai.transform.position.y > y; i++) {
-			Host.Run(1);
-		}
-		GameObject s = GameObject.Find(surface);
-		if (s.collider.isTrigger) {
-			Host.TriggerEnter(ai, s.collider);
-		} else {
-			Host.CollisionEnter(ai, s, Vector3.up);
-		}
-	}
-
 	[Fact]
 	public void J26_GunAndRocketBringTheCopterDownAndTheWinComes() {
 		Build(108, true, 25, 50);
@@ -80,7 +67,7 @@ public class MissionShootDownTests : World {
 		Assert.Equal(0f, Config.currentScore2);
 		Assert.True(ai.rigidbody.useGravity);
 		Assert.False(MissionScene.Apache.GetComponent<PlayerMove>().fireGun);
-		CrashOn("Ground", 1f);
+		InFlight.CrashOn(ai, GameObject.Find("Ground"), 1f);
 		Host.RunSeconds(1.6f);
 		Assert.Equal(2, Config.Step);
 		Assert.Equal(2, PlayerPrefs.GetInt("mission_108", 0));
@@ -112,7 +99,7 @@ public class MissionShootDownTests : World {
 		for (int i = 0; i < 1000 && Config.currentScore2 > 0; i++) {
 			Host.Run(1);
 		}
-		CrashOn(surface, 1f);
+		InFlight.CrashOn(ai, GameObject.Find(surface), 1f);
 		Host.RunSeconds(1.6f);
 		Assert.Equal(stars, PlayerPrefs.GetInt("mission_" + id, 0));
 	}
