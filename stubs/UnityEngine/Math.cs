@@ -409,27 +409,6 @@ namespace UnityEngine
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
 
-		// Same quaternion within float precision (as in the engine, q and -q compare unequal).
-		public static bool operator ==(Quaternion a, Quaternion b) {
-			return Dot(a, b) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion a, Quaternion b) {
-			return !(a == b);
-		}
-
-		public override bool Equals(object other) {
-			if (!(other is Quaternion)) {
-				return false;
-			}
-			Quaternion q = (Quaternion)other;
-			return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-		}
-
-		public override int GetHashCode() {
-			return HashCode.Combine(x, y, z, w);
-		}
-
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
@@ -526,28 +505,6 @@ namespace UnityEngine
 
 		public static implicit operator Color(Vector4 v) {
 			return new Color(v.x, v.y, v.z, v.w);
-		}
-
-		// Approximate equality, as in the engine.
-		public static bool operator ==(Color x, Color y) {
-			float dr = x.r - y.r, dg = x.g - y.g, db = x.b - y.b, da = x.a - y.a;
-			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-		}
-
-		public static bool operator !=(Color x, Color y) {
-			return !(x == y);
-		}
-
-		public override bool Equals(object other) {
-			if (!(other is Color)) {
-				return false;
-			}
-			Color c = (Color)other;
-			return r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-		}
-
-		public override int GetHashCode() {
-			return HashCode.Combine(r, g, b, a);
 		}
 
 		public override string ToString() {
