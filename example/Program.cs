@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// Does the engine's part for the game's first scene: loads the menu, runs the frame loop and takes the
-/// player's commands from standard input, one a line.
+/// player's commands from standard input, one a line, until `quit` or the end of the input.
 public static class Program {
 	public static void Main() {
 		Host.ThrowErrors = false;
@@ -12,7 +12,7 @@ public static class Program {
 		Host.Run(2);
 		string scene = Application.loadedLevelName;
 		string line;
-		while (!Application.quitting && (line = Console.ReadLine()) != null) {
+		while (!Application.quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit") {
 			string[] words = line.Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1] : "";
 			switch (words[0]) {
@@ -46,8 +46,6 @@ public static class Program {
 					Console.WriteLine(e);
 				}
 				break;
-			case "quit":
-				return;
 			case "":
 				break;
 			default:
@@ -59,5 +57,7 @@ public static class Program {
 				Console.WriteLine("scene " + scene + " loaded");
 			}
 		}
+		// The run ends as the player exits: PlayerPrefs reach the disk.
+		PlayerPrefs.Save();
 	}
 }

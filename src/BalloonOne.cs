@@ -30,6 +30,8 @@ public class BalloonOne : MonoBehaviour
 			Vector3 dirAway = (this.transform.position - heliTransform.position).normalized;
 			rigidbody.AddForce(new Vector3(dirAway.x * 20f,0f,dirAway.z * 20f),ForceMode.Impulse);
 			Invoke("Explode", 0.1f);
+		} else if (check.gameObject.layer == 8) {
+			myBalloons.Failed ();
 		}
 	}
 

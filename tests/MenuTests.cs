@@ -101,6 +101,9 @@ public class MenuTests : MenuWorld {
 		Assert.True(Shown("Play2BT"));
 		Key(KeyCode.Escape);
 		Assert.False(Shown("RATE"));
+		Click("YES");
+		Host.SetDataPath(dataPath); // the next run reads what quitting wrote
+		Assert.Equal(1, PlayerPrefs.GetInt("already_rate", 0));
 	}
 
 	[Fact]
@@ -234,6 +237,17 @@ public class MenuTests : MenuWorld {
 		Assert.False(Config.LOW_FPS || Config.forceLOWFPS || AudioListener.pause);
 		Assert.True(music.isPlaying);
 		Assert.Equal(0, PlayerPrefs.GetInt("forcelowfps", 1) + PlayerPrefs.GetInt("muteall", 1) + PlayerPrefs.GetInt("mutemusic", 1));
+	}
+
+	[Fact]
+	public void J06_TheHostSavesTheOptionsWhenTheRunEnds() {
+		Config.StatOnce = true;
+		System.Console.SetIn(new System.IO.StringReader("click OptionBT\nclick Mute Music\nclick Left-Handed Mode\nquit\n"));
+		Program.Main();
+		Host.OnLog = null;
+		Host.SetDataPath(dataPath); // the next run reads what the first one wrote
+		Assert.Equal(1, PlayerPrefs.GetInt("mutemusic", 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("lefthand", 0));
 	}
 
 	static float FirstCreditY() {

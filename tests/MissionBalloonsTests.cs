@@ -70,6 +70,22 @@ public class MissionBalloonsTests : World {
 	}
 
 	[Fact]
+	public void J22_TheCopterTouchingABalloonFails() {
+		Build();
+		InFlight.TakeOffAndClimb();
+		Host.SetAxis("Vertical2", 1);
+		for (int i = 0; i < 1000 && !InFlight.Meet(MissionScene.Apache, balloons[0]); i++) {
+			Host.Frame();
+		}
+		Host.TriggerEnter(balloons[0], MissionScene.Apache.collider);
+		Host.RunSeconds(1.5f);
+
+		Assert.Equal(2, Config.Step);
+		Assert.Contains(GUI.Drawn, e => e.Text == "Don't touch the Balloon with the copter");
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_118", 0));
+	}
+
+	[Fact]
 	public void J22_ARocketThroughAStringSetsItsBalloonFreeUncounted() {
 		Build(lowString: true);
 		InFlight.TakeOffAndClimb();

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,16 +6,6 @@ using Xunit;
 public class MissionCarRescueTests : World {
 	GameObject car, hull, magnet, trash, sea;
 	WheelCollider[] wheels;
-
-	/// The engine's wheels, which the stand-in leaves to the host: a grounded wheel pushes its car forward
-	/// by its motor torque (radius 0.4).
-	class WheelDrive : MonoBehaviour {
-		void FixedUpdate() {
-			foreach (WheelCollider w in GetComponentsInChildren<WheelCollider>().Where(w => w.isGrounded)) {
-				rigidbody.AddForce(transform.forward * w.motorTorque / 0.4f / 20f);
-			}
-		}
-	}
 
 	// The copter hovers at 5 with the magnet on its rope at the car's height; the car comes toward it from
 	// carZ, facing -z; the sea is behind the copter, Trash ahead of it.
@@ -37,9 +26,10 @@ public class MissionCarRescueTests : World {
 
 			car = MissionScene.Block("Rebel", 23, new Vector3(0, 0.5f, carZ), new Vector3(2, 1, 3));
 			car.transform.parent = MissionScene.Mission.transform;
-			car.transform.eulerAngles = new Vector3(0, 180, 0);
 			car.tag = "DockerCan";
-			car.AddComponent<Rigidbody>().useGravity = false;
+			Rigidbody body = car.AddComponent<Rigidbody>();
+			body.useGravity = false;
+			body.mass = 20f;
 			car.AddComponent<AudioSource>();
 			car.AddComponent<Renderer>();
 			car.AddComponent<CanMagnet>();
@@ -55,7 +45,7 @@ public class MissionCarRescueTests : World {
 			CarDrive drive = car.AddComponent<CarDrive>();
 			drive.RF = wheels[0]; drive.LF = wheels[1]; drive.RB = wheels[2]; drive.LB = wheels[3];
 			drive.RFt = meshes[0]; drive.LFt = meshes[1]; drive.RBt = meshes[2]; drive.LBt = meshes[3];
-			car.AddComponent<WheelDrive>();
+			car.transform.eulerAngles = new Vector3(0, 180, 0); // the car and its wheels face -z
 		});
 	}
 

@@ -74,6 +74,7 @@ public class MissionSecretTetrisTests : World {
 		Host.TriggerEnter(stars[0], heli);
 		Host.TriggerEnter(stars[2], heli);
 		Assert.False(stars[0].activeSelf);
+		Host.TriggerEnter(stars[0], heli); // a star turned off gets no second contact
 		Host.TriggerEnter(finish, heli);
 		Assert.Equal(0, Config.currentMISSION.opt1);
 		Assert.Equal(2, Config.winNbStar);

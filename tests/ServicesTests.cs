@@ -122,6 +122,22 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
+	public void J09_ABadAnswerEndsOnlyTheStatRequestAndTheMenuGoesOn() {
+		string folder = Path.Combine(dataPath, "server");
+		Directory.CreateDirectory(folder);
+		File.WriteAllLines(Path.Combine(folder, "answer.txt"), new[] { "1", "three", "a", "b", "c", "d", "e" });
+		using HouseAdServer server = new HouseAdServer(0, folder);
+		WWW.HostOverrides[Studio] = "127.0.0.1:" + server.Port;
+		Host.ThrowErrors = false;
+		OnScreen.LoadMenu();
+		OnScreen.Click("Play2BT");
+		RunUntil(() => Host.Log.Any(l => l.StartsWith("Exception: System.FormatException")));
+		Host.Run(1);
+		Assert.Equal(0, PlayerPrefs.GetInt("pub_version", 0));
+		Assert.Contains(GUI.Drawn, e => e.Owner == "RetourButton");
+	}
+
+	[Fact]
 	public void J10_EveryThirdReturnShowsChartboostsInterstitialThenTheSelectScreen() {
 		PlayerPrefs.SetInt("pubprovider", 1);
 		OnScreen.LoadMenu();

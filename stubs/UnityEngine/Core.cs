@@ -561,10 +561,15 @@ namespace UnityEngine {
 			try {
 				m.Invoke(b, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 			} catch (TargetInvocationException e) {
-				Debug.LogException(e.InnerException);
-				if (Host.ThrowErrors) {
-					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				}
+				Fail(e.InnerException);
+			}
+		}
+
+		/// A script's error: logged, and thrown on where Host.ThrowErrors asks it (tests).
+		static void Fail(Exception e) {
+			Debug.LogException(e);
+			if (Host.ThrowErrors) {
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
 			}
 		}
 
@@ -679,10 +684,7 @@ namespace UnityEngine {
 					try {
 						render?.Invoke(m, new object[] { new RenderTexture(), new RenderTexture() });
 					} catch (TargetInvocationException e) {
-						Debug.LogException(e.InnerException);
-						if (Host.ThrowErrors) {
-							System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-						}
+						Fail(e.InnerException);
 					}
 				}
 			}
@@ -701,9 +703,15 @@ namespace UnityEngine {
 			if (!m.gameObject.activeInHierarchy) {
 				return;
 			}
+			// A coroutine that throws ends there, as in the engine.
 			foreach (Coroutine co in m.coroutines.ToList()) {
-				if (!co.Step()) {
+				try {
+					if (!co.Step()) {
+						m.coroutines.Remove(co);
+					}
+				} catch (Exception e) {
 					m.coroutines.Remove(co);
+					Fail(e);
 				}
 			}
 		}

@@ -23,7 +23,7 @@ namespace UnityEngine {
 	public static partial class Host {
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 
-		/// When true, an exception in a script's message stops the frame (tests); else it is only logged.
+		/// When true, an exception in a script's message or coroutine stops the frame (tests); else it is only logged.
 		public static bool ThrowErrors = true;
 
 		/// Seconds of game time a frame lasts.
@@ -200,9 +200,11 @@ namespace UnityEngine {
 			Host.Write("OpenURL " + url);
 		}
 
+		/// The player writes PlayerPrefs to disk as it quits.
 		public static void Quit() {
 			Host.Write("Quit");
 			quitting = true;
+			PlayerPrefs.Save();
 		}
 
 		internal static void EndFrame() {
@@ -244,7 +246,7 @@ namespace UnityEngine {
 		}
 	}
 
-	/// Kept in a file under persistentDataPath: read at first use, written by Save.
+	/// Kept in a file under persistentDataPath: read at first use, written by Save and when the player quits.
 	public sealed class PlayerPrefs {
 		static Dictionary<string, string> values;
 

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's physics (Rigidbody, Collider, WheelCollider, Physics queries, collision messages,
 // joints, ConstantForce, NavMeshAgent): no collision solver. A Rigidbody moves its transform each fixed step from
-// its velocity, the forces added to it and gravity; colliders are boxes (the object's position and scale) that
+// its velocity, the forces added to it (its wheels' among them) and gravity; colliders are boxes (the object's position and scale) that
 // rays are cast against; contacts are not computed, the host delivers them (Host.CollisionEnter, Host.TriggerEnter...).
 using System;
 using System.Collections.Generic;
@@ -104,6 +104,11 @@ namespace UnityEngine {
 		/// One fixed step (called by the frame loop for rigidbodies on active objects).
 		internal void Step(float dt) {
 			if (!isKinematic && dt > 0f) {
+				foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>()) {
+					if (wheel.enabled && wheel.attachedRigidbody == this) {
+						wheel.Step(this, dt);
+					}
+				}
 				ConstantForce cf = GetComponent<ConstantForce>();
 				if (cf != null && cf.enabled) {
 					m_accel = m_accel + cf.force / m_mass;
@@ -169,12 +174,33 @@ namespace UnityEngine {
 		}
 	}
 
-	/// Wheel values are plain holders; rpm and isGrounded are set by the host.
+	/// A wheel of the engine's default size (radius 0.5, mass 20) on its object's forward. Each fixed step of its
+	/// rigidbody, a grounded wheel pushes the body by its motor torque and holds it back by its brake torque,
+	/// and turns at the body's speed; a wheel in the air spins by its torques alone. isGrounded is set by the host.
 	public sealed class WheelCollider : Collider {
+		const float Radius = 0.5f;
+		const float Inertia = 0.5f * 20f * Radius * Radius;
+		const float RadPerSecToRpm = 60f / (2f * Mathf.PI);
+
 		public float motorTorque;
 		public float brakeTorque;
-		public float rpm;
+		public float rpm { get; private set; }
 		public bool isGrounded;
+
+		internal void Step(Rigidbody body, float dt) {
+			Vector3 forward = transform.forward;
+			if (isGrounded) {
+				float speed = Vector3.Dot(body.velocity, forward);
+				// The brake stops the wheel at most, it does not turn it back.
+				float brake = Math.Min(brakeTorque / Radius, Math.Abs(speed) * body.mass / dt);
+				body.AddForce(forward * (motorTorque / Radius - Math.Sign(speed) * brake));
+				rpm = speed / Radius * RadPerSecToRpm;
+			} else {
+				float spin = rpm / RadPerSecToRpm + motorTorque / Inertia * dt;
+				float stop = brakeTorque / Inertia * dt;
+				rpm = (Math.Abs(spin) <= stop ? 0f : spin - Math.Sign(spin) * stop) * RadPerSecToRpm;
+			}
+		}
 	}
 
 	public struct ContactPoint {
@@ -330,7 +356,8 @@ namespace UnityEngine {
 
 	/// Host side: contacts are not computed, the host or a test delivers them.
 	public static partial class Host {
-		/// Sends OnCollisionEnter(Collision) to target's scripts, as if `other` had hit it; returns the Collision sent.
+		/// Sends OnCollisionEnter(Collision) to target's scripts, as if `other` had hit it; returns the Collision sent,
+		/// null when none is.
 		public static Collision CollisionEnter(GameObject target, GameObject other, Vector3 normal, Vector3 relativeVelocity = default(Vector3)) {
 			return SendCollision("OnCollisionEnter", target, other, normal, relativeVelocity);
 		}
@@ -345,15 +372,26 @@ namespace UnityEngine {
 
 		/// Sends OnTriggerEnter(Collider) to target's scripts.
 		public static void TriggerEnter(GameObject target, Collider other) {
-			target.SendMessageInternal("OnTriggerEnter", other);
+			SendTrigger("OnTriggerEnter", target, other);
 		}
 
 		public static void TriggerStay(GameObject target, Collider other) {
-			target.SendMessageInternal("OnTriggerStay", other);
+			SendTrigger("OnTriggerStay", target, other);
 		}
 
 		public static void TriggerExit(GameObject target, Collider other) {
-			target.SendMessageInternal("OnTriggerExit", other);
+			SendTrigger("OnTriggerExit", target, other);
+		}
+
+		// No contact reaches or comes from an object that is not active in its hierarchy.
+		static bool BothActive(GameObject target, GameObject other) {
+			return target.activeInHierarchy && other.activeInHierarchy;
+		}
+
+		static void SendTrigger(string message, GameObject target, Collider other) {
+			if (BothActive(target, other.gameObject)) {
+				target.SendMessageInternal(message, other);
+			}
 		}
 
 		/// Whether Physics.IgnoreLayerCollision was last set to true for these two layers.
@@ -364,6 +402,9 @@ namespace UnityEngine {
 		// The Collision: the object of other's rigidbody where it has one, one contact on other's box
 		// (the point of it nearest to the target).
 		static Collision SendCollision(string message, GameObject target, GameObject other, Vector3 normal, Vector3 relativeVelocity) {
+			if (!BothActive(target, other)) {
+				return null;
+			}
 			Collider col = other.GetComponent<Collider>();
 			Rigidbody rb = col != null ? col.attachedRigidbody : other.GetComponent<Rigidbody>();
 			GameObject hit = rb != null ? rb.gameObject : other;
