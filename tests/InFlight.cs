@@ -56,7 +56,7 @@ public static class InFlight {
 
 	/// A mouse click on a HUD button (GUITexture zone, screen pixels).
 	public static void Click(string hudButton) {
-		Vector2 at = GameObject.Find(hudButton).GetComponent<GuiButton>().touchZone.center;
+		Vector2 at = OnScreen.Centre(GameObject.Find(hudButton).GetComponent<GuiButton>().touchZone);
 		Host.SetMouse(at, true);
 		Host.Run(1);
 		Host.SetMouse(at, false);
@@ -88,26 +88,28 @@ public static class InFlight {
 		Host.RunSeconds(1f);
 	}
 
-	/// Goes down until the copter's box rests on the pad's top, then the contacts of the touch-down.
+	/// Goes down, the forward stick holding the copter over the pad's middle, until the copter's box rests on
+	/// the pad's top, then the contacts of the touch-down.
 	public static void LandOn(GameObject pad) {
 		float top = pad.collider.bounds.max.y + MissionScene.Apache.collider.bounds.extents.y;
 		Host.SetAxis("Vertical", -1);
 		for (int i = 0; i < 2000 && Heli.y > top; i++) {
+			float ahead = pad.transform.position.z - Heli.z;
+			Host.SetAxis("Vertical2", Mathf.Abs(ahead) < 1f ? 0f : Mathf.Sign(ahead));
 			Host.Frame();
 		}
 		Host.SetAxis("Vertical", 0);
+		Host.SetAxis("Vertical2", 0);
 		TouchDown(pad);
 		Host.Frame();
 	}
 
-	/// The contacts of a touch-down on the pad, with the pad put under the copter where it hovers.
+	/// The contacts of a touch-down on the pad, once the copter is over it.
 	public static void TouchDown(GameObject pad) {
-		Vector3 under = Heli - new Vector3(0, MissionScene.Apache.collider.bounds.extents.y + pad.collider.bounds.extents.y, 0);
-		if (Vector3.Distance(pad.transform.position, under) > 1f) {
-			pad.transform.position = under;
-		}
+		Bounds b = pad.collider.bounds;
+		Assert.True(Heli.x >= b.min.x && Heli.x <= b.max.x && Heli.z >= b.min.z && Heli.z <= b.max.z, "the copter is not over the pad: " + Heli + " pad " + b.min + " " + b.max);
 		Host.CollisionEnter(MissionScene.Apache, pad, Vector3.up);
-		Host.CollisionEnter(pad, MissionScene.Apache, Vector3.down);
+		Host.CollisionEnter(pad, MissionScene.Apache, -Vector3.up);
 	}
 
 	/// Puts the copter on the red pad, which gets the contact of the landing.
@@ -155,7 +157,7 @@ public static class InFlight {
 	/// Whether the boxes of two objects overlap.
 	public static bool Meet(GameObject a, GameObject b) {
 		Bounds x = a.collider.bounds, y = b.collider.bounds;
-		Vector3 d = x.center - y.center, e = x.extents + y.extents;
-		return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
+		return x.min.x <= y.max.x && y.min.x <= x.max.x && x.min.y <= y.max.y && y.min.y <= x.max.y
+			&& x.min.z <= y.max.z && y.min.z <= x.max.z;
 	}
 }

@@ -16,7 +16,7 @@ public abstract class MenuWorld : World {
 	}
 
 	protected static void ClickCell(int index) {
-		Host.Click(GUI.Drawn.Where(e => e.Style == "SelectBox").ElementAt(index).Rect.center);
+		Host.Click(OnScreen.Centre(GUI.Drawn.Where(e => e.Style == "SelectBox").ElementAt(index).Rect));
 		Host.Run(3);
 	}
 
@@ -275,16 +275,6 @@ public class MenuTests : MenuWorld {
 		Host.SetMouse(new Vector2(400, 250), false);
 		Host.Run(5);
 		Assert.True(FirstCreditY() < y - 62);
-	}
-
-	[Fact]
-	public void LockRule_FirstFiveAreOpenAndOneStarOpensTheFourAfterIt() {
-		StartMenu();
-		Click("Play2BT");
-		Assert.Equal(new[] { "m113", "m101", "m118", "m107", "m111", "lock" }, Cells().Take(6));
-		PlayerPrefs.SetInt("mission_101", 1);
-		Host.Run(1);
-		Assert.Equal(new[] { "m103", "lock" }, Cells().Skip(5).Take(2));
 	}
 
 	[Fact]

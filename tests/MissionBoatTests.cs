@@ -44,7 +44,7 @@ public class MissionBoatTests : World {
 		Vector3 at = boat.transform.position;
 		Assert.InRange(at.z, 10f, 15f);
 		Assert.InRange(at.y, 0f, 0.6f);
-		Assert.True(Vector3.Angle(boat.transform.up, Vector3.up) < 2f);
+		Assert.True(Vector3.Angle(boat.transform.rotation * Vector3.up, Vector3.up) < 2f);
 		Host.TriggerEnter(deck, MissionScene.Apache.collider);
 		Assert.Equal(1, Config.Step);
 		LandOnDeck(180f);

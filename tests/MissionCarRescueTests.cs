@@ -63,7 +63,7 @@ public class MissionCarRescueTests : World {
 		foreach (WheelCollider w in wheels) {
 			w.isGrounded = !inTheAir;
 		}
-		Host.CollisionEnter(magnet, car, Vector3.back);
+		Host.CollisionEnter(magnet, car, -Vector3.forward);
 	}
 
 	// Up with the car on the rope, its wheels off the ground, on to Trash, and down into it.

@@ -50,7 +50,7 @@ public class MissionDockerBoatTests : World {
 			Host.Frame();
 		}
 		if (bump != null) {
-			Host.CollisionEnter(boat, bump, Vector3.back);
+			Host.CollisionEnter(boat, bump, -Vector3.forward);
 		}
 		Host.SetAxis("BoatY", 0);
 		for (int i = 0; i < 250 && boatEnd.activeSelf; i++) {

@@ -158,29 +158,29 @@ public class MissionFlightTests : World {
 		Host.RunSeconds(2.1f);
 		Rect left = Inset("LeftPad"), right = Inset("RightPad"), centre = Inset("CenterPad");
 
-		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Began));
+		Host.SetTouches(new Touch(1, new Vector2(OnScreen.Centre(left).x, left.yMax - 10), TouchPhase.Began));
 		Host.Run(1);
 		Assert.Equal(1, Config.Step);
 		Host.RunSeconds(1);
 		Assert.True(Heli.position.y > 4);
-		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, left.center.y), TouchPhase.Moved),
-			new Touch(2, new Vector2(right.center.x, right.yMax - 5), TouchPhase.Began));
+		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, OnScreen.Centre(left).y), TouchPhase.Moved),
+			new Touch(2, new Vector2(OnScreen.Centre(right).x, right.yMax - 5), TouchPhase.Began));
 		Vector3 p = Heli.position;
 		Host.RunSeconds(1);
 		Assert.True(Heli.position.x - p.x > 2 && Heli.position.z - p.z > 2);
-		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, left.center.y), TouchPhase.Ended),
-			new Touch(2, new Vector2(right.xMax - 5, right.center.y), TouchPhase.Moved));
+		Host.SetTouches(new Touch(1, new Vector2(left.xMax - 5, OnScreen.Centre(left).y), TouchPhase.Ended),
+			new Touch(2, new Vector2(right.xMax - 5, OnScreen.Centre(right).y), TouchPhase.Moved));
 		Host.RunSeconds(0.5f);
 		Assert.True(Physique.vitesseX > 20);
-		Host.SetTouches(new Touch(2, new Vector2(right.xMax - 5, right.center.y), TouchPhase.Ended));
+		Host.SetTouches(new Touch(2, new Vector2(right.xMax - 5, OnScreen.Centre(right).y), TouchPhase.Ended));
 		Host.RunSeconds(3);
 
 		float yaw = Heli.eulerAngles.y;
-		Host.SetTouches(new Touch(3, new Vector2(centre.x + 20, centre.center.y), TouchPhase.Began));
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 20, OnScreen.Centre(centre).y), TouchPhase.Began));
 		Host.Run(1);
-		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, centre.center.y), TouchPhase.Moved));
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, OnScreen.Centre(centre).y), TouchPhase.Moved));
 		Host.Run(1);
-		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, centre.center.y), TouchPhase.Ended));
+		Host.SetTouches(new Touch(3, new Vector2(centre.x + 200, OnScreen.Centre(centre).y), TouchPhase.Ended));
 		Host.Run(1);
 		Assert.Equal(1, Physique.makeDemiTour);
 		Host.RunSeconds(2.5f);
@@ -195,9 +195,9 @@ public class MissionFlightTests : World {
 		MissionScene.Build(113);
 		Host.RunSeconds(2.1f);
 		Rect left = Inset("LeftPad");
-		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Began));
+		Host.SetTouches(new Touch(1, new Vector2(OnScreen.Centre(left).x, left.yMax - 10), TouchPhase.Began));
 		Host.RunSeconds(1);
-		Host.SetTouches(new Touch(1, new Vector2(left.center.x, left.yMax - 10), TouchPhase.Ended));
+		Host.SetTouches(new Touch(1, new Vector2(OnScreen.Centre(left).x, left.yMax - 10), TouchPhase.Ended));
 		Host.Run(1);
 		Assert.Equal(1, Config.Step);
 
@@ -368,16 +368,16 @@ public class MissionFlightTests : World {
 		CameraMove camera = MissionScene.Camera.GetComponent<CameraMove>();
 		Rect centre = Inset("CenterPad");
 		Vector3 behind = MissionScene.Camera.transform.position - Heli.position;
-		Host.SetMouse(new Vector2(centre.x + 10, centre.center.y), true);
+		Host.SetMouse(new Vector2(centre.x + 10, OnScreen.Centre(centre).y), true);
 		Host.Run(1);
 		for (int i = 1; i <= 20; i++) {
-			Host.SetMouse(new Vector2(centre.x + 10 + 16 * i, centre.center.y), true);
+			Host.SetMouse(new Vector2(centre.x + 10 + 16 * i, OnScreen.Centre(centre).y), true);
 			Host.Run(1);
 		}
 		Assert.Equal(320 * 72f / 256f, camera.rotateView.y, 1);
 		Vector3 turned = MissionScene.Camera.transform.position - Heli.position;
 		Assert.InRange(Vector3.Angle(new Vector3(behind.x, 0, behind.z), new Vector3(turned.x, 0, turned.z)), 85f, 95f);
-		Host.SetMouse(new Vector2(centre.x + 330, centre.center.y), false);
+		Host.SetMouse(new Vector2(centre.x + 330, OnScreen.Centre(centre).y), false);
 		Host.RunSeconds(3);
 		Assert.Equal(0, Physique.makeDemiTour);
 		Assert.True(camera.rotateView.magnitude < 0.1f);

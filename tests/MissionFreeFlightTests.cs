@@ -27,6 +27,7 @@ public class MissionFreeFlightTests : World {
 	[InlineData(2005, 1, "40.1")]
 	public void J20_StarsByTheTimeInPlayRoundedToATenth(int framesInPlay, int stars, string score) {
 		Build();
+		MissionScene.Apache.transform.position = MissionScene.PadFin.transform.position + Vector3.up;
 		InFlight.TakeOff();
 		Host.Run(framesInPlay - 1);
 		InFlight.TouchDown(MissionScene.PadFin);

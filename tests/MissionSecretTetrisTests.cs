@@ -33,7 +33,7 @@ public class MissionSecretTetrisTests : World {
 		Host.Run(2);
 		GuiEntry cell = GUI.Drawn.Where(e => e.Style == "SelectBox").ElementAt(17);
 		Assert.Contains(GUI.Drawn, e => e.Texture == "m114" && e.Rect.x > cell.Rect.x && e.Rect.y > cell.Rect.y && e.Rect.x < cell.Rect.xMax);
-		Host.Click(cell.Rect.center);
+		Host.Click(OnScreen.Centre(cell.Rect));
 		Host.Run(1);
 		SimpleDiag diag = GameObject.Find("SimpleDiag").GetComponent<SimpleDiag>();
 		Assert.Equal(2, diag.getShowDialog());
@@ -87,10 +87,10 @@ public class MissionSecretTetrisTests : World {
 	[Fact]
 	public void J34_TetrisHittingABlockFailsOnlyOnceTheRunHasStarted() {
 		BuildTetris();
-		Host.CollisionEnter(MissionScene.Apache, wall, Vector3.back);
+		Host.CollisionEnter(MissionScene.Apache, wall, -Vector3.forward);
 		Assert.Equal(1, Config.Step);
 		Host.TriggerEnter(start, MissionScene.Apache.collider);
-		Host.CollisionEnter(MissionScene.Apache, wall, Vector3.back);
+		Host.CollisionEnter(MissionScene.Apache, wall, -Vector3.forward);
 		Assert.Equal(2, Config.Step);
 		Host.Run(1);
 		Assert.Contains(GUI.Drawn, e => e.Text == "Mission  Failed");

@@ -50,7 +50,7 @@ public class MissionShootDownTests : World {
 			Host.Run(1);
 		}
 		Assert.True(Vector3.Distance(rocket.transform.position, ai.transform.position) <= 2f);
-		Host.CollisionEnter(rocket, ai, Vector3.back);
+		Host.CollisionEnter(rocket, ai, -Vector3.forward);
 	}
 
 	[Fact]

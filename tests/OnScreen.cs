@@ -17,6 +17,11 @@ public static class OnScreen {
 		Host.Run(frames);
 	}
 
+	/// The middle of a screen zone.
+	public static Vector2 Centre(Rect r) {
+		return new Vector2(r.x + r.width / 2f, r.y + r.height / 2f);
+	}
+
 	/// A text drawn last frame.
 	public static bool Shown(string text) {
 		return GUI.Drawn.Any(e => e.Text == text);

@@ -37,13 +37,13 @@ public class ResultTests : World {
 		InFlight.Lift(0.5f);
 		Host.CollisionEnter(MissionScene.PadFin, MissionScene.Block("Crate", 0, Vector3.zero, Vector3.one), Vector3.up);
 		Land(new Vector3(0.2f, 0.98f, 0f).normalized);
-		Land(Vector3.down + new Vector3(0f, 0f, 0.1f));
+		Land(-Vector3.up + new Vector3(0f, 0f, 0.1f));
 		MissionScene.PadFin.GetComponent<Clignote>().setWarning(false);
 		Land(Vector3.up);
 		Assert.Equal(1, Config.Step);
 
 		MissionScene.PadFin.GetComponent<Clignote>().setWarning(true);
-		Host.CollisionStay(MissionScene.PadFin, MissionScene.Apache, Vector3.down);
+		Host.CollisionStay(MissionScene.PadFin, MissionScene.Apache, -Vector3.up);
 		Assert.Equal(2, Config.Step);
 	}
 

@@ -33,7 +33,7 @@ public class SceneBehaviourTests : World {
 		GameObject ad = null, heli = null;
 		Host.Build(() => {
 			ad = MissionScene.Obj("Pub", Vector3.zero, typeof(Collider), typeof(AudioSource), typeof(LinkAd));
-			ad.GetComponent<LinkAd>().HelidroidNb = 2;
+			typeof(LinkAd).GetFields().Single(f => f.FieldType == typeof(int)).SetValue(ad.GetComponent<LinkAd>(), 2);
 			heli = MissionScene.Block("Apache", 8, Vector3.up, Vector3.one);
 		});
 		Host.Run(1);

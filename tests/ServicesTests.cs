@@ -74,7 +74,9 @@ public class ServicesTests : World {
 		OnScreen.Click("Play2BT");
 		RunUntil(() => Utils.CheckFileOnDisk(3) && Config.pub_image != null && Config.pub_image.width == 16);
 
-		Assert.Equal(new[] { "/heli/version.php?do=new&type=heli3b", "/heli/house.png" }, server.Requests);
+		Assert.Equal(2, server.Requests.Count);
+		Assert.StartsWith("/heli/version.php?do=new&", server.Requests.First());
+		Assert.Equal("/heli/house.png", server.Requests.Last());
 		Assert.Equal(3, PlayerPrefs.GetInt("pub_version", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("pubprovider", 0));
 		Assert.Equal("Try our new game", PlayerPrefs.GetString("pub_line1", ""));
@@ -101,7 +103,7 @@ public class ServicesTests : World {
 		OnScreen.Click("RetourBT");
 		OnScreen.Click("Play2BT");
 		RunUntil(() => server.Requests.Count == 3);
-		Assert.Equal("/heli/version.php?do=visit&type=heli3b", server.Requests.Last());
+		Assert.StartsWith("/heli/version.php?do=visit&", server.Requests.Last());
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class TutoTests : World {
 	}
 
 	static void Drag(string pad) {
-		Vector2 at = InFlight.Get(pad).GetComponent<GuiPad>().touchZone.center;
+		Vector2 at = OnScreen.Centre(InFlight.Get(pad).GetComponent<GuiPad>().touchZone);
 		Host.SetMouse(at, true);
 		Host.Run(2);
 		Host.SetMouse(new Vector2(at.x + 40f, at.y + 10f), true);

@@ -37,7 +37,7 @@ public class WeaponTests : World {
 
 		InFlight.Tap("Rocket");
 		Host.Run(5);
-		Host.CollisionEnter(Rockets().Single(), ai, Vector3.back);
+		Host.CollisionEnter(Rockets().Single(), ai, -Vector3.forward);
 		Assert.Equal(off - 18f, Config.currentScore2);
 	}
 

@@ -9,8 +9,6 @@ namespace AppLift
 		/// </summary>
 		public bool MaybeShowInterstitial(bool showOnlyOnWifi)
 		{
-			AppBrain.InterstitialRequests++;
-			AppBrain.LastShowOnlyOnWifi = showOnlyOnWifi;
 			return AppBrain.Initialized;
 		}
 	}
@@ -32,8 +30,6 @@ namespace AppLift
 		// ---- host side: what a test reads ----
 
 		public static bool Initialized { get; private set; }
-		public static int InterstitialRequests { get; internal set; }
-		public static bool LastShowOnlyOnWifi { get; internal set; }
 
 		/// <summary>
 		/// Host side: back to the state before Init.
@@ -41,8 +37,6 @@ namespace AppLift
 		public static void ResetForTest()
 		{
 			Initialized = false;
-			InterstitialRequests = 0;
-			LastShowOnlyOnWifi = false;
 		}
 	}
 }

@@ -13,7 +13,6 @@ namespace Batch
 
 	public enum FailReason
 	{
-		NetworkError,
 		NotStarted
 	}
 

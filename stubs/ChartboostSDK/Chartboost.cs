@@ -49,12 +49,10 @@ namespace ChartboostSDK
 
 		static readonly HashSet<CBLocation> cached = new HashSet<CBLocation>();
 		static CBLocation visible;
-		static bool shouldRequestInFirstSession;
 		static bool autoCacheAds;
 
 		public static void setShouldRequestInterstitialsInFirstSession(bool shouldRequest)
 		{
-			shouldRequestInFirstSession = shouldRequest;
 		}
 
 		public static void setAutoCacheAds(bool autoCache)
@@ -151,7 +149,6 @@ namespace ChartboostSDK
 		{
 			cached.Clear();
 			visible = null;
-			shouldRequestInFirstSession = false;
 			autoCacheAds = false;
 		}
 	}

@@ -6,8 +6,6 @@ using UnityEngine;
 
 public enum RopeAttachmentJointType
 {
-	Fixed,
-	Hinge
 }
 
 public class QuickRope2 : MonoBehaviour

@@ -254,7 +254,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public bool CompareTag(string tag) {
 			return owner.CompareTag(tag);
@@ -274,10 +273,6 @@ namespace UnityEngine {
 
 		public Component[] GetComponentsInChildren(Type type) {
 			return owner.GetComponentsInChildren(type);
-		}
-
-		public T[] GetComponentsInChildren<T>() where T : Component {
-			return owner.GetComponentsInChildren<T>();
 		}
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -479,8 +474,6 @@ namespace UnityEngine {
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 s = lossyScale;
@@ -514,10 +507,6 @@ namespace UnityEngine {
 			if (dir.sqrMagnitude > 0f) {
 				rotation = Quaternion.LookRotation(dir);
 			}
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position);
 		}
 	}
 

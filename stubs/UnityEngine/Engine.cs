@@ -138,10 +138,7 @@ namespace UnityEngine {
 
 	public sealed class QualitySettings {
 		public static int pixelLightCount = 1;
-		public static int level { get; private set; }
-
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) {
-			level = index;
 		}
 	}
 

@@ -174,16 +174,12 @@ namespace UnityEngine
 		/// <summary>Host side: no axes, buttons, keys, mouse, touches or tilt.</summary>
 		internal static void ResetAll()
 		{
+			EndFrame();
 			axes.Clear();
 			held.Clear();
-			down.Clear();
-			up.Clear();
-			keysDown.Clear();
 			for (int i = 0; i < 3; i++)
 			{
 				mouseHeld[i] = false;
-				mouseDown[i] = false;
-				mouseUp[i] = false;
 			}
 			touches.Clear();
 			mousePosition = new Vector3(0f, 0f, 0f);

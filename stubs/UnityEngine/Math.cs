@@ -56,11 +56,8 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
@@ -96,15 +93,6 @@ namespace UnityEngine
 		public static float Angle(Vector3 from, Vector3 to) {
 			float d = Dot(from.normalized, to.normalized);
 			return (float)Math.Acos(Mathf.Clamp(d, -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-
-		public static Vector3 Scale(Vector3 a, Vector3 b) {
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
 		static Vector3 ClampMagnitude(Vector3 v, float maxLength) {
@@ -156,10 +144,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 operator *(Vector3 a, float d) {
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
@@ -350,12 +334,6 @@ namespace UnityEngine
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		// Angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b) {
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return (float)(Math.Acos(d) * 2.0) * Mathf.Rad2Deg;
-		}
-
 		// Spherical interpolation, t clamped to [0, 1], along the shortest arc.
 		public static Quaternion Slerp(Quaternion from, Quaternion to, float t) {
 			t = Mathf.Clamp01(t);
@@ -378,15 +356,6 @@ namespace UnityEngine
 				wb = Math.Sin(t * theta) / sin;
 			}
 			return Normalized(new Quaternion((float)(a.x * wa + b.x * wb), (float)(a.y * wa + b.y * wb), (float)(a.z * wa + b.z * wb), (float)(a.w * wa + b.w * wb)));
-		}
-
-		// Normalized linear interpolation, t clamped to [0, 1], along the shortest arc.
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			float sign = Dot(from, to) < 0f ? -1f : 1f;
-			float u = 1f - t;
-			float v = t * sign;
-			return Normalized(new Quaternion(from.x * u + to.x * v, from.y * u + to.y * v, from.z * u + to.z * v, from.w * u + to.w * v));
 		}
 
 		// Composition: rotating by (a * b) rotates by b first, then by a.
@@ -535,7 +504,6 @@ namespace UnityEngine
 		public float yMin { get { return m_y; } }
 		public float xMax { get { return m_x + m_width; } }
 		public float yMax { get { return m_y + m_height; } }
-		public Vector2 center { get { return new Vector2(m_x + m_width / 2f, m_y + m_height / 2f); } }
 
 		// Min edges inclusive, max edges exclusive.
 		public bool Contains(Vector2 point) {
@@ -561,9 +529,13 @@ namespace UnityEngine
 			m_extents = size * 0.5f;
 		}
 
-		public Vector3 center { get { return m_center; } set { m_center = value; } }
-		public Vector3 size { get { return m_extents * 2f; } set { m_extents = value * 0.5f; } }
 		public Vector3 extents { get { return m_extents; } set { m_extents = value; } }
+
+		/// A unit box scaled by a transform: its position plus or minus half its scale.
+		internal static Bounds OfScale(Transform t) {
+			Vector3 s = t.lossyScale;
+			return new Bounds(t.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+		}
 		public Vector3 min { get { return m_center - m_extents; } }
 		public Vector3 max { get { return m_center + m_extents; } }
 

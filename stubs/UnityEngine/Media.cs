@@ -37,9 +37,6 @@ namespace UnityEngine {
 		/// Host side: how many times Play or PlayDelayed was called.
 		public int plays;
 
-		/// Host side: the clips given to PlayOneShot, in order.
-		public readonly List<AudioClip> oneShots = new List<AudioClip>();
-
 		public bool isPlaying {
 			get { return m_playing; }
 		}
@@ -68,8 +65,8 @@ namespace UnityEngine {
 			plays++;
 		}
 
+		/// Heard at once, over what plays; nothing is kept of it.
 		public void PlayOneShot(AudioClip clip) {
-			oneShots.Add(clip);
 		}
 
 		public void Pause() {
@@ -84,7 +81,6 @@ namespace UnityEngine {
 	}
 
 	public enum WrapMode {
-		Default = 0,
 		Loop = 2
 	}
 
@@ -102,9 +98,6 @@ namespace UnityEngine {
 
 		public WrapMode wrapMode;
 
-		/// Host side: the names given to Play and CrossFade, in order.
-		public readonly List<string> played = new List<string>();
-
 		public AnimationState this[string name] {
 			get {
 				if (!states.TryGetValue(name, out AnimationState s)) {
@@ -112,17 +105,6 @@ namespace UnityEngine {
 					states[name] = s;
 				}
 				return s;
-			}
-		}
-
-		public bool isPlaying {
-			get {
-				foreach (AnimationState s in states.Values) {
-					if (s.enabled) {
-						return true;
-					}
-				}
-				return false;
 			}
 		}
 
@@ -140,7 +122,6 @@ namespace UnityEngine {
 			foreach (AnimationState s in states.Values) {
 				s.enabled = s == target;
 			}
-			played.Add(animation);
 		}
 	}
 
@@ -230,10 +211,7 @@ namespace UnityEngine {
 
 		/// A unit box scaled by the object: its position plus or minus half its scale.
 		public Bounds bounds {
-			get {
-				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-			}
+			get { return Bounds.OfScale(transform); }
 		}
 
 		Material Own(int i) {
@@ -245,7 +223,7 @@ namespace UnityEngine {
 		}
 	}
 
-	/// Named properties kept in dictionaries; `color` is "_Color" and `mainTexture` "_MainTex".
+	/// Named properties kept in dictionaries; `color` is "_Color".
 	public class Material : Object {
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -273,11 +251,6 @@ namespace UnityEngine {
 			set { SetColor("_Color", value); }
 		}
 
-		public Texture mainTexture {
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public Color GetColor(string propertyName) {
 			return colors.TryGetValue(propertyName, out Color c) ? c : default(Color);
 		}
@@ -288,11 +261,6 @@ namespace UnityEngine {
 
 		public void SetFloat(string propertyName, float value) {
 			floats[propertyName] = value;
-		}
-
-		/// Host side: reads what SetTexture stored.
-		public Texture GetTexture(string propertyName) {
-			return textures.TryGetValue(propertyName, out Texture t) ? t : null;
 		}
 
 		public void SetTexture(string propertyName, Texture texture) {
@@ -601,11 +569,8 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		/// The component type the class needs beside it.
-		internal readonly Type requiredComponent;
-
+		/// The component type the class needs beside it (not checked).
 		public RequireComponent(Type requiredComponent) {
-			this.requiredComponent = requiredComponent;
 		}
 	}
 

@@ -3,14 +3,12 @@
 // its velocity, the forces added to it (its wheels' among them) and gravity; colliders are boxes (the object's position and scale) that
 // rays are cast against; contacts are not computed, the host delivers them (Host.CollisionEnter, Host.TriggerEnter...).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine {
 
 	public enum ForceMode {
 		Force = 0,
 		Impulse = 1,
-		VelocityChange = 2,
 		Acceleration = 5
 	}
 
@@ -27,7 +25,7 @@ namespace UnityEngine {
 
 		float m_mass = 1f;
 		// Accumulated until the next step: per-second changes of velocity (Force, Acceleration) and immediate
-		// ones (Impulse, VelocityChange), for the linear and the angular motion.
+		// ones (Impulse), for the linear and the angular motion.
 		Vector3 m_accel;
 		Vector3 m_deltaV;
 		Vector3 m_angAccel;
@@ -92,11 +90,8 @@ namespace UnityEngine {
 			case ForceMode.Acceleration:
 				perSecond = perSecond + v;
 				break;
-			case ForceMode.Impulse:
-				atOnce = atOnce + v / m_mass;
-				break;
 			default:
-				atOnce = atOnce + v;
+				atOnce = atOnce + v / m_mass;
 				break;
 			}
 		}
@@ -104,7 +99,7 @@ namespace UnityEngine {
 		/// One fixed step (called by the frame loop for rigidbodies on active objects).
 		internal void Step(float dt) {
 			if (!isKinematic && dt > 0f) {
-				foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>()) {
+				foreach (WheelCollider wheel in GetComponentsInChildren(typeof(WheelCollider))) {
 					if (wheel.enabled && wheel.attachedRigidbody == this) {
 						wheel.Step(this, dt);
 					}
@@ -154,10 +149,7 @@ namespace UnityEngine {
 
 		/// A unit box scaled by the object: its position plus or minus half its scale.
 		public Bounds bounds {
-			get {
-				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-			}
+			get { return Bounds.OfScale(transform); }
 		}
 
 		/// The Rigidbody on this object or on the nearest parent that has one.
@@ -240,26 +232,10 @@ namespace UnityEngine {
 	}
 
 	public class Physics {
-		static readonly HashSet<long> ignoredLayers = new HashSet<long>();
-
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
-		/// Recorded only (contacts are delivered by the host); read it with Host.IsLayerCollisionIgnored.
+		/// Does nothing: contacts are delivered by the host, which pairs the layers it means.
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) {
-			long key = LayerPair(layer1, layer2);
-			if (ignore) {
-				ignoredLayers.Add(key);
-			} else {
-				ignoredLayers.Remove(key);
-			}
-		}
-
-		internal static bool IsIgnored(int layer1, int layer2) {
-			return ignoredLayers.Contains(LayerPair(layer1, layer2));
-		}
-
-		static long LayerPair(int a, int b) {
-			return a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a;
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) {
@@ -334,7 +310,6 @@ namespace UnityEngine {
 
 		internal static void ResetAll() {
 			gravity = new Vector3(0f, -9.81f, 0f);
-			ignoredLayers.Clear();
 		}
 	}
 
@@ -394,11 +369,6 @@ namespace UnityEngine {
 			}
 		}
 
-		/// Whether Physics.IgnoreLayerCollision was last set to true for these two layers.
-		public static bool IsLayerCollisionIgnored(int layer1, int layer2) {
-			return Physics.IsIgnored(layer1, layer2);
-		}
-
 		// The Collision: the object of other's rigidbody where it has one, one contact on other's box
 		// (the point of it nearest to the target).
 		static Collision SendCollision(string message, GameObject target, GameObject other, Vector3 normal, Vector3 relativeVelocity) {
@@ -428,7 +398,7 @@ namespace UnityEngine {
 			return collision;
 		}
 
-		/// Puts physics and media globals back as at start (gravity, ignored layers, AudioListener.pause,
+		/// Puts physics and media globals back as at start (gravity, AudioListener.pause,
 		/// AndroidJavaObject.Calls and Answers, Graphics.Blits).
 		internal static void ResetPhysicsAndMedia() {
 			Physics.ResetAll();
