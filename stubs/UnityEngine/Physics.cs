@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine's physics (Rigidbody, Collider, WheelCollider, Physics queries, collision messages,
 // joints, ConstantForce, NavMeshAgent): no collision solver. A Rigidbody moves its transform each fixed step from
-// its velocity, the forces added to it (its wheels' among them) and gravity; colliders are boxes (the object's position and scale) that
-// rays are cast against; contacts are not computed, the host delivers them (Host.CollisionEnter, Host.TriggerEnter...).
+// its velocity, the forces added to it (its wheels' among them) and gravity; colliders are boxes (the object's
+// position and scale) that rays are cast against; contacts are not computed, the host delivers them
+// (Host.CollisionEnter, Host.TriggerEnter...).
 using System;
 
 namespace UnityEngine {
