@@ -530,14 +530,14 @@ namespace UnityEngine
 		}
 
 		public Vector3 extents { get { return m_extents; } set { m_extents = value; } }
+		public Vector3 min { get { return m_center - m_extents; } }
+		public Vector3 max { get { return m_center + m_extents; } }
 
 		/// A unit box scaled by a transform: its position plus or minus half its scale.
 		internal static Bounds OfScale(Transform t) {
 			Vector3 s = t.lossyScale;
 			return new Bounds(t.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
 		}
-		public Vector3 min { get { return m_center - m_extents; } }
-		public Vector3 max { get { return m_center + m_extents; } }
 
 		public bool Contains(Vector3 point) {
 			Vector3 lo = min;
