@@ -301,6 +301,7 @@ public class AiFire : MonoBehaviour
 		// Flips the altitude offset each time the helicopter settles, giving an up-down weave.
 		if (hautbasRapide == 1 && stableY)
 		{
+			stableY = false;
 			if (hautbasAltitude == 1)
 			{
 				hautbasAltitude = -1;

@@ -27,12 +27,13 @@ public class CanMove : MonoBehaviour
 			this.currentRotate = base.transform.localEulerAngles.x;
 			// Change of the x angle per physics step, scaled to a 60 Hz step. At 50 Hz, a 1 degree
 			// step gives 1.2.
-			this.delta = Mathf.Abs(Mathf.Abs(this.currentRotate) - Mathf.Abs(this.lastRotate)) * Time.fixedDeltaTime * 60f;
-			// Folds a crossing of the 0/360 wrap back into a small change.
+			this.delta = Mathf.Abs(Mathf.Abs(this.currentRotate) - Mathf.Abs(this.lastRotate));
+			// Folds a crossing of the 0/360 wrap back into a small change, before the scaling.
 			if (this.delta > 180f)
 			{
 				this.delta = 360f - this.delta;
 			}
+			this.delta *= Time.fixedDeltaTime * 60f;
 		}
 	}
 

@@ -92,7 +92,7 @@ CandleMain myMission;
 					float tt = Mathf.Sin(Life * 7) / 2;
 
 					inner.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y,(-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
-					outter.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y, (-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
+					outter.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), outter.localVelocity.y, (-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
 
 
 

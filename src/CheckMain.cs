@@ -26,6 +26,9 @@ public class CheckMain : MonoBehaviour
 		myWrite = (Write) GameObject.Find ("Main Camera").GetComponent (typeof(Write));
 
 		allPos [0].startClignote ();
+		if (allPos[0].have3StarEquivalent != null) {
+			allPos [0].have3StarEquivalent.startClignote ();
+		}
 	}
 
 	void Update ()

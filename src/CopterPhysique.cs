@@ -235,7 +235,7 @@ public class CopterPhysique : MonoBehaviour {
 	/// </summary>
 	bool isHorizontale(Vector3 normal){
 		
-		if (normal.y > 0.95 && normal.x < 0.05 && normal.z < 0.05){
+		if (normal.y > 0.95 && Mathf.Abs(normal.x) < 0.05 && Mathf.Abs(normal.z) < 0.05){
 			return true;
 		} else {
 			return false;

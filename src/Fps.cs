@@ -42,6 +42,10 @@ public class Fps : MonoBehaviour
 					Config.LOW_FPS = true;
 				}
 			}
+			else
+			{
+				countLowFps = 0;
+			}
 			
 			lastTime = Time.time;
 			nbFPS = currentFPS;

@@ -60,7 +60,9 @@ public class ImpactBullet : MonoBehaviour
     {
         if (lifeBullet > 0)
         {
-            lifeBullet -= Time.deltaTime;
+            // OnGUI runs for several events a frame; the life drains once, on the repaint.
+            if (Event.current.type == EventType.Repaint)
+                lifeBullet -= Time.deltaTime;
             // Fully opaque for the first second, then alpha follows the remaining life down to 0.
             GUI.color = new Vector4(1f, 1f, 1f, lifeBullet > 1 ? 1f : lifeBullet);
             GUI.DrawTexture(bulletRect, bulletTexture);

@@ -56,7 +56,9 @@ public class ImpactRocket : MonoBehaviour
     {
         if(lifeRocket > 0)
         {
-            lifeRocket -= Time.deltaTime;
+            // OnGUI runs for several events a frame; the life drains once, on the repaint.
+            if (Event.current.type == EventType.Repaint)
+                lifeRocket -= Time.deltaTime;
             GUI.color = new Vector4(1f, 1f, 1f, lifeRocket > 1 ? 1f : lifeRocket);
             // RotateAroundPivot changes GUI.matrix, which stays for later GUI calls in this OnGUI
             // pass.

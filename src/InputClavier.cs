@@ -58,7 +58,7 @@ public class InputClavier : MonoBehaviour {
 
         playerMove.Avancer(v);
 
-        if (Config.currentMISSION.controlBoat)
+        if (Config.currentMISSION != null && Config.currentMISSION.controlBoat)
         {
             v = Input.GetAxis("BoatY");
             playerMove.boatAvancer(v);
@@ -68,7 +68,7 @@ public class InputClavier : MonoBehaviour {
 
         }
 
-        if (Config.currentMISSION.Type == 109)
+        if (Config.currentMISSION != null && Config.currentMISSION.Type == 109)
         {
             // ButtonUp is tested first, so the release frame sends -1 (stop) instead of another
             // extend.

@@ -192,8 +192,9 @@ public class LandMe : MonoBehaviour
         }
         Utils.Log(timeBeforeForceEnd);
         // After 8 seconds of landing the copter is attached to the boat where it is, so the
-        // mission cannot hang. isFinnished stops further calls in later frames.
-        if (timeBeforeForceEnd > 8)
+        // mission cannot hang, unless it landed this frame. isFinnished stops further calls in
+        // later frames.
+        if (timeBeforeForceEnd > 8 && !isFinnished)
         {
             isFinnished = true;
             myAiPhysique.isActive = false;

@@ -454,7 +454,7 @@ public class ManageGUI : MonoBehaviour
 			if(Config.currentMISSION.TypeSB ==0){
 				leftPos = offset_content_h;
 				if(Config.leftHand){
-					leftPos = Screen.width - size_jaugemax_h-offset_content;
+					leftPos = Screen.width - size_jaugemax_h-offset_content_h;
 				}
 				// The tutorial button sits two rows down from the top: one button height and gap
 				// for the pause row, then its own.

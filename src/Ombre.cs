@@ -128,7 +128,7 @@ public class Ombre : MonoBehaviour {
 			}
 			
 		}
-		else if(normal.y>0.95f && normal.x<0.05f && normal.z<0.05f)
+		else if(normal.y>0.95f && Mathf.Abs(normal.x)<0.05f && Mathf.Abs(normal.z)<0.05f)
 		{
 			return true;
 		}

@@ -119,8 +119,9 @@ public class Rocket : MonoBehaviour
 		{
 			this.thisAudio2.volume = 0.7f;
 			this.thisAudio2.PlayOneShot(this.audioExplosion);
-			// On a hit on layer 8 the explosion spawns at the target position, not at the rocket.
-			UnityEngine.Object.Instantiate(this.rocketExplosion, this.myTarget.position, this.thisTransform.rotation);
+			// On a hit on layer 8 the explosion spawns at the homing target's position, or at the
+			// rocket when it has no target.
+			UnityEngine.Object.Instantiate(this.rocketExplosion, (this.myTarget != null ? this.myTarget : this.thisTransform).position, this.thisTransform.rotation);
 			// opt2 is taken from currentScore3 on layer 8 hits and from currentScore2 on layer 20
 			// hits.
 			Config.currentScore3 -= Config.currentMISSION.opt2;

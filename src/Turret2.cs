@@ -74,9 +74,15 @@ public class Turret2 : MonoBehaviour
 			{
 				if (Physics.Raycast(this.thisTransform.position, this.thisTransform.forward, out raycastHit, 60f, this.layerMaskGun))
 				{
-					// If the ray misses, the last distance and layer are reused.
 					this.distanceRayGun = raycastHit.distance;
 					this.typeImpact = raycastHit.transform.gameObject.layer;
+				}
+				else
+				{
+					// A miss: less the unit taken off below, the bullet flies the full 60 units with no
+					// impact, as the other guns' misses do.
+					this.distanceRayGun = 61f;
+					this.typeImpact = 0;
 				}
 			}
 			this.countHz++;

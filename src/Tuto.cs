@@ -485,6 +485,7 @@ public class Tuto : MonoBehaviour {
 		// Cleared here too so that reaching the end through step 8 lets the next button press
 		// launch again.
 		isTuto=false;
+		showMain=false;
 		myWrite.Clear();
 		musicFond.Play();
 		resetColorSize(myGui.guiLeftPad, false);

@@ -181,7 +181,7 @@ public class PhysiqueBoat : MonoBehaviour
 		if (lastLowFps != Config.LOW_FPS)
 		{
 			lastLowFps = Config.LOW_FPS;
-			if (lastLowFps) watterEffect.particleEmitter.emit = false;
+			watterEffect.particleEmitter.emit = !lastLowFps;
 		}
 
 		

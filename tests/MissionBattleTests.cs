@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +106,31 @@ public class MissionBattleTests : World {
 		Host.Frame();
 		Assert.Contains(GUI.Drawn, e => e.Text == "Mission  Failed");
 		Assert.Equal(0, PlayerPrefs.GetInt("mission_116", 0));
+	}
+
+	// In the fast altitude mode the AI weaves: its 3-unit offset flips once it has settled, then waits until it
+	// has settled at the new height.
+	[Fact]
+	public void J30_TheFastAltitudeModeFlipsItsOffsetOnlyOnceTheAiHasSettled() {
+		Build(115, new Vector3(0, 5, 20), 0);
+		AiFire fire = ai.GetComponent<AiFire>();
+		FieldInfo fast = typeof(AiFire).GetField("hautbasRapide", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo offset = typeof(AiFire).GetField("hautbasAltitude", BindingFlags.NonPublic | BindingFlags.Instance);
+		int flips = 0, last = (int)offset.GetValue(fire);
+		bool flippedLastFrame = false;
+		for (int i = 0; i < 20000 && flips < 2; i++) {
+			Vector3 ahead = ai.transform.position + ai.transform.forward * 15;
+			MissionScene.Apache.transform.position = new Vector3(ahead.x, 5, ahead.z);
+			Config.currentScore3 = 100;
+			Host.Frame();
+			int now = (int)offset.GetValue(fire);
+			bool flipped = now != last && (int)fast.GetValue(fire) == 1;
+			Assert.False(flipped && flippedLastFrame);
+			flips += flipped ? 1 : 0;
+			flippedLastFrame = flipped;
+			last = now;
+		}
+		Assert.True(flips >= 2, "flips: " + flips);
 	}
 
 	// 116 counts stars on the health left, at least star3 for three and at least star2 for two.

@@ -9,7 +9,7 @@ public class MissionRingsTests : World {
 
 	CheckWarn3Star alternate;
 
-	void Build(int id, int count = 3) {
+	void Build(int id, int count = 3, int alternateAt = 1) {
 		MissionScene.Build(id, extra: () => {
 			// The scene stores the pad unarmed: CheckMain arms it after the last ring.
 			MissionScene.PadFin.GetComponent<Clignote>().isWarning = false;
@@ -22,12 +22,12 @@ public class MissionRingsTests : World {
 				GameObject torus = MissionScene.Child(rings[i], "torus", typeof(Renderer), typeof(Collider), typeof(CheckCollision));
 				torus.layer = 12;
 			}
-			// Ring 1 has a three-star alternate beside it.
-			GameObject alt = MissionScene.Block("Ring1Star", 0, new Vector3(8, 5, 20), new Vector3(4, 4, 1), true);
+			// A ring (ring 1 unless said) has a three-star alternate beside it.
+			GameObject alt = MissionScene.Block("RingStar", 0, new Vector3(8, 5, 10 * alternateAt + 10), new Vector3(4, 4, 1), true);
 			alt.transform.parent = MissionScene.Mission.transform;
 			alternate = alt.AddComponent<CheckWarn3Star>();
 			MissionScene.Child(alt, "torus", typeof(Renderer));
-			rings[1].GetComponent<CheckWarn>().have3StarEquivalent = alternate;
+			rings[alternateAt].GetComponent<CheckWarn>().have3StarEquivalent = alternate;
 		});
 		InFlight.TakeOff();
 		Assert.Equal(1, Config.Step);
@@ -85,6 +85,17 @@ public class MissionRingsTests : World {
 		Pass(0);
 		Host.TriggerEnter(alternate.gameObject, Heli);
 		Assert.Equal(1, MissionScene.Mission.GetComponent<CheckMain>().count3Star);
+		Pass(2);
+		Assert.True(MissionScene.PadFin.GetComponent<Clignote>().isWarning);
+	}
+
+	[Fact]
+	public void J24_TheFirstCheckpointsAlternateIsOpenFromTheStart() {
+		Build(111, alternateAt: 0);
+		Host.TriggerEnter(alternate.gameObject, Heli);
+		Host.Run(1);
+		Assert.Equal(1, MissionScene.Mission.GetComponent<CheckMain>().count3Star);
+		Pass(1);
 		Pass(2);
 		Assert.True(MissionScene.PadFin.GetComponent<Clignote>().isWarning);
 	}

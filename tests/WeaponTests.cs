@@ -41,6 +41,19 @@ public class WeaponTests : World {
 		Assert.Equal(off - 18f, Config.currentScore2);
 	}
 
+	// Outside the battles a rocket homes on nothing: one that hits the copter explodes where it is.
+	[Fact]
+	public void ARocketWithNoTargetThatHitsTheCopterExplodesWhereItIs() {
+		InFlight.Load(113);
+		InFlight.Lift(0.5f);
+		InFlight.Tap("Rocket");
+		GameObject rocket = Rockets().Single();
+		Host.CollisionEnter(rocket, MissionScene.Apache, -Vector3.forward);
+		Assert.Equal(rocket.transform.position, GameObject.Find("RocketExplosion(Clone)").transform.position);
+		Host.RunSeconds(1.6f);
+		Assert.Empty(Rockets());
+	}
+
 	[Fact]
 	public void RocketsWaitHalfASecondAndStopAtTheMissionsMaximum() {
 		LoadBattle();

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's immediate-mode GUI (IMGUI) and the legacy GUI elements: GUI, GUISkin, GUIStyle,
-// GUIStyleState, GUIContent, RectOffset, TextAnchor, ScaleMode, GUIUtility, Event, GUIElement, GUITexture, GUIText.
+// GUIStyleState, GUIContent, RectOffset, TextAnchor, ScaleMode, GUIUtility, Event, EventType, GUIElement, GUITexture,
+// GUIText.
 //
 // Nothing is drawn. Each frame the GUI records every control the scripts' OnGUI draw (kind, rect as given in GUI
 // coordinates: y down from the top, text, style name, texture name, colour, rotation) and the host reads the
@@ -254,11 +255,21 @@ namespace UnityEngine
 		/// <summary>The event of the current GUI pass (the frame's click, if any).</summary>
 		public static Event current { get; internal set; } = new Event(false, default(Vector2));
 
+		/// <summary>The frame's one GUI pass draws, so it is the repaint (its click is answered in it too).</summary>
+		public EventType type {
+			get { return EventType.Repaint; }
+		}
+
 		/// <summary>Spends the event: no later control sees the click.</summary>
 		public void Use()
 		{
 			used = true;
 		}
+	}
+
+	public enum EventType
+	{
+		Repaint
 	}
 
 	public static class GUIUtility
