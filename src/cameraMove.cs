@@ -162,7 +162,7 @@ public class CameraMove : MonoBehaviour
 		
 		
 		// This sets up a glide driven by deltaTime running from -PI up to 0. endPos only stores
-		// the end position and view.
+		// the end position and view, until the glide ends.
 		if (translateCam){
 			endPos = new GameObject();
         	endPos.transform.position = normalCam;
@@ -228,6 +228,7 @@ public class CameraMove : MonoBehaviour
 			
 			myGui.SwitchVehicles(0);
 			Config.isCockpit = 0;
+			Destroy(endPos);
 			myHeliAudio.panLevel = 0;
 			myHeliAudio.volume = 0.5f;
 			myHeliAudio.Play();
