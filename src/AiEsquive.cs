@@ -18,10 +18,6 @@ public class AiEsquive : MonoBehaviour
 
 	private float timeLaunchRocket;
 
-	public AiEsquive()
-	{
-	}
-
 	/// <summary>
 	/// Collision makes recul 1; setMode resets it to -1, and nothing else resets it in between.
 	/// Always returns 0.
@@ -44,11 +40,11 @@ public class AiEsquive : MonoBehaviour
 			{
 				this.timeCountRocket += Time.deltaTime;
 			}
-			else if (this.timeCountRocket < (float)1000)
+			else if (this.timeCountRocket < 1000f)
 			{
 				myBattle.aiMove.FireRocket();
 				myBattle.currentNbRocket++;
-				this.timeCountRocket = (float)1000;
+				this.timeCountRocket = 1000f;
 			}
 		}
 
@@ -94,12 +90,14 @@ public class AiEsquive : MonoBehaviour
 			{
 				this.modeWeapon = 1;
 				// Launch delay 0.0 to 2.9 s in 0.1 s steps.
-				this.timeLaunchRocket = (float)Utils.nbRandom(30) / 10f;
+				this.timeLaunchRocket = Utils.nbRandom(30) / 10f
+;
 			}
 			else
 			{
 				this.modeWeapon = 2;
-				this.timeLaunchRocket = (float)Utils.nbRandom(30) / 10f;
+				this.timeLaunchRocket = Utils.nbRandom(30) / 10f
+;
 			}
 		}
 

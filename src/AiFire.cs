@@ -42,10 +42,6 @@ public class AiFire : MonoBehaviour
 
 	private float distanceMaxAvance = -1f;
 
-	public AiFire()
-	{
-	}
-
 	/// <summary>
 	/// Picks one of seven movement modes and a weapon mode; returns the weapon mode.
 	/// </summary>
@@ -56,42 +52,42 @@ public class AiFire : MonoBehaviour
 		if (modeRandom == 0)
 		{
 			// Desired horizontal range is 7..26 units.
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = Utils.nbRandomSens();
 			gauchedroiteRapide = 0;
 			hautbasRapide = 0;
 		}
 		else if (modeRandom == 1)
 		{
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = 0;
 			gauchedroiteRapide = 0;
 			hautbasRapide = 0;
 		}
 		else if (modeRandom == 2)
 		{
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = Utils.nbRandomSens();
 			gauchedroiteRapide = 0;
 			hautbasRapide = 0;
 		}
 		else if (modeRandom == 3)
 		{
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = 0;
 			gauchedroiteRapide = 1;
 			hautbasRapide = 0;
 		}
 		else if (modeRandom == 4)
 		{
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = 0;
 			gauchedroiteRapide = 0;
 			hautbasRapide = 1;
 		}
 		else if (modeRandom == 5)
 		{
-			distanceMaxAvance = (float)(Utils.nbRandom(20) + 7);
+			distanceMaxAvance = Utils.nbRandom(20) + 7;
 			gauchedroiteStrafe = 0;
 			gauchedroiteRapide = 1;
 			hautbasRapide = 1;
@@ -133,12 +129,12 @@ public class AiFire : MonoBehaviour
 				modeWeapon = 1;
 				// Delay is a whole number of seconds from 1 to timeMaxFIRE - 2; timeMaxFIRE must
 				// be at least 3 or nbRandom gets a value below 1.
-				timeLaunchRocket = (float)(Utils.nbRandom(myBattle.timeMaxFIRE - 2) + 1);
+				timeLaunchRocket = Utils.nbRandom(myBattle.timeMaxFIRE - 2) + 1;
 			}
 			else
 			{
 				modeWeapon = 2;
-				timeLaunchRocket = (float)(Utils.nbRandom(myBattle.timeMaxFIRE - 2) + 1);
+				timeLaunchRocket = Utils.nbRandom(myBattle.timeMaxFIRE - 2) + 1;
 			}
 		}
 
@@ -173,7 +169,7 @@ public class AiFire : MonoBehaviour
 		{
 			// In the fast altitude mode the target height is offset by 3 units up or down,
 			// alternating.
-			altitudeDelta = myParam2Point.distanceY - (float)(hautbasAltitude * 3);
+			altitudeDelta = myParam2Point.distanceY - hautbasAltitude * 3;
 		}
 		else
 		{
@@ -249,7 +245,7 @@ public class AiFire : MonoBehaviour
 			{
 				if (myBattle.aiPhysique.forceZ == 0f)
 				{
-					myBattle.aiMove.Avancer((float)(1 * sensAvance));
+					myBattle.aiMove.Avancer(sensAvance);
 				}
 			}
 			else if (Mathf.Abs(avanceDelta) <= distanceTransForDcc && myBattle.aiPhysique.forceZ != 0f)
@@ -291,11 +287,11 @@ public class AiFire : MonoBehaviour
 				countTimeGaucheDroiteRapide = 0f;
 			}
 
-			myBattle.aiMove.Strafe((float)gauchedroiteStrafe * 0.8f);
+			myBattle.aiMove.Strafe(gauchedroiteStrafe * 0.8f);
 		}
 		else if (gauchedroiteStrafe != 0)
 		{
-			myBattle.aiMove.Strafe((float)(gauchedroiteStrafe * 1));
+			myBattle.aiMove.Strafe(gauchedroiteStrafe);
 		}
 
 		// Flips the altitude offset each time the helicopter settles, giving an up-down weave.
@@ -328,11 +324,13 @@ public class AiFire : MonoBehaviour
 			{
 				timeCountRocket += Time.deltaTime;
 			}
-			else if (timeCountRocket < (float)1000)
+			else if (timeCountRocket < 1000f
+)
 			{
 				myBattle.aiMove.FireRocket();
 				myBattle.currentNbRocket++;
-				timeCountRocket = (float)1000;
+				timeCountRocket = 1000f
+;
 				if (modeWeapon == 2)
 				{
 					StopFire = true;

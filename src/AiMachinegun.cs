@@ -32,10 +32,6 @@ public class AiMachinegun : MonoBehaviour
 
 	private bool oneontow = true;
 
-	public AiMachinegun()
-	{
-	}
-
 	private void Start()
 	{
 		thisTransform = GameObject.Find("AIModele").transform;
@@ -63,9 +59,9 @@ public class AiMachinegun : MonoBehaviour
 
 			Devant = heliTransform.forward;
 			// Ray stays horizontal, so pitch does not change the aim.
-			Devant.y = (float)0;
+			Devant.y = 0f;
 			Bullet current;
-			if (Physics.Raycast(currentBulletPos, Devant, out hit, (float)60, layerMaskGun))
+			if (Physics.Raycast(currentBulletPos, Devant, out hit, 60f, layerMaskGun))
 			{
 				distanceRayGun = hit.distance;
 				typeImpact = hit.transform.gameObject.layer;
@@ -75,20 +71,19 @@ public class AiMachinegun : MonoBehaviour
 					// the hit body away from the helicopter; hit.rigidbody must exist for layer 8
 					// objects.
 					Config.currentScore3 -= Config.currentMISSION.opt1;
-					Vector3 normalized;
-					Vector3 moveForlorn = hit.transform.position - heliTransform.position;
-					normalized = moveForlorn.normalized;
-					hit.rigidbody.AddForce(new Vector3(normalized.x * (float)150, normalized.y * (float)150, normalized.z * (float)150), ForceMode.Acceleration);
+					Vector3 normalized = (hit.transform.position - heliTransform.position).normalized;
+					hit.rigidbody.AddForce(new Vector3(normalized.x * 150f, normalized.y * 150f, normalized.z * 150f), ForceMode.Acceleration);
 				}
 			}
 			else
 			{
 				typeImpact = 0;
-				distanceRayGun = (float)60;
+				distanceRayGun = 60f;
 			}
 
 			// The bullet travels only to the ray hit point, or 60 units when nothing is hit.
-			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3((float)0, thisTransform.eulerAngles.y, (float)0)));
+			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3(0f, thisTransform.eulerAngles.y, 0f)
+));
 			current.distanceFinal = distanceRayGun;
 			current.audioType = 5;
 			if (typeImpact == 8)

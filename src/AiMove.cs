@@ -31,10 +31,6 @@ public class AiMove : MonoBehaviour
 
 	private Transform myRocketDepart;
 
-	public AiMove()
-	{
-	}
-
 	private void Start()
 	{
 		thisAudio = audio;

@@ -96,10 +96,6 @@ public class AiPhysique : MonoBehaviour
 
 	private Vector3 tmpPos;
 
-	public AiPhysique()
-	{
-	}
-
 	private void Start()
 	{
 		isFalling = false;
@@ -174,8 +170,8 @@ public class AiPhysique : MonoBehaviour
 		}
 
 		// Forward speed projected on the yaw heading: sin for x, cos for z.
-		moveVel.x = vitesseZ * Mathf.Sin(thisTransform.eulerAngles.y * 0.017453292f);
-		moveVel.z = vitesseZ * Mathf.Cos(thisTransform.eulerAngles.y * 0.017453292f);
+		moveVel.x = vitesseZ * Mathf.Sin(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+		moveVel.z = vitesseZ * Mathf.Cos(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
 		vitesseXZ += forceXZ * delatTime;
 		if (vitesseXZ > MAXPSEED_STRAFE)
 		{
@@ -193,8 +189,8 @@ public class AiPhysique : MonoBehaviour
 		}
 
 		// Strafe is perpendicular to the heading: cos for x, -sin for z.
-		moveVel.x += vitesseXZ * Mathf.Cos(thisTransform.eulerAngles.y * 0.017453292f);
-		moveVel.z += -vitesseXZ * Mathf.Sin(thisTransform.eulerAngles.y * 0.017453292f);
+		moveVel.x += vitesseXZ * Mathf.Cos(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+		moveVel.z += -vitesseXZ * Mathf.Sin(thisTransform.eulerAngles.y * Mathf.Deg2Rad);
 		thisRigidbody.velocity = moveVel;
 	}
 
@@ -239,12 +235,12 @@ public class AiPhysique : MonoBehaviour
 			// The U-turn angle follows 90*(1-cos t) times the direction: t advances at 114 deg/s
 			// and reaches 180 degrees at t=180, but ends at t=165 (about 176.6 degrees).
 			demiTourCount += 114f * Time.deltaTime;
-			float demiTourAngle = 90f * (Mathf.Cos(demiTourCount * 0.017453292f - 3.14159274f) + 1f) * (float)makeDemiTour;
+			float demiTourAngle = 90f * (Mathf.Cos(demiTourCount * Mathf.Deg2Rad - Mathf.PI) + 1f) * makeDemiTour;
 			if (demiTourCount >= 165f)
 			{
 				forceX = 0f;
 				// Leftover spin of 30 deg/s in the turn direction smooths the exit.
-				vitesseX = (float)(30 * makeDemiTour);
+				vitesseX = 30 * makeDemiTour;
 				makeDemiTour = 0;
 			}
 			else if (demiTourCount > 100f)
@@ -397,7 +393,7 @@ public class AiPhysique : MonoBehaviour
 		if (makeDemiTour == 0)
 		{
 			makeDemiTour = i;
-			goalRotHeliY = (float)(30 * makeDemiTour);
+			goalRotHeliY = 30 * makeDemiTour;
 			demiTourCount = 0f;
 			demiTourOnce = 0;
 		}
@@ -433,7 +429,8 @@ public class AiPhysique : MonoBehaviour
 			sensZ = -1;
 		}
 
-		thisRigidbody.AddRelativeTorque(new Vector3((float)(1000 * sensX), (float)(1000 * sensY), (float)(100 * sensZ)), ForceMode.Impulse);
+		thisRigidbody.AddRelativeTorque(new Vector3(1000 * sensX, 1000 * sensY, 100 * sensZ)
+, ForceMode.Impulse);
 	}
 
 	private void OnCollisionEnter(Collision check)

@@ -13,10 +13,6 @@ public class CanImpact : MonoBehaviour
 
 	private float aVolume = 0.25f;
 
-	public CanImpact()
-	{
-	}
-
 	private void Start()
 	{
 		this.timeBTWlast = 0f;

@@ -14,10 +14,6 @@ public class CanMove : MonoBehaviour
 
 	private float aPitch = 0.06818182f;
 
-	public CanMove()
-	{
-	}
-
 	private void FixedUpdate()
 	{
 		// Readings of exactly 0, 90 or 270 are skipped and the previous delta is kept.

@@ -18,10 +18,6 @@ public class Clignote : MonoBehaviour
 
 	public bool isWarning = true;
 
-	public Clignote()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisRenderer = base.renderer;
@@ -66,14 +62,15 @@ public class Clignote : MonoBehaviour
 		}
 		else if (!this.trigger)
 		{
-			if ((double)this.time >= 1.1)
+			if (this.time >= 1.1)
 			{
 				this.thisRenderer.material.color = Color.white;
 				this.trigger = true;
 				this.time = 0f;
 			}
 		}
-		else if ((double)this.time >= 0.4)
+		else if (this.time >= 0.4)
+
 		{
 			this.thisRenderer.material.color = this.color1;
 			this.trigger = false;

@@ -19,10 +19,6 @@ public class Clock : MonoBehaviour
 
 	private float secondTime;
 
-	public Clock()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisAudio = base.audio;
@@ -30,7 +26,7 @@ public class Clock : MonoBehaviour
 		this.tMinute = base.transform.Find("Minute_Hand");
 		this.tSecond = base.transform.Find("Second_Hand");
 		this.secondTime = 0f;
-		this.hour = (float)DateTime.Now.Hour;
+		this.hour = DateTime.Now.Hour;
 		this.minute = DateTime.Now.Minute;
 		this.second = DateTime.Now.Second;
 		if (this.hour >= 12f)
@@ -38,10 +34,11 @@ public class Clock : MonoBehaviour
 			this.hour -= 12f;
 		}
 		// Adds minute/60. At 15:30 the hour is 3.5, so the hand turns 105 degrees.
-		this.hour += (float)this.minute * 100f / 6000f;
+		this.hour += this.minute * 100f / 6000f;
 		this.tHour.Rotate(0f, 0f, -this.hour * 30f);
-		this.tMinute.Rotate(0f, 0f, (float)(-this.minute * 6));
-		this.tSecond.Rotate(0f, 0f, (float)(this.second * 6));
+		this.tMinute.Rotate(0f, 0f, -this.minute * 6);
+		this.tSecond.Rotate(0f, 0f, this.second * 6);
+
 	}
 
 	private void Update()

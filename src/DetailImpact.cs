@@ -8,10 +8,6 @@ public class DetailImpact : MonoBehaviour
 
 	private float timeBTW2Plop;
 
-	public DetailImpact()
-	{
-	}
-
 	private void OnCollisionEnter(Collision check)
 	{
 		if (Config.Step != 1)

@@ -11,10 +11,6 @@ public class LedWarn : MonoBehaviour
 
 	private float wait1sec;
 
-	public LedWarn()
-	{
-	}
-
 	private void Start()
 	{
 		this.mylight = base.transform.light;

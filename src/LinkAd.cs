@@ -5,10 +5,6 @@ public class LinkAd : MonoBehaviour
 {
 	public int HelidroidNb;
 
-	public LinkAd()
-	{
-	}
-
 	private void OnCollisionEnter(Collision check)
 	{
 		if (check.gameObject.layer == 8)

@@ -38,7 +38,8 @@ public class Param2Point {
 					angleXZ = 0;
 			}
 			else
-				angleXZ = Mathf.Acos(vDiff.z / distanceXZ) * 57.29578f;
+				angleXZ = Mathf.Acos(vDiff.z / distanceXZ) * Mathf.Rad2Deg;
+
 			
 			if (vDiff.x < 0)
 				angleXZ = 360 - angleXZ;
@@ -49,7 +50,8 @@ public class Param2Point {
 				angleXZ = angleXZ + 360;
 			
 			// This is negative when p2 lies above p1.
-			angleXY = -Mathf.Atan(distanceY / distanceXZ) * 57.29578f;
+			angleXY = -Mathf.Atan(distanceY / distanceXZ) * Mathf.Rad2Deg;
+
 		}
 	}
 	

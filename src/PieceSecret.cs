@@ -4,10 +4,6 @@ public class PieceSecret : MonoBehaviour
 {
 	private Write myWrite;
 
-	public PieceSecret()
-	{
-	}
-
 	private void OnTriggerEnter(Collider check)
 	{
 		if (Config.showSecretMission)

@@ -43,10 +43,6 @@ public class Rocket : MonoBehaviour
 
 	public bool isAI;
 
-	public Rocket()
-	{
-	}
-
 	/// <summary>
 	/// Fades alpha by 0.5 per second, so a fully opaque model is destroyed after about 2 s.
 	/// </summary>

@@ -6,10 +6,6 @@ public class RotateGun : MonoBehaviour
 
 	public float rotationSpeed = 100f;
 
-	public RotateGun()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisTransform = base.transform;

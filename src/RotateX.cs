@@ -8,10 +8,6 @@ public class RotateX : MonoBehaviour
 
 	public float rotationSpeed = 400f;
 
-	public RotateX()
-	{
-	}
-
 	public float getSpeed()
 	{
 		return this.rotationSpeed;

@@ -8,10 +8,6 @@ public class RotateY : MonoBehaviour
 
 	public float rotationSpeed = 400f;
 
-	public RotateY()
-	{
-	}
-
 	public float getSpeed()
 	{
 		return this.rotationSpeed;

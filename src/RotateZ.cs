@@ -8,10 +8,6 @@ public class RotateZ : MonoBehaviour
 
 	public float rotationSpeed = 400f;
 
-	public RotateZ()
-	{
-	}
-
 	public float getSpeed()
 	{
 		return this.rotationSpeed;

@@ -4,10 +4,6 @@ public class SecretBloc : MonoBehaviour
 {
 	private float wait;
 
-	public SecretBloc()
-	{
-	}
-
 	private void OnCollisionEnter(Collision check)
 	{
 		// Sounds only while the x tilt is within 10 degrees of level. The 350 bound covers the

@@ -14,10 +14,6 @@ public class SinAlpha : MonoBehaviour
 
 	private float mytime;
 
-	public SinAlpha()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisRenderer = base.renderer;
@@ -29,7 +25,8 @@ public class SinAlpha : MonoBehaviour
 	{
 		this.mytime += Time.deltaTime * this.Speed;
 		// Resets at 2π. One period lasts 2π/Speed, about 2.1 s at Speed 3.
-		if (this.mytime >= 6.2831855f)
+		if (this.mytime >= Mathf.PI * 2f
+)
 		{
 			this.mytime = 0f;
 		}

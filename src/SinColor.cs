@@ -16,10 +16,6 @@ public class SinColor : MonoBehaviour
 
 	private float b;
 
-	public SinColor()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisRenderer = base.renderer;
@@ -43,7 +39,8 @@ public class SinColor : MonoBehaviour
 	private void Update()
 	{
 		this.mytime += Time.deltaTime * this.Speed;
-		if (this.mytime >= 6.2831855f)
+		if (this.mytime >= Mathf.PI * 2f
+)
 		{
 			this.mytime = 0f;
 		}

@@ -22,10 +22,6 @@ public class SinColorReal : MonoBehaviour
 
 	private float cdelta;
 
-	public SinColorReal()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisRenderer = base.renderer;
@@ -42,7 +38,8 @@ public class SinColorReal : MonoBehaviour
 	private void Update()
 	{
 		this.mytime += Time.deltaTime * this.Speed;
-		if (this.mytime >= 6.2831855f)
+		if (this.mytime >= Mathf.PI * 2f
+)
 		{
 			this.mytime = 0f;
 		}

@@ -12,10 +12,6 @@ public class SinRotate : MonoBehaviour
 
 	public float Init;
 
-	public SinRotate()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisTransform = base.transform;

@@ -14,10 +14,6 @@ public class SinScale : MonoBehaviour
 
 	private float initScale = 1f;
 
-	public SinScale()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisTransform = base.transform;
@@ -30,7 +26,8 @@ public class SinScale : MonoBehaviour
 	private void Update()
 	{
 		this.mytime += Time.deltaTime * this.Speed;
-		if (this.mytime >= 6.2831855f)
+		if (this.mytime >= Mathf.PI * 2f
+)
 		{
 			this.mytime = 0f;
 		}

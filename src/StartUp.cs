@@ -31,7 +31,7 @@ public class StartUp : MonoBehaviour {
 			// inches, so 1920 px at 400 dpi is 4.8 and gives a mini tablet.
 			if (screenWidth >= 1280 && Config.screenDPI != 0) { // equivalent HD
 
-				float screenSize = (float)screenWidth / Config.screenDPI;
+				float screenSize = screenWidth / Config.screenDPI;
 				if (screenSize > 5.5f) {
 					Config.Tablette = true;
 				} else if (screenSize >= 4.0f) {
@@ -46,7 +46,8 @@ public class StartUp : MonoBehaviour {
 
 
 			// We choose the ratio wich will fit
-			float ratio = (float)screenWidth / (float)screenHeight;
+			float ratio = (float)screenWidth / screenHeight;
+
 			// Wide screens keep the virtual height and stretch the width; others keep the width
 			// and adjust the height.
 			if (ratio > 1.82f ) {

@@ -21,10 +21,6 @@ public class Turret : MonoBehaviour
 
 	private Transform myRocketDepart;
 
-	public Turret()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisTransform = base.transform;

@@ -32,10 +32,6 @@ public class Turret2 : MonoBehaviour
 
 	private int typeImpact;
 
-	public Turret2()
-	{
-	}
-
 	private void Start()
 	{
 		this.thisTransform = base.transform;

@@ -33,23 +33,19 @@ public class Viseur : MonoBehaviour
 
 	private float minHauteur;
 
-	public Viseur()
-	{
-	}
-
 	private void Start()
 	{
 		this.screenPos = Vector3.zero;
 		this.Hz = 1f;
 		this.thisTransform = base.transform;
-		this.viseurW = (float)this.myViseur.pixelInset.width / 2f;
-		this.viseurH = (float)this.myViseur.pixelInset.height / 2f;
+		this.viseurW = this.myViseur.pixelInset.width / 2f;
+		this.viseurH = this.myViseur.pixelInset.height / 2f;
 		this.myCamera = (Camera)GameObject.Find("Main Camera").GetComponent(typeof(Camera));
 		this.myTarget = GameObject.Find("AI").transform;
 		this.myCameraMove = (CameraMove)this.myCamera.GetComponent(typeof(CameraMove));
 		this.currentAngleX = -1f;
 		// This is the lowest screen y for the sight. On a 720 pixel screen it is about 343.
-		this.minHauteur = (float)Screen.height / 2.1f;
+		this.minHauteur = Screen.height / 2.1f;
 	}
 
 	private void Update()
@@ -118,6 +114,7 @@ public class Viseur : MonoBehaviour
 			this.currentAngleX = this.minHauteur;
 		}
 		// Screen.width/2 is integer division, so odd widths round down.
-		this.myViseur.pixelInset = new Rect((float)(Screen.width / 2) - this.viseurW, this.currentAngleX - this.viseurH, this.viseurW * 2f, this.viseurH * 2f);
+		this.myViseur.pixelInset = new Rect(Screen.width / 2 - this.viseurW
+, this.currentAngleX - this.viseurH, this.viseurW * 2f, this.viseurH * 2f);
 	}
 }

@@ -10,10 +10,6 @@ public class ViseurRocket : MonoBehaviour
 
 	private float fadeInit = 100f;
 
-	public ViseurRocket()
-	{
-	}
-
 	private void Start()
 	{
 		this.myCameraMove = (CameraMove)GameObject.Find("Main Camera").GetComponent(typeof(CameraMove));

@@ -388,7 +388,8 @@ namespace UnityEngine
 		public const float PI = 3.14159274f;
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = PI * 2f / 360f;
-		public const float Rad2Deg = 360f / (PI * 2f);
+		public const float Rad2Deg = 1f / Deg2Rad;
+
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
