@@ -169,7 +169,7 @@ public class AiFire : MonoBehaviour
 		{
 			// In the fast altitude mode the target height is offset by 3 units up or down,
 			// alternating.
-			altitudeDelta = myParam2Point.distanceY - hautbasAltitude * 3;
+			altitudeDelta = myParam2Point.distanceY - hautbasAltitude * distanceMaxHautBasRapide;
 		}
 		else
 		{
@@ -188,7 +188,7 @@ public class AiFire : MonoBehaviour
 		// the 2-degree dead zone.
 		if (Mathf.Abs(myBattle.heliPhysique.vitesseXZ) > 4f)
 		{
-			if (Mathf.Abs(myParam2Point.angleXZ) > 2f)
+			if (Mathf.Abs(myParam2Point.angleXZ) > minAngle)
 			{
 				if (myBattle.aiPhysique.forceX == 0f)
 				{
@@ -200,7 +200,7 @@ public class AiFire : MonoBehaviour
 				myBattle.aiMove.Tourner(0f);
 			}
 		}
-		else if (Mathf.Abs(myParam2Point.angleXZ) > distanceRotationForDcc && Mathf.Abs(myParam2Point.angleXZ) >= 2f)
+		else if (Mathf.Abs(myParam2Point.angleXZ) > distanceRotationForDcc && Mathf.Abs(myParam2Point.angleXZ) >= minAngle)
 		{
 			if (myBattle.aiPhysique.forceX == 0f)
 			{
@@ -214,7 +214,7 @@ public class AiFire : MonoBehaviour
 
 		// Forces are set only on a change from or to zero, so an ongoing move is not re-issued
 		// every frame.
-		if (Mathf.Abs(altitudeDelta) > distanceAltitudeForDcc && Mathf.Abs(altitudeDelta) >= 1f)
+		if (Mathf.Abs(altitudeDelta) > distanceAltitudeForDcc && Mathf.Abs(altitudeDelta) >= minDistance)
 		{
 			if (myBattle.aiPhysique.forceY == 0f)
 			{
@@ -241,7 +241,7 @@ public class AiFire : MonoBehaviour
 		// Advance or retreat only when the nose is within 30 degrees of the target.
 		if (Mathf.Abs(myParam2Point.angleXZ) < 30f)
 		{
-			if (Mathf.Abs(avanceDelta) > distanceTransForDcc && Mathf.Abs(avanceDelta) >= 1f)
+			if (Mathf.Abs(avanceDelta) > distanceTransForDcc && Mathf.Abs(avanceDelta) >= minDistance)
 			{
 				if (myBattle.aiPhysique.forceZ == 0f)
 				{
@@ -273,7 +273,7 @@ public class AiFire : MonoBehaviour
 		{
 			countTimeGaucheDroiteRapide += Time.deltaTime;
 			// Fast strafe reverses direction every 1.2 s.
-			if (countTimeGaucheDroiteRapide > 1.2f)
+			if (countTimeGaucheDroiteRapide > timeMaxGaucheDroiteRapide)
 			{
 				if (gauchedroiteStrafe == -1)
 				{

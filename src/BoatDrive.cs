@@ -107,7 +107,7 @@ public class BoatDrive : MonoBehaviour {
 		
 		copterPhysique.Reset(false);
 		// A FixedJoint fastens the helicopter to the boat so they move together after landing.
-		FixedJoint fJ=myHeli.gameObject.AddComponent<FixedJoint>() as FixedJoint;
+		FixedJoint fJ=myHeli.gameObject.AddComponent<FixedJoint>();
 		fJ.connectedBody=thisRigidbody;
 		
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore,true);

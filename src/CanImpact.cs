@@ -32,8 +32,8 @@ public class CanImpact : MonoBehaviour
 		// the parent.
 		if (check.CompareTag("DockerCan"))
 		{
-			CanMagnet component = (CanMagnet)check.GetComponent(typeof(CanMagnet));
-			if (component != null && component.isConnect)
+			CanMagnet canMagnet = (CanMagnet)check.GetComponent(typeof(CanMagnet));
+			if (canMagnet != null && canMagnet.isConnect)
 			{
 				return;
 			}
@@ -57,16 +57,16 @@ public class CanImpact : MonoBehaviour
 		}
 		// Speed 2 gives 2*0.25-0.25+0.2 = 0.45. Below speed 0.2 the result is negative, so it
 		// clamps to silence.
-		float single = this.parentRigid.velocity.magnitude * this.aVolume - this.aVolume + 0.2f;
-		if (single > 0.8f)
+		float volume = this.parentRigid.velocity.magnitude * this.aVolume - this.aVolume + 0.2f;
+		if (volume > 0.8f)
 		{
-			single = 0.8f;
+			volume = 0.8f;
 		}
-		else if (single < 0f)
+		else if (volume < 0f)
 		{
-			single = 0f;
+			volume = 0f;
 		}
-		this.myAudio.volume = single;
+		this.myAudio.volume = volume;
 		this.myAudio.Play();
 		this.timeBTWlast = Time.time;
 	}

@@ -57,28 +57,28 @@ public class CanMove : MonoBehaviour
 			}
 			// Delta 3 gives 3*0.227-0.227 = 0.45 volume. Full volume is reached at a delta of
 			// about 5.4.
-			float single = this.delta * this.aVolume - this.aVolume;
-			if (single > 1f)
+			float volume = this.delta * this.aVolume - this.aVolume;
+			if (volume > 1f)
 			{
-				single = 1f;
+				volume = 1f;
 			}
-			else if (single < 0f)
+			else if (volume < 0f)
 			{
-				single = 0f;
+				volume = 0f;
 			}
 			// Zero at delta 0.6 and capped at 0.3 near delta 5, so the final pitch stays within
 			// 0.7 to 1.0.
-			float single1 = this.delta * this.aPitch - 0.6f * this.aPitch;
-			if (single1 > 0.3f)
+			float pitchOffset = this.delta * this.aPitch - 0.6f * this.aPitch;
+			if (pitchOffset > 0.3f)
 			{
-				single1 = 0.3f;
+				pitchOffset = 0.3f;
 			}
-			else if (single1 < 0f)
+			else if (pitchOffset < 0f)
 			{
-				single1 = 0f;
+				pitchOffset = 0f;
 			}
-			this.myAudio.volume = single;
-			this.myAudio.pitch = single1 + 0.7f;
+			this.myAudio.volume = volume;
+			this.myAudio.pitch = pitchOffset + 0.7f;
 		}
 	}
 

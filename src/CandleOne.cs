@@ -89,10 +89,10 @@ CandleMain myMission;
 					outter.minEmission = Mathf.Ceil(Life * initEmission2);
 					outter.maxEmission = Mathf.Ceil(Life * initEmission2);
 
-					float tt = Mathf.Sin(Life * 7) / 2;
+					float sway = Mathf.Sin(Life * 7) / 2;
 
-					inner.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y,(-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
-					outter.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), outter.localVelocity.y, (-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
+					inner.localVelocity = new Vector3(sway * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y,(-1) * sway * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
+					outter.localVelocity = new Vector3(sway * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), outter.localVelocity.y, (-1) * sway * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
 
 
 

@@ -68,11 +68,11 @@ public class Menu : MonoBehaviour {
 		myIap = null;
 		showBuyBT = false;
 		
-		Menu1 =(GameObject) GameObject.Find("Menu1");
-		Select =(GameObject) GameObject.Find("Select");
-		Option =(GameObject) GameObject.Find("Option");
-		Loading =(GameObject) GameObject.Find("Loading");
-		Credit =(GameObject) GameObject.Find("Credit");
+		Menu1 = GameObject.Find("Menu1");
+		Select = GameObject.Find("Select");
+		Option = GameObject.Find("Option");
+		Loading = GameObject.Find("Loading");
+		Credit = GameObject.Find("Credit");
 		
 		starOn=(Texture2D)Resources.Load("img/staron");		
 		starOff=(Texture2D)Resources.Load("img/staroff");		
@@ -86,7 +86,7 @@ public class Menu : MonoBehaviour {
 			AudioListener.pause = false;
 		}
 		
-		audioClic = (AudioSource)GameObject.Find("ClicButton").audio;		
+		audioClic = GameObject.Find("ClicButton").audio;		
 		padY_14 = 14*Config.HeightRealRatio; // Dimension 1/2 ecart haut
 		padX_10 = 10*Config.WidthRatio; // Dimension 1/2 ecart droite-Gauche
 		
@@ -556,7 +556,7 @@ public class Menu : MonoBehaviour {
 			if(!showRate){
 				leftBT = Screen.width / 2 - wBT/2;
 			}
-			Texture2D textColor = GUI.skin.GetStyle("LongBT").normal.background;
+			Texture2D currBackground = GUI.skin.GetStyle("LongBT").normal.background;
 			
 			if(showRedTxt){
 				GUI.skin.GetStyle("LongBT").normal.textColor = new Color(0.93333334f, 0.18039216f, 0.18039216f);
@@ -575,7 +575,7 @@ public class Menu : MonoBehaviour {
 			}
 			if(showRedTxt){
 				GUI.skin.GetStyle("LongBT").normal.textColor = Color.white;
-				GUI.skin.GetStyle("LongBT").normal.background = textColor;
+				GUI.skin.GetStyle("LongBT").normal.background = currBackground;
 			}
 			
 			
@@ -1066,8 +1066,8 @@ public class Menu : MonoBehaviour {
 			Loading.SetActive(false);
 		}
 	}
-	void selectActiveBg(int num){
-		if(num == 0){ 
+	void selectActiveBg(int numBg){
+		if(numBg == 0){ 
 			guiBackgroundMenu.enabled=true;
 			guiBackgroundSelect.enabled=false;
 		}else{

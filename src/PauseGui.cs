@@ -55,13 +55,13 @@ public class PauseGui : MonoBehaviour {
 
         float bWidth = 72f * Config.HeightRatio;
         float bHeight = 72f * Config.HeightRatio;
-        if (GUI.Button(new Rect(20f * Config.WidthRatio, 6f * Config.HeightRatio, bWidth, bHeight), string.Empty, (GUIStyle)"PauseBT"))
+        if (GUI.Button(new Rect(20f * Config.WidthRatio, 6f * Config.HeightRatio, bWidth, bHeight), string.Empty, "PauseBT"))
         {
             askForPause();
         }
 
         // The panel buttons are offset by maxRight, so they slide in and out with the background.
-        if (GUI.Button(new Rect(maxRight+20f * Config.WidthRatio, (Screen.height / 2) - bHeight-10 * Config.HeightRatio, bWidth, bHeight), string.Empty, (GUIStyle)"RestartBT"))
+        if (GUI.Button(new Rect(maxRight+20f * Config.WidthRatio, (Screen.height / 2) - bHeight-10 * Config.HeightRatio, bWidth, bHeight), string.Empty, "RestartBT"))
         {
             // Scene loads keep timeScale, so it is set back to 1 first or the next scene would
             // start frozen.
@@ -69,7 +69,7 @@ public class PauseGui : MonoBehaviour {
             Application.LoadLevel(Application.loadedLevel);
         }
 
-        if (GUI.Button(new Rect(maxRight+20f * Config.WidthRatio, (Screen.height / 2) + 10f * Config.HeightRatio, bWidth, bHeight), string.Empty, (GUIStyle)"MenuBT"))
+        if (GUI.Button(new Rect(maxRight+20f * Config.WidthRatio, (Screen.height / 2) + 10f * Config.HeightRatio, bWidth, bHeight), string.Empty, "MenuBT"))
         {
             Time.timeScale = 1;
             Application.LoadLevel("menu");
@@ -85,7 +85,7 @@ public class PauseGui : MonoBehaviour {
             float bWidth2 = 106.25f*Config.WidthRatio;
             float bHeight2 = 50f*Config.HeightRatio;
 				
-			if (GUI.Button(new Rect(maxRight +5f * Config.WidthRatio, Screen.height -bHeight2 -10f * Config.HeightRatio, bWidth2, bHeight2), "Reset Gyro", (GUIStyle)"LongBT"))
+			if (GUI.Button(new Rect(maxRight +5f * Config.WidthRatio, Screen.height -bHeight2 -10f * Config.HeightRatio, bWidth2, bHeight2), "Reset Gyro", "LongBT"))
 			{
 				myGyro.ResetRoll();
                 askForPause();

@@ -351,13 +351,13 @@ public class RobotAnim : MonoBehaviour
 
 
 
-		Vector3 tpo = thisTransform.position;
+		Vector3 tmpPos = thisTransform.position;
 
-		tpo.x += vitesseZ * Time.fixedDeltaTime * Mathf.Sin (thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+		tmpPos.x += vitesseZ * Time.fixedDeltaTime * Mathf.Sin (thisTransform.eulerAngles.y * Mathf.Deg2Rad);
 
-		tpo.z += vitesseZ * Time.fixedDeltaTime * Mathf.Cos (thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+		tmpPos.z += vitesseZ * Time.fixedDeltaTime * Mathf.Cos (thisTransform.eulerAngles.y * Mathf.Deg2Rad);
 
-		thisTransform.position = tpo;
+		thisTransform.position = tmpPos;
 
 
 

@@ -10,7 +10,7 @@ public class SinScale : MonoBehaviour
 
 	public float Scale = 1f;
 
-	private Vector3 tmp;
+	private Vector3 tmpScale;
 
 	private float initScale = 1f;
 
@@ -20,7 +20,7 @@ public class SinScale : MonoBehaviour
 		// Only the x scale is read, and the result is applied to all three axes.
 		this.initScale = this.thisTransform.localScale.x;
 		this.mytime = 0f;
-		this.tmp = new Vector3(0f, 0f, 0f);
+		this.tmpScale = new Vector3(0f, 0f, 0f);
 	}
 
 	private void Update()
@@ -33,10 +33,10 @@ public class SinScale : MonoBehaviour
 		}
 		// Scale larger than the initial scale makes the object shrink through zero at the low
 		// point.
-		float initScale = this.initScale + Mathf.Sin(this.mytime) * this.Scale;
-		this.tmp.x = initScale;
-		this.tmp.y = initScale;
-		this.tmp.z = initScale;
-		this.thisTransform.localScale = this.tmp;
+		float currentScale = this.initScale + Mathf.Sin(this.mytime) * this.Scale;
+		this.tmpScale.x = currentScale;
+		this.tmpScale.y = currentScale;
+		this.tmpScale.z = currentScale;
+		this.thisTransform.localScale = this.tmpScale;
 	}
 }
