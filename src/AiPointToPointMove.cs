@@ -40,12 +40,12 @@ public class AiPointToPointMove : MonoBehaviour
 
         // Stopping distance under constant deceleration is v²/(2a), written here as a*(v/a)²/2.
         // Example: speed 10 and attenuation 5 give 5*(2)²/2 = 10.
-        float tmp = (physiqueAi.vitesseX / physiqueAi.ATTENUATION_ROTATION);
-        distanceRotationForDcc = physiqueAi.ATTENUATION_ROTATION * tmp * tmp / 2;
-        tmp = (physiqueAi.vitesseZ / physiqueAi.ATTENUATION_TRANSLATION);
-        distanceTransForDcc = physiqueAi.ATTENUATION_TRANSLATION * tmp * tmp / 2;
-        tmp = (physiqueAi.vitesseY / physiqueAi.ATTENUATION_ALTITUDE);
-        distanceAltitudeForDcc = physiqueAi.ATTENUATION_ALTITUDE * tmp * tmp / 2;
+        float timeToStop = (physiqueAi.vitesseX / physiqueAi.ATTENUATION_ROTATION);
+        distanceRotationForDcc = physiqueAi.ATTENUATION_ROTATION * timeToStop * timeToStop / 2;
+        timeToStop = (physiqueAi.vitesseZ / physiqueAi.ATTENUATION_TRANSLATION);
+        distanceTransForDcc = physiqueAi.ATTENUATION_TRANSLATION * timeToStop * timeToStop / 2;
+        timeToStop = (physiqueAi.vitesseY / physiqueAi.ATTENUATION_ALTITUDE);
+        distanceAltitudeForDcc = physiqueAi.ATTENUATION_ALTITUDE * timeToStop * timeToStop / 2;
 
         /*--------------------- GESTION DE LA ROTATION -------------------------*/
         if (Mathf.Abs(myParam2Point.angleXZ) > distanceRotationForDcc && Mathf.Abs(myParam2Point.angleXZ) >= minAngle)

@@ -145,47 +145,47 @@ public class CandleWater : MonoBehaviour
 			// 0.25 gives 4 hits).
 			Life = Life - Config.currentMISSION.opt2;
 
-			float temp1 = Life * initEmission1;
+			float emission1 = Life * initEmission1;
 
-			float temp2 = Life * initEmission2;
+			float emission2 = Life * initEmission2;
 
 
 
 			// Floors the emission at 10 while still alive so a dying flame stays visible; at Life
 			// 0 it drops to zero.
-			if (temp1 < 10 && Life > 0)
+			if (emission1 < 10 && Life > 0)
 
-				temp1 = 10;
-
-
-
-			if (temp2 < 10 && Life > 0)
-
-				temp2 = 10;
+				emission1 = 10;
 
 
 
-			inner.minEmission = temp1;
+			if (emission2 < 10 && Life > 0)
 
-			inner.maxEmission = temp1;
+				emission2 = 10;
+
+
+
+			inner.minEmission = emission1;
+
+			inner.maxEmission = emission1;
 
 			
 
-			outter.minEmission = temp2;
+			outter.minEmission = emission2;
 
-			outter.maxEmission = temp2;
+			outter.maxEmission = emission2;
 
 
 
 			// Sways the flame along the heli's heading by up to half a unit, varying as Life
 			// falls.
-			float tt = Mathf.Sin(Life * 7) / 2;
+			float sway = Mathf.Sin(Life * 7) / 2;
 
 
 
-			inner.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y,(-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
+			inner.localVelocity = new Vector3(sway * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), inner.localVelocity.y,(-1) * sway * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
 
-			outter.localVelocity = new Vector3(tt * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), outter.localVelocity.y, (-1) * tt * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
+			outter.localVelocity = new Vector3(sway * Mathf.Cos(myHeli.eulerAngles.y * Mathf.Deg2Rad), outter.localVelocity.y, (-1) * sway * Mathf.Sin(myHeli.eulerAngles.y * Mathf.Deg2Rad));
 
 
 

@@ -91,7 +91,7 @@ public class CopterPhysique : MonoBehaviour {
 
 		
 		// Applied once in Start; a second call would compound the 2% boost.
-		MAXPSEED_TRANSLATION *=1.02f;
+		MAXPSEED_TRANSLATION *=Config.accPatch1;
 		
 		// Reset(true) also sets Atterissage to 1, so the copter starts landed and FixedUpdateMe
 		// does nothing until something sets it back to 0.
@@ -384,10 +384,10 @@ public class CopterPhysique : MonoBehaviour {
 		if (Atterissage == 1){
 			
 			if (!thisRigidbody.useGravity){
-				Vector3 tmpVector3 = modelHeli.eulerAngles;
-				tmpVector3.x = rotateHeliZ(Time.deltaTime);
-				tmpVector3.z = -rotateHeliY(Time.deltaTime);
-				modelHeli.eulerAngles = tmpVector3; //cancel modele PI
+				Vector3 landedAngles = modelHeli.eulerAngles;
+				landedAngles.x = rotateHeliZ(Time.deltaTime);
+				landedAngles.z = -rotateHeliY(Time.deltaTime);
+				modelHeli.eulerAngles = landedAngles; //cancel modele PI
 			}
 			return;
 		}
@@ -480,10 +480,10 @@ public class CopterPhysique : MonoBehaviour {
 		
 		
 		
-		Vector3 tmpVector32 = modelHeli.eulerAngles;
-		tmpVector32.x = rotateHeliZ(Time.deltaTime);
-		tmpVector32.z = -rotateHeliY(Time.deltaTime);
-		modelHeli.eulerAngles = tmpVector32; //cancel modele PI
+		Vector3 modelAngles = modelHeli.eulerAngles;
+		modelAngles.x = rotateHeliZ(Time.deltaTime);
+		modelAngles.z = -rotateHeliY(Time.deltaTime);
+		modelHeli.eulerAngles = modelAngles; //cancel modele PI
 		
 		
 	}
@@ -702,10 +702,10 @@ public class CopterPhysique : MonoBehaviour {
 		if (ForceRotation){
 			rotHeliZ = 0; 
 			rotHeliY = 0;
-			Vector3 tmpVector32 = modelHeli.localEulerAngles;
-			tmpVector32.z = 0;
-			tmpVector32.x = 0; 
-			modelHeli.localEulerAngles = tmpVector32;
+			Vector3 modelAngles = modelHeli.localEulerAngles;
+			modelAngles.z = 0;
+			modelAngles.x = 0; 
+			modelHeli.localEulerAngles = modelAngles;
 		}
 		
 		

@@ -35,14 +35,14 @@ public class InputClavier : MonoBehaviour {
 	 public void UpdateMe (PlayerMove playerMove) {
 
        
-        float v2 = Input.GetAxis("Vertical");
+        float v = Input.GetAxis("Vertical");
         float h = Input.GetAxis("Horizontal");
         float h2 = Input.GetAxis("Horizontal2");
-        float v = Input.GetAxis("Vertical2");
+        float v2 = Input.GetAxis("Vertical2");
 
 
 
-        playerMove.Altitude(v2);
+        playerMove.Altitude(v);
         // Pad mode 2 swaps the axes, so the main horizontal axis turns and the second one strafes.
         if (Config.Pad == 2)
         {
@@ -56,12 +56,12 @@ public class InputClavier : MonoBehaviour {
         }
 
 
-        playerMove.Avancer(v);
+        playerMove.Avancer(v2);
 
         if (Config.currentMISSION != null && Config.currentMISSION.controlBoat)
         {
-            v = Input.GetAxis("BoatY");
-            playerMove.boatAvancer(v);
+            v2 = Input.GetAxis("BoatY");
+            playerMove.boatAvancer(v2);
 
             h2 = Input.GetAxis("BoatX");
             playerMove.boatTourner(h2);

@@ -83,17 +83,17 @@ public class LandMe : MonoBehaviour
         minBoat = myBoatRenderer.bounds.min;
         maxBoat = myBoatRenderer.bounds.max;
 
-        float tmpWaterLevelTolerance = 1f;
+        float boundMargin = 1f;
 
         // The boat counts as parked when it is almost still and all four corners of its horizontal
         // bounds lie within the end area, widened by 1 unit on every side.
         if (!goAtterrisage
             && Mathf.Abs(myBoatPhysique.vitesseZ) < 0.7f
             && Mathf.Abs(myBoatPhysique.vitesseY) < 0.05f
-            && minBoat.x >= minEnd.x - tmpWaterLevelTolerance && minBoat.x <= maxEnd.x + tmpWaterLevelTolerance
-            && maxBoat.x >= minEnd.x - tmpWaterLevelTolerance && maxBoat.x <= maxEnd.x + tmpWaterLevelTolerance
-            && minBoat.z >= minEnd.z - tmpWaterLevelTolerance && minBoat.z <= maxEnd.z + tmpWaterLevelTolerance
-            && maxBoat.z >= minEnd.z - tmpWaterLevelTolerance && maxBoat.z <= maxEnd.z + tmpWaterLevelTolerance)
+            && minBoat.x >= minEnd.x - boundMargin && minBoat.x <= maxEnd.x + boundMargin
+            && maxBoat.x >= minEnd.x - boundMargin && maxBoat.x <= maxEnd.x + boundMargin
+            && minBoat.z >= minEnd.z - boundMargin && minBoat.z <= maxEnd.z + boundMargin
+            && maxBoat.z >= minEnd.z - boundMargin && maxBoat.z <= maxEnd.z + boundMargin)
         {
             goAtterrisage = true;
             currentPos = ParcoursFin1;
@@ -126,18 +126,18 @@ public class LandMe : MonoBehaviour
         else
         {
             float result = myPointToPointMove.go(vGoal);
-            ParcoursInit tmp = (ParcoursInit)currentPos.GetComponent(typeof(ParcoursInit));
-            if (result < tmp.DistanceEnd)
+            ParcoursInit imHere = (ParcoursInit)currentPos.GetComponent(typeof(ParcoursInit));
+            if (result < imHere.DistanceEnd)
             {
                 aiMove.AllStop();
-                if (tmp.nextId.Length > 1)
+                if (imHere.nextId.Length > 1)
                 {
-                    int who = UnityEngine.Random.Range(0, tmp.nextId.Length);
-                    currentPos = tmp.nextId[who].transform;
+                    int who = UnityEngine.Random.Range(0, imHere.nextId.Length);
+                    currentPos = imHere.nextId[who].transform;
                 }
-                else if (tmp.nextId.Length == 1)
+                else if (imHere.nextId.Length == 1)
                 {
-                    currentPos = tmp.nextId[0].transform;
+                    currentPos = imHere.nextId[0].transform;
                 }
                 vGoal = currentPos.transform.position;
             }
@@ -166,8 +166,8 @@ public class LandMe : MonoBehaviour
             result = myPointToPointMove.go(vGoal, 10);
         }
 
-        ParcoursInit tmp = (ParcoursInit)currentPos.GetComponent(typeof(ParcoursInit));
-        if (result < tmp.DistanceEnd)
+        ParcoursInit imHere = (ParcoursInit)currentPos.GetComponent(typeof(ParcoursInit));
+        if (result < imHere.DistanceEnd)
         {
             if (currentPos == ParcoursFin1)
             {

@@ -24,12 +24,12 @@ public class MoveCircle : MonoBehaviour {
 
 		thisTransform.Rotate(new Vector3(0,Angle*Time.fixedDeltaTime,0));
 		//Speed Forward
-		Vector3 moveVel=thisTransform.position;
+		Vector3 nextPos=thisTransform.position;
 		
 		// Turning 120 degrees per second at speed 1.8 gives a circle about 0.86 units in radius.
-		moveVel.x+=Vitesse*Time.fixedDeltaTime*Mathf.Sin((thisTransform.eulerAngles.y)*Mathf.Deg2Rad);
-		moveVel.z+=Vitesse*Time.fixedDeltaTime*Mathf.Cos((thisTransform.eulerAngles.y)*Mathf.Deg2Rad);
+		nextPos.x+=Vitesse*Time.fixedDeltaTime*Mathf.Sin((thisTransform.eulerAngles.y)*Mathf.Deg2Rad);
+		nextPos.z+=Vitesse*Time.fixedDeltaTime*Mathf.Cos((thisTransform.eulerAngles.y)*Mathf.Deg2Rad);
 
-		thisTransform.position=moveVel;
+		thisTransform.position=nextPos;
 	}
 }

@@ -60,42 +60,42 @@ public class Viseur : MonoBehaviour
 		this.myViseur.enabled = true;
 		if (this.myCameraMove.rotateView.x != 0f || this.myCameraMove.rotateView.y != 0f)
 		{
-			float single = Mathf.Sqrt(this.myCameraMove.rotateView.x * this.myCameraMove.rotateView.x + this.myCameraMove.rotateView.y * this.myCameraMove.rotateView.y);
+			float rotateRadius = Mathf.Sqrt(this.myCameraMove.rotateView.x * this.myCameraMove.rotateView.x + this.myCameraMove.rotateView.y * this.myCameraMove.rotateView.y);
 			// Alpha falls with the rotation radius: a radius of 5 gives fade 0.5 and alpha 0.25.
-			this.fade = 1f - single / this.Offset;
+			this.fade = 1f - rotateRadius / this.Offset;
 			this.myViseur.color = new Color(1f, 1f, 1f, this.fade / 2f);
 		}
 		// The projection is refreshed only every 0.1 s. Smoothing below runs every frame.
 		if (this.Hz > 0.1f)
 		{
 			this.Hz = 0f;
-			float single1 = Vector2.Distance(new Vector2(this.thisTransform.position.x, this.thisTransform.position.z), new Vector2(this.myTarget.position.x, this.myTarget.position.z));
+			float distanceTarget = Vector2.Distance(new Vector2(this.thisTransform.position.x, this.thisTransform.position.z), new Vector2(this.myTarget.position.x, this.myTarget.position.z));
 			this.Devant = this.thisTransform.forward;
 			this.Devant.y = 0f;
 			// Aims at a point one unit below the helicopter, straight ahead at the horizontal
 			// distance to "AI".
-			this.screenPos = this.myCamera.WorldToScreenPoint(this.thisTransform.position - Vector3.up + this.Devant * single1);
+			this.screenPos = this.myCamera.WorldToScreenPoint(this.thisTransform.position - Vector3.up + this.Devant * distanceTarget);
 			// -1 marks "not set yet", so the first projection snaps into place.
 			if (this.currentAngleX == -1f)
 			{
 				this.currentAngleX = this.screenPos.y;
 			}
 		}
-		float single2 = Mathf.Abs(this.currentAngleX - this.screenPos.y);
-		float single3 = 100f * Time.deltaTime;
+		float gap = Mathf.Abs(this.currentAngleX - this.screenPos.y);
+		float maxStep = 100f * Time.deltaTime;
 		// Moves 6 times the gap per second, but never more than 100 pixels per second.
-		float single4 = single2 * Time.deltaTime * 6f;
-		if (single4 > single3)
+		float step = gap * Time.deltaTime * 6f;
+		if (step > maxStep)
 		{
-			single4 = single3;
+			step = maxStep;
 		}
-		if (single2 < 0.1f)
+		if (gap < 0.1f)
 		{
 			this.currentAngleX = this.screenPos.y;
 		}
 		else if (this.currentAngleX < this.screenPos.y)
 		{
-			this.currentAngleX += single4;
+			this.currentAngleX += step;
 			if (this.currentAngleX > this.screenPos.y)
 			{
 				this.currentAngleX = this.screenPos.y;
@@ -103,7 +103,7 @@ public class Viseur : MonoBehaviour
 		}
 		else if (this.currentAngleX > this.screenPos.y)
 		{
-			this.currentAngleX -= single4;
+			this.currentAngleX -= step;
 			if (this.currentAngleX < this.screenPos.y)
 			{
 				this.currentAngleX = this.screenPos.y;

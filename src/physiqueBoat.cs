@@ -310,23 +310,23 @@ public class PhysiqueBoat : MonoBehaviour
 	/// </summary>
 	private float rotateHeliZ(float delatTime)
 	{
-		float garde1 = Mathf.Abs(goalRotHeliZ - rotHeliZ);
+		float gap = Mathf.Abs(goalRotHeliZ - rotHeliZ);
 		
 		float acceMax = MAX_ACCROTATION_HELIZ*delatTime;
-		float garde2 = garde1*delatTime*60.0f/40.0f;
+		float step = gap*delatTime*60.0f/40.0f;
 		
 	
 		
 		
-		if (garde2 > acceMax)garde2 = acceMax;
+		if (step > acceMax)step = acceMax;
 		
 		// When the tilt is near its goal, the model rocks on two cosine waves in a random
 		// direction, while the starting offset drains toward zero at 3 degrees per second.
-		if (isStable && garde1<5.0f)
+		if (isStable && gap<5.0f)
 		{
 			if (!onceStable)
 			{
-				garde2 = 0;
+				step = 0;
 				onceStable = true;
 				countStableX = 0;
 				sens = Random.Range(0,2);
@@ -357,8 +357,8 @@ public class PhysiqueBoat : MonoBehaviour
 		
 		// The tilt only keeps growing while it is inside plus or minus MAX_ROTATION_Z, so the
 		// final step may overshoot the limit slightly.
-		if (rotHeliZ < goalRotHeliZ  && rotHeliZ < MAX_ROTATION_Z   )rotHeliZ+=garde2 ;
-		else if (rotHeliZ > goalRotHeliZ  && rotHeliZ > -MAX_ROTATION_Z   )rotHeliZ-=garde2 ;
+		if (rotHeliZ < goalRotHeliZ  && rotHeliZ < MAX_ROTATION_Z   )rotHeliZ+=step ;
+		else if (rotHeliZ > goalRotHeliZ  && rotHeliZ > -MAX_ROTATION_Z   )rotHeliZ-=step ;
 		
 		
 		return rotHeliZ;
@@ -369,20 +369,20 @@ public class PhysiqueBoat : MonoBehaviour
 	/// </summary>
 	private float rotateHeliY(float delatTime)
 	{
-		float garde1 = Mathf.Abs(goalRotHeliY - rotHeliY);
+		float gap = Mathf.Abs(goalRotHeliY - rotHeliY);
 		
 		
 		float acceMax = MAX_ACCROTATION_HELIY*delatTime;
 		
-		float garde2 = garde1*delatTime*60.0f/40.0f;
+		float step = gap*delatTime*60.0f/40.0f;
 		
-		if (garde2 > acceMax)garde2 = acceMax;
+		if (step > acceMax)step = acceMax;
 		
-		if (isStable && garde1<5.0f)
+		if (isStable && gap<5.0f)
 		{
 			if (!onceStableZ)
 			{
-				garde2 = 0;
+				step = 0;
 				onceStableZ = true;
 				countStableZ = 0;
 				sensZ = Random.Range(0,2);
@@ -409,8 +409,8 @@ public class PhysiqueBoat : MonoBehaviour
 		}
 		
 		
-		if (rotHeliY < goalRotHeliY  && rotHeliY < MAX_ROTATION_Y   )rotHeliY+=garde2 ;
-		else if (rotHeliY > goalRotHeliY  && rotHeliY > -MAX_ROTATION_Y   )rotHeliY-=garde2 ;
+		if (rotHeliY < goalRotHeliY  && rotHeliY < MAX_ROTATION_Y   )rotHeliY+=step ;
+		else if (rotHeliY > goalRotHeliY  && rotHeliY > -MAX_ROTATION_Y   )rotHeliY-=step ;
 		
 		return rotHeliY;
 	}
