@@ -90,14 +90,12 @@ public class AiEsquive : MonoBehaviour
 			{
 				this.modeWeapon = 1;
 				// Launch delay 0.0 to 2.9 s in 0.1 s steps.
-				this.timeLaunchRocket = Utils.nbRandom(30) / 10f
-;
+				this.timeLaunchRocket = Utils.nbRandom(30) / 10f;
 			}
 			else
 			{
 				this.modeWeapon = 2;
-				this.timeLaunchRocket = Utils.nbRandom(30) / 10f
-;
+				this.timeLaunchRocket = Utils.nbRandom(30) / 10f;
 			}
 		}
 

@@ -324,13 +324,11 @@ public class AiFire : MonoBehaviour
 			{
 				timeCountRocket += Time.deltaTime;
 			}
-			else if (timeCountRocket < 1000f
-)
+			else if (timeCountRocket < 1000f)
 			{
 				myBattle.aiMove.FireRocket();
 				myBattle.currentNbRocket++;
-				timeCountRocket = 1000f
-;
+				timeCountRocket = 1000f;
 				if (modeWeapon == 2)
 				{
 					StopFire = true;

@@ -82,8 +82,7 @@ public class AiMachinegun : MonoBehaviour
 			}
 
 			// The bullet travels only to the ray hit point, or 60 units when nothing is hit.
-			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3(0f, thisTransform.eulerAngles.y, 0f)
-));
+			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3(0f, thisTransform.eulerAngles.y, 0f)));
 			current.distanceFinal = distanceRayGun;
 			current.audioType = 5;
 			if (typeImpact == 8)

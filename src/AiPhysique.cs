@@ -429,8 +429,7 @@ public class AiPhysique : MonoBehaviour
 			sensZ = -1;
 		}
 
-		thisRigidbody.AddRelativeTorque(new Vector3(1000 * sensX, 1000 * sensY, 100 * sensZ)
-, ForceMode.Impulse);
+		thisRigidbody.AddRelativeTorque(new Vector3(1000 * sensX, 1000 * sensY, 100 * sensZ), ForceMode.Impulse);
 	}
 
 	private void OnCollisionEnter(Collision check)

@@ -70,7 +70,6 @@ public class Clignote : MonoBehaviour
 			}
 		}
 		else if (this.time >= 0.4)
-
 		{
 			this.thisRenderer.material.color = this.color1;
 			this.trigger = false;

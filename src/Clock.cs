@@ -38,7 +38,6 @@ public class Clock : MonoBehaviour
 		this.tHour.Rotate(0f, 0f, -this.hour * 30f);
 		this.tMinute.Rotate(0f, 0f, -this.minute * 6);
 		this.tSecond.Rotate(0f, 0f, this.second * 6);
-
 	}
 
 	private void Update()

@@ -91,7 +91,7 @@ public class CopterPhysique : MonoBehaviour {
 
 		
 		// Applied once in Start; a second call would compound the 2% boost.
-		MAXPSEED_TRANSLATION *=Config.accPatch1;
+		MAXPSEED_TRANSLATION *=1.02f;
 		
 		// Reset(true) also sets Atterissage to 1, so the copter starts landed and FixedUpdateMe
 		// does nothing until something sets it back to 0.

@@ -39,7 +39,6 @@ public class Param2Point {
 			}
 			else
 				angleXZ = Mathf.Acos(vDiff.z / distanceXZ) * Mathf.Rad2Deg;
-
 			
 			if (vDiff.x < 0)
 				angleXZ = 360 - angleXZ;
@@ -51,7 +50,6 @@ public class Param2Point {
 			
 			// This is negative when p2 lies above p1.
 			angleXY = -Mathf.Atan(distanceY / distanceXZ) * Mathf.Rad2Deg;
-
 		}
 	}
 	

@@ -25,8 +25,7 @@ public class SinAlpha : MonoBehaviour
 	{
 		this.mytime += Time.deltaTime * this.Speed;
 		// Resets at 2π. One period lasts 2π/Speed, about 2.1 s at Speed 3.
-		if (this.mytime >= Mathf.PI * 2f
-)
+		if (this.mytime >= Mathf.PI * 2f)
 		{
 			this.mytime = 0f;
 		}

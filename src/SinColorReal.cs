@@ -38,8 +38,7 @@ public class SinColorReal : MonoBehaviour
 	private void Update()
 	{
 		this.mytime += Time.deltaTime * this.Speed;
-		if (this.mytime >= Mathf.PI * 2f
-)
+		if (this.mytime >= Mathf.PI * 2f)
 		{
 			this.mytime = 0f;
 		}

@@ -37,8 +37,7 @@ public class SinTrans : MonoBehaviour
 		float sinTime = Mathf.Sin (this.timeX);
 		// Degrees to radians; motion follows the current yaw, so turning the object changes the
 		// swing direction.
-		float angleY = Mathf.Deg2Rad * thisTransform
-.localEulerAngles.y;
+		float angleY = Mathf.Deg2Rad * thisTransform.localEulerAngles.y;
 		this.currentPos.z = this.initPos.z + sinTime * DistX * Mathf.Cos (angleY);
 		this.currentPos.x = this.initPos.x + sinTime * DistX * Mathf.Sin (angleY);
 

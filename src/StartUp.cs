@@ -47,7 +47,6 @@ public class StartUp : MonoBehaviour {
 
 			// We choose the ratio wich will fit
 			float ratio = (float)screenWidth / screenHeight;
-
 			// Wide screens keep the virtual height and stretch the width; others keep the width
 			// and adjust the height.
 			if (ratio > 1.82f ) {

@@ -114,7 +114,6 @@ public class Viseur : MonoBehaviour
 			this.currentAngleX = this.minHauteur;
 		}
 		// Screen.width/2 is integer division, so odd widths round down.
-		this.myViseur.pixelInset = new Rect(Screen.width / 2 - this.viseurW
-, this.currentAngleX - this.viseurH, this.viseurW * 2f, this.viseurH * 2f);
+		this.myViseur.pixelInset = new Rect(Screen.width / 2 - this.viseurW, this.currentAngleX - this.viseurH, this.viseurW * 2f, this.viseurH * 2f);
 	}
 }
