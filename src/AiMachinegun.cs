@@ -12,7 +12,7 @@ public class AiMachinegun : MonoBehaviour
 
 	public Bullet myBullet;
 
-	private Transform thisTransform;
+	private Transform modeleTransform;
 
 	private int layerMaskGun;
 
@@ -34,7 +34,7 @@ public class AiMachinegun : MonoBehaviour
 
 	private void Start()
 	{
-		thisTransform = GameObject.Find("AIModele").transform;
+		modeleTransform = GameObject.Find("AIModele").transform;
 		myBulletDepart1 = GameObject.Find("ai_departGun1").transform;
 		myBulletDepart2 = GameObject.Find("ai_departGun2").transform;
 		heliTransform = transform;
@@ -61,7 +61,7 @@ public class AiMachinegun : MonoBehaviour
 			// Ray stays horizontal, so pitch does not change the aim.
 			Devant.y = 0f;
 			Bullet current;
-			if (Physics.Raycast(currentBulletPos, Devant, out hit, 60f, layerMaskGun))
+			if (Physics.Raycast(currentBulletPos, Devant, out hit, Config.DistanceMit, layerMaskGun))
 			{
 				distanceRayGun = hit.distance;
 				typeImpact = hit.transform.gameObject.layer;
@@ -71,18 +71,18 @@ public class AiMachinegun : MonoBehaviour
 					// the hit body away from the helicopter; hit.rigidbody must exist for layer 8
 					// objects.
 					Config.currentScore3 -= Config.currentMISSION.opt1;
-					Vector3 normalized = (hit.transform.position - heliTransform.position).normalized;
-					hit.rigidbody.AddForce(new Vector3(normalized.x * 150f, normalized.y * 150f, normalized.z * 150f), ForceMode.Acceleration);
+					Vector3 pushDirection = (hit.transform.position - heliTransform.position).normalized;
+					hit.rigidbody.AddForce(new Vector3(pushDirection.x * 150f, pushDirection.y * 150f, pushDirection.z * 150f), ForceMode.Acceleration);
 				}
 			}
 			else
 			{
 				typeImpact = 0;
-				distanceRayGun = 60f;
+				distanceRayGun = Config.DistanceMit;
 			}
 
 			// The bullet travels only to the ray hit point, or 60 units when nothing is hit.
-			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3(0f, thisTransform.eulerAngles.y, 0f)));
+			current = (Bullet)Instantiate(myBullet, currentBulletPos, Quaternion.Euler(new Vector3(0f, modeleTransform.eulerAngles.y, 0f)));
 			current.distanceFinal = distanceRayGun;
 			current.audioType = 5;
 			if (typeImpact == 8)

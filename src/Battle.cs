@@ -190,7 +190,7 @@ public class Battle : MonoBehaviour
                     once2 = true;
                     aiMove.FireMachineGun(false);
 
-                    float newTimeScore = Config.currentScore3;
+                    float vieHeli = Config.currentScore3;
                     // When opt3 is 0, winning without firing any rocket earns 3 stars; otherwise
                     // stars follow the player's remaining health against star2 and star3.
                     if (Config.currentMISSION.opt3 == 0)
@@ -201,7 +201,7 @@ public class Battle : MonoBehaviour
                         }
                         else
                         {
-                            if (newTimeScore >= Config.currentMISSION.star2)
+                            if (vieHeli >= Config.currentMISSION.star2)
                             {
                                 Config.winNbStar = 2;
                             }
@@ -213,11 +213,11 @@ public class Battle : MonoBehaviour
                     }
                     else
                     {
-                        if (newTimeScore >= Config.currentMISSION.star3)
+                        if (vieHeli >= Config.currentMISSION.star3)
                         {
                             Config.winNbStar = 3;
                         }
-                        else if (newTimeScore >= Config.currentMISSION.star2)
+                        else if (vieHeli >= Config.currentMISSION.star2)
                         {
                             Config.winNbStar = 2;
                         }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Bullet : MonoBehaviour {
 	
 	public int Speed = 80;
-	public float distanceFinal = 60;
+	public float distanceFinal = Config.DistanceMit;
 	
 	private float distance;
 	
@@ -95,7 +95,7 @@ public class Bullet : MonoBehaviour {
 			
 			// Effects spawn only for shots shorter than 60. Shots at the default length of 60 or
 			// more end without any impact effect.
-			if(distanceFinal < 60){
+			if(distanceFinal < Config.DistanceMit){
 				if(impactType == 4)
 					Instantiate(bulletSplash, thisTransform.position, thisTransform.rotation);
 				else if (impactType == 20)

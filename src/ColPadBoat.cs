@@ -5,26 +5,26 @@ using UnityEngine;
 /// </summary>
 public class ColPadBoat : MonoBehaviour {
 	
-	BoatDrive myTruck;
+	BoatDrive myBoat;
 	Collider heliCollider1;
 	Collider heliCollider2;
 		
 	void Start()
 	{
 		
-		myTruck=(BoatDrive)GameObject.Find("Boat").GetComponent(typeof(BoatDrive));		
+		myBoat=(BoatDrive)GameObject.Find("Boat").GetComponent(typeof(BoatDrive));		
 		heliCollider1=GameObject.Find("ColAtterissage1").collider;
 		heliCollider2=GameObject.Find("ColAtterissage2").collider;
 	}
 	
 	void OnTriggerEnter(Collider check)
 	{
-		if (myTruck.isFinnished || Config.Step!=1)
+		if (myBoat.isFinnished || Config.Step!=1)
 			return;
 		
 	    if (check==heliCollider1 || check==heliCollider2)
 		{
-	       	myTruck.Success();				       	
+	       	myBoat.Success();				       	
 		}
 	} 
 }

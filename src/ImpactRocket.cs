@@ -37,7 +37,7 @@ public class ImpactRocket : MonoBehaviour
 
         // Scale is 0.70 to 0.99 and the angle 5 to 34 degrees, if nbRandom(n) gives 0 to n-1.
         scaleRocket = ((float)Utils.nbRandom(30) + 70) / 100;
-        angleRocket = ((float)Utils.nbRandom(30) + 5) * directionX;
+        angleRocket = (Utils.nbRandom(30) + 5) * directionX;
 
         xRocket = ((Config.FictifWidth / 2f) + (Utils.nbRandom(150) * directionX)) * Config.WidthRatio;
         yRocket = ((Config.FictifHeight / 2f) + (Utils.nbRandom(50) * directionX)) * Config.HeightRatio;

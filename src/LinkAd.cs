@@ -11,11 +11,11 @@ public class LinkAd : MonoBehaviour
 		{
 			base.audio.Play();
 			// Every collision on layer 8 starts its own delayed coroutine.
-			base.StartCoroutine(this.Whatever());
+			base.StartCoroutine(this.OpenStoreDelayed());
 		}
 	}
 
-	private IEnumerator Whatever()
+	private IEnumerator OpenStoreDelayed()
 	{
         yield return (new WaitForSeconds(1f));
 		// Opens a store page one second after the hit, only when Config.AMAZON is false. Values

@@ -84,8 +84,7 @@ public class Rocket : MonoBehaviour
 				this.thisTransform.Rotate(new Vector3(0f, -this.VitesseChercheuseY * Time.fixedDeltaTime * this.vitesseZ, 0f));
 			}
 			// Pitch has no dead zone, so it always turns one way or the other.
-			float single = Utils.Angle180(this.thisTransform.eulerAngles.x);
-			if (single - this.myParam2Point.angleXY > 0f)
+			if (Utils.Angle180(this.thisTransform.eulerAngles.x) - this.myParam2Point.angleXY > 0f)
 			{
 				this.thisTransform.Rotate(new Vector3(-this.VitesseChercheuseX * Time.fixedDeltaTime * this.vitesseZ, 0f, 0f));
 			}
@@ -100,9 +99,8 @@ public class Rocket : MonoBehaviour
 		{
 			this.vitesseZ = this.MAX_VITESSE;
 		}
-		Vector3 vector3 = this.thisTransform.forward * this.vitesseZ;
 		// Velocity is set directly while flying, which overrides any forces on the body.
-		this.thisRigidbody.velocity = vector3;
+		this.thisRigidbody.velocity = this.thisTransform.forward * this.vitesseZ;
 	}
 
 	private void OnCollisionEnter(Collision check)

@@ -190,7 +190,7 @@ public class TruckDrive : MonoBehaviour {
        	Config.Step=2;
 		
 		copterPhysique.Reset(false);
-		FixedJoint fJ=myHeli.gameObject.AddComponent<FixedJoint>() as FixedJoint;
+		FixedJoint fJ=myHeli.gameObject.AddComponent<FixedJoint>();
 		fJ.connectedBody=thisRigidbody;
 		
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore,true);

@@ -33,10 +33,10 @@ public class Turret : MonoBehaviour
 
 	private void Update()
 	{
-		Quaternion quaternion = Quaternion.LookRotation(this.Target.position - this.thisTransform.position);
+		Quaternion targetRotation = Quaternion.LookRotation(this.Target.position - this.thisTransform.position);
 		// The Slerp fraction is deltaTime*Vitesse, so the turret closes a share of the gap each
 		// frame rather than turning at a fixed rate.
-		this.thisTransform.rotation = Quaternion.Slerp(this.thisTransform.rotation, quaternion, Time.deltaTime * this.Vitesse);
+		this.thisTransform.rotation = Quaternion.Slerp(this.thisTransform.rotation, targetRotation, Time.deltaTime * this.Vitesse);
 		this.countTime += Time.deltaTime;
 		// The first interval is a delay of offsetRocket with no shot. After that a rocket fires
 		// every hzRocket seconds.

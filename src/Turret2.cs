@@ -43,35 +43,35 @@ public class Turret2 : MonoBehaviour
 
 	private void Update()
 	{
-		Quaternion quaternion = Quaternion.LookRotation(this.Target.position - this.thisTransform.position);
-		quaternion = Quaternion.Slerp(this.thisTransform.rotation, quaternion, Time.deltaTime * this.Vitesse);
-		Vector3 vector3 = quaternion.eulerAngles;
+		Quaternion aimRotation = Quaternion.LookRotation(this.Target.position - this.thisTransform.position);
+		aimRotation = Quaternion.Slerp(this.thisTransform.rotation, aimRotation, Time.deltaTime * this.Vitesse);
+		Vector3 aimAngles = aimRotation.eulerAngles;
 		// Euler x runs from 0 to 360. Downward pitch is capped at 4.5 and upward pitch at 330,
 		// which is 30 degrees up.
-		if (vector3.x > 4.5f && vector3.x < 175.5f)
+		if (aimAngles.x > 4.5f && aimAngles.x < 175.5f)
 		{
-			vector3.x = 4.5f;
+			aimAngles.x = 4.5f;
 		}
-		else if (vector3.x < 330f && vector3.x > 210f)
+		else if (aimAngles.x < 330f && aimAngles.x > 210f)
 		{
-			vector3.x = 330f;
+			aimAngles.x = 330f;
 		}
 		// Roll is always removed.
-		vector3.z = 0f;
-		this.thisTransform.eulerAngles = vector3;
+		aimAngles.z = 0f;
+		this.thisTransform.eulerAngles = aimAngles;
 		this.countTime += Time.deltaTime;
 		// Fires every 0.15 s.
 		if (this.countTime > this.hzBullet)
 		{
 			this.countTime = 0f;
-			RaycastHit raycastHit = new RaycastHit();
+			RaycastHit hit;
 			// With updateHz 1 the ray is cast on every shot.
 			if (this.countHz == 0)
 			{
-				if (Physics.Raycast(this.thisTransform.position, this.thisTransform.forward, out raycastHit, 60f, this.layerMaskGun))
+				if (Physics.Raycast(this.thisTransform.position, this.thisTransform.forward, out hit, 60f, this.layerMaskGun))
 				{
-					this.distanceRayGun = raycastHit.distance;
-					this.typeImpact = raycastHit.transform.gameObject.layer;
+					this.distanceRayGun = hit.distance;
+					this.typeImpact = hit.transform.gameObject.layer;
 				}
 				else
 				{

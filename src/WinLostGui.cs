@@ -190,14 +190,14 @@ public class WinLostGui : MonoBehaviour {
         float bWidth = 72f * Config.HeightRealRatio;
         float bHeight = 72f * Config.HeightRealRatio;
 
-        float fHEIGHT = 158f;
+        float halfWidth = 158f;
 
         // Mission types 102 and 104 have longer goal lines, so the box is wider: 348 versus 316
         // scaled units.
         if (Config.currentMISSION.Type == 102 || Config.currentMISSION.Type == 104)
-            fHEIGHT = 174f;
+            halfWidth = 174f;
 
-        Rect winRect = new Rect((Screen.width / 2f) - (fHEIGHT * Config.WidthRatio), currentY, 2f * fHEIGHT * Config.WidthRatio, Screen.height - currentY);
+        Rect winRect = new Rect((Screen.width / 2f) - (halfWidth * Config.WidthRatio), currentY, 2f * halfWidth * Config.WidthRatio, Screen.height - currentY);
 
         if (isWin)
         {
@@ -382,19 +382,19 @@ public class WinLostGui : MonoBehaviour {
             if (Config.currentMISSION.Type == 100 && Config.winNbStar != 3)
             {
                 menuShift = 100f * Config.WidthRatio;
-                if (GUI.Button(new Rect((Screen.width / 2) - (bWidth * 2.2f) / 2f, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth * 2.2f, bHeight), "Continue\nMission", (GUIStyle)"LongBT"))
+                if (GUI.Button(new Rect((Screen.width / 2) - (bWidth * 2.2f) / 2f, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth * 2.2f, bHeight), "Continue\nMission", "LongBT"))
                 {
                     audioClic.Play();
                     Application.LoadLevel(Application.loadedLevel);
                 }
             }
-            else if (GUI.Button(new Rect((Screen.width / 2) - (bWidth ) -  20f * Config.WidthRatio, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, (GUIStyle)"RestartBT"))
+            else if (GUI.Button(new Rect((Screen.width / 2) - (bWidth ) -  20f * Config.WidthRatio, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, "RestartBT"))
             {
                 audioClic.Play();
                 Application.LoadLevel(Application.loadedLevel);
             }
 
-            if (GUI.Button(new Rect((Screen.width / 2) + 20f * Config.WidthRatio + menuShift, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, (GUIStyle)"MenuBT"))
+            if (GUI.Button(new Rect((Screen.width / 2) + 20f * Config.WidthRatio + menuShift, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, "MenuBT"))
             {
                 audioClic.Play();
                 Application.LoadLevel("menu");
@@ -407,13 +407,13 @@ public class WinLostGui : MonoBehaviour {
 
 
             // Failure shows only Restart and Menu, placed near the top of the shorter box.
-            if (GUI.Button(new Rect((Screen.width / 2) - (bWidth ) -  20f * Config.WidthRatio, winRect.y + (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, (GUIStyle)"RestartBT"))
+            if (GUI.Button(new Rect((Screen.width / 2) - (bWidth ) -  20f * Config.WidthRatio, winRect.y + (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, "RestartBT"))
             {
                 audioClic.Play();
                 Application.LoadLevel(Application.loadedLevel);
             }
 
-            if (GUI.Button(new Rect((Screen.width / 2) + 20f * Config.WidthRatio, winRect.y + (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, (GUIStyle)"MenuBT"))
+            if (GUI.Button(new Rect((Screen.width / 2) + 20f * Config.WidthRatio, winRect.y + (15 * Config.HeightRealRatio), bWidth, bHeight), string.Empty, "MenuBT"))
             {
                 audioClic.Play();
                 Application.LoadLevel("menu");
