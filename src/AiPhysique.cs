@@ -92,7 +92,7 @@ public class AiPhysique : MonoBehaviour
 
 	private int demiTourOnce;
 
-	private float lastposition;
+	private float lastDemiTourAngle;
 
 	private Vector3 tmpPos;
 
@@ -229,7 +229,7 @@ public class AiPhysique : MonoBehaviour
 			if (demiTourOnce == 0)
 			{
 				demiTourOnce = 1;
-				lastposition = 0f;
+				lastDemiTourAngle = 0f;
 			}
 
 			// The U-turn angle follows 90*(1-cos t) times the direction: t advances at 114 deg/s
@@ -249,8 +249,8 @@ public class AiPhysique : MonoBehaviour
 			}
 
 			// Applies only the increment since the last frame, because Rotate is relative.
-			thisTransform.Rotate(new Vector3(0f, demiTourAngle - lastposition, 0f));
-			lastposition = demiTourAngle;
+			thisTransform.Rotate(new Vector3(0f, demiTourAngle - lastDemiTourAngle, 0f));
+			lastDemiTourAngle = demiTourAngle;
 		}
 
 		Vector3 eulerAngles = modelHeli.eulerAngles;

@@ -452,7 +452,7 @@ public class CopterPhysique : MonoBehaviour {
 			
 			if (demiTourOnce == 0){
 				demiTourOnce = 1;
-				lastposition = 0;
+				lastDemiTourAngle = 0;
 			}
 			demiTourCount += 114*Time.deltaTime;
 			// Eases from 0 to 180 * makeDemiTour degrees over the cosine curve; by the cut at 165
@@ -472,8 +472,8 @@ public class CopterPhysique : MonoBehaviour {
 				goalRotHeliY = 0;
 			}
 			
-			thisTransform.Rotate(new Vector3(0,demiAngle-lastposition,0));
-			lastposition = demiAngle;
+			thisTransform.Rotate(new Vector3(0,demiAngle-lastDemiTourAngle,0));
+			lastDemiTourAngle = demiAngle;
 			
 			
 		}
@@ -735,6 +735,6 @@ public class CopterPhysique : MonoBehaviour {
 	
 	private float demiTourCount = 0;
 	private int demiTourOnce = 0;
-	private float lastposition = 0;
+	private float lastDemiTourAngle = 0;
 
 }

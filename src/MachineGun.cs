@@ -7,7 +7,7 @@ public class MachineGun : MonoBehaviour {
 	private Transform myBulletDepart2;
 	public Bullet myBullet;
 	
-	private Transform thisTransform;
+	private Transform modeleTransform;
 	private int layerMaskGun;
 	private float distanceRayGun;
 	private int typeImpact;
@@ -25,7 +25,7 @@ public class MachineGun : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		thisTransform=GameObject.Find("ApacheModele").transform;
+		modeleTransform=GameObject.Find("ApacheModele").transform;
 		myBulletDepart1=GameObject.Find("departGun1").transform;
 		myBulletDepart2=GameObject.Find("departGun2").transform;
 		heliTransform=transform;
@@ -63,7 +63,7 @@ public class MachineGun : MonoBehaviour {
 			
 			// The ray reaches 60 units; when it misses, the bullet is given that full length
 			// below.
-			if(Physics.Raycast(currentBulletPos, Devant, out hit, 60, layerMaskGun))
+			if(Physics.Raycast(currentBulletPos, Devant, out hit, Config.DistanceMit, layerMaskGun))
 			{
 				distanceRayGun=hit.distance;
 				typeImpact=hit.transform.gameObject.layer;
@@ -142,7 +142,7 @@ public class MachineGun : MonoBehaviour {
 			else
 			{
 				typeImpact=0;
-				distanceRayGun=60;
+				distanceRayGun=Config.DistanceMit;
 				
 				if(haveViseur)
 				{
@@ -155,11 +155,11 @@ public class MachineGun : MonoBehaviour {
 			if(isHorizontale)
 			{
 				// Horizontal mode keeps only the yaw, matching the flattened ray.
-				bulletInstance=Instantiate(myBullet,currentBulletPos,Quaternion.Euler(new Vector3(0,thisTransform.eulerAngles.y,0))) as Bullet;
+				bulletInstance=Instantiate(myBullet,currentBulletPos,Quaternion.Euler(new Vector3(0,modeleTransform.eulerAngles.y,0))) as Bullet;
 			}
 			else
 			{
-				bulletInstance=Instantiate(myBullet,currentBulletPos,Quaternion.Euler(thisTransform.eulerAngles)) as Bullet;
+				bulletInstance=Instantiate(myBullet,currentBulletPos,Quaternion.Euler(modeleTransform.eulerAngles)) as Bullet;
 			}
 			
 			// The bullet is visual only and stops at the distance the ray found.

@@ -68,7 +68,7 @@ public class Turret2 : MonoBehaviour
 			// With updateHz 1 the ray is cast on every shot.
 			if (this.countHz == 0)
 			{
-				if (Physics.Raycast(this.thisTransform.position, this.thisTransform.forward, out hit, 60f, this.layerMaskGun))
+				if (Physics.Raycast(this.thisTransform.position, this.thisTransform.forward, out hit, Config.DistanceMit, this.layerMaskGun))
 				{
 					this.distanceRayGun = hit.distance;
 					this.typeImpact = hit.transform.gameObject.layer;
