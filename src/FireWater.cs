@@ -189,33 +189,33 @@ public class FireWater : MonoBehaviour
 
 			// Flame lifetime shrinks in whole steps with Life and never exceeds its starting
 			// value.
-			float temp1 = Mathf.Ceil(Life * 4);
+			float energyInner = Mathf.Ceil(Life * 4);
 
-			float temp2 = Mathf.Ceil(Life * 3);
-
-
-
-			if (temp1 > defaultEnergyInner)
-
-				temp1 =defaultEnergyInner;
+			float energyOutter = Mathf.Ceil(Life * 3);
 
 
 
-			if (temp2 > defaultEnergyOutter)
+			if (energyInner > defaultEnergyInner)
 
-				temp2 =defaultEnergyOutter;
+				energyInner =defaultEnergyInner;
 
 
 
-			inner.minEnergy = temp1;
+			if (energyOutter > defaultEnergyOutter)
 
-			inner.maxEnergy = temp1;
+				energyOutter =defaultEnergyOutter;
+
+
+
+			inner.minEnergy = energyInner;
+
+			inner.maxEnergy = energyInner;
 
 			
 
-			outter.minEnergy = temp2;
+			outter.minEnergy = energyOutter;
 
-			outter.maxEnergy = temp2;
+			outter.maxEnergy = energyOutter;
 
 		}
 

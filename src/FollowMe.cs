@@ -93,14 +93,14 @@ public class FollowMe : MonoBehaviour
 
 
                     myWrite.ecrire("Nobody can outrun you !", "Go to the red Pad", 6, 1, -1);
-                    float newTimeScore = maxDistance;
+                    float newDistanceScore = maxDistance;
                     // A lower maximum gap is better here, so stars are given for values at or
                     // below the thresholds.
-                    if (newTimeScore <= Config.currentMISSION.star3)
+                    if (newDistanceScore <= Config.currentMISSION.star3)
                     {
                         Config.winNbStar = 3;
                     }
-                    else if (newTimeScore <= Config.currentMISSION.star2)
+                    else if (newDistanceScore <= Config.currentMISSION.star2)
                     {
                         Config.winNbStar = 2;
                     }
@@ -108,7 +108,7 @@ public class FollowMe : MonoBehaviour
                     {
                         Config.winNbStar = 1;
                     }
-                    Config.winScore = newTimeScore.ToString("F1");
+                    Config.winScore = newDistanceScore.ToString("F1");
                     myWrite.changeTextFin();
                 }
                 vGoal = currentPos.transform.position;

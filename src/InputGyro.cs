@@ -95,8 +95,6 @@ public class InputGyro : MonoBehaviour
     {
 
         //Get default roll
-        float tRoll = rollReal;
-
-        defaultRoll = tRoll;
+        defaultRoll = rollReal;
     }
 }

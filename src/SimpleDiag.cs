@@ -256,15 +256,15 @@ public class SimpleDiag : MonoBehaviour {
 				
 				// GUI.Toggle returns the new state, so a change is detected by comparing it with
 				// Config.leftHand.
-				bool currentGrille = GUI.Toggle(new Rect(dX+padX_10,dY+dHeight-togHeight-padY_14,togWidth,togHeight),Config.leftHand, "Left-Handed Mode", "OptionToggle");
+				bool currentLeftHand = GUI.Toggle(new Rect(dX+padX_10,dY+dHeight-togHeight-padY_14,togWidth,togHeight),Config.leftHand, "Left-Handed Mode", "OptionToggle");
 				
-				if(currentGrille != Config.leftHand){
+				if(currentLeftHand != Config.leftHand){
 					
-					Config.leftHand = currentGrille;
+					Config.leftHand = currentLeftHand;
 					
 					audioClic.Play();
 					
-					if(currentGrille == true){
+					if(currentLeftHand == true){
 						// Saved as 1 or 0 under "lefthand" so the setting persists across
 						// sessions.
 						PlayerPrefs.SetInt("lefthand", 1);
@@ -273,7 +273,7 @@ public class SimpleDiag : MonoBehaviour {
 					}
 					
 					if(Config.DEBUG)
-						Debug.Log("Config.leftHand = "+currentGrille);
+						Debug.Log("Config.leftHand = "+currentLeftHand);
 					
 				}
 				
@@ -490,10 +490,8 @@ public class SimpleDiag : MonoBehaviour {
 				buWidth = 125*Config.WidthRatio;
 				buHeight = 56.25f*Config.HeightRealRatio;
 				
-				string s2 = "Go !";
-				
 				// The start button is centred on the screen above the bottom padding.
-				if (GUI.Button(new Rect(Screen.width/2f-buWidth/2, dY+dHeight-buHeight-padY_14, buWidth, buHeight),s2, "LongBT")){
+				if (GUI.Button(new Rect(Screen.width/2f-buWidth/2, dY+dHeight-buHeight-padY_14, buWidth, buHeight),"Go !", "LongBT")){
 					
 					myMenu.launchMission(currentMission);
 				}

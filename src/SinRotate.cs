@@ -22,9 +22,9 @@ public class SinRotate : MonoBehaviour
 		// timeX is never wrapped and keeps growing for the object's lifetime.
 		this.timeX += Time.deltaTime * this.HzX;
 		// Sets the y angle to Init ± DistX degrees. The x and z angles are left as they are.
-		float single = Mathf.Sin(this.timeX) * this.DistX + this.Init;
-		Vector3 vector3 = this.thisTransform.localEulerAngles;
-		vector3.y = single;
-		this.thisTransform.localEulerAngles = vector3;
+		float angleY = Mathf.Sin(this.timeX) * this.DistX + this.Init;
+		Vector3 localAngles = this.thisTransform.localEulerAngles;
+		localAngles.y = angleY;
+		this.thisTransform.localEulerAngles = localAngles;
 	}
 }

@@ -22,18 +22,18 @@ public class ViseurRocket : MonoBehaviour
 		// When the view rotation is zero, the last color stays as it was.
 		if (this.myCameraMove.rotateView.x != 0f || this.myCameraMove.rotateView.y != 0f)
 		{
-			float single = Mathf.Sqrt(this.myCameraMove.rotateView.x * this.myCameraMove.rotateView.x + this.myCameraMove.rotateView.y * this.myCameraMove.rotateView.y);
-			float single1 = 1f - single / this.Offset;
+			float rotateDistance = Mathf.Sqrt(this.myCameraMove.rotateView.x * this.myCameraMove.rotateView.x + this.myCameraMove.rotateView.y * this.myCameraMove.rotateView.y);
+			float alpha = 1f - rotateDistance / this.Offset;
 			// Alpha never goes above the texture's starting alpha.
-			if (single1 > this.fadeInit)
+			if (alpha > this.fadeInit)
 			{
-				single1 = this.fadeInit;
+				alpha = this.fadeInit;
 			}
-			else if (single1 < 0f)
+			else if (alpha < 0f)
 			{
-				single1 = 0f;
+				alpha = 0f;
 			}
-			this.myViseur.color = new Color(0f, 0f, 0f, single1);
+			this.myViseur.color = new Color(0f, 0f, 0f, alpha);
 		}
 	}
 }
