@@ -40,7 +40,7 @@ public class AiMove : MonoBehaviour
 		rotatePale2 = (RotateZ)GameObject.Find("ai_pale2").GetComponent(typeof(RotateZ));
 		// Rocket launch point exists only in battle missions (112); in other missions FireRocket
 		// would have no launch point.
-		if (Config.currentMISSION.Type == 112)
+		if (Config.currentMISSION.Type == Config.typeBattle)
 		{
 			myRocketDepart = GameObject.Find("ai_departRocket").transform;
 		}

@@ -21,7 +21,7 @@ public class BalloonMain : MonoBehaviour
 
 	void Update ()
 	{
-		if (Config.Step != 1 || isFinished) {
+		if (Config.Step != Config.stepInGame || isFinished) {
 			return;
 		}
 		// While playing, the shown score is the rocket count.

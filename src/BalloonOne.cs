@@ -20,7 +20,7 @@ public class BalloonOne : MonoBehaviour
 
 	void OnTriggerEnter (Collider check)
 	{
-		if (Config.Step != 1 || myBalloons.isFinished || isExplose) {
+		if (Config.Step != Config.stepInGame || myBalloons.isFinished || isExplose) {
 			return;
 		}
 		// The balloon is pushed away from the helicopter and pops 0.1 s later; isExplose stops
@@ -50,7 +50,7 @@ public class BalloonOne : MonoBehaviour
 	/// </summary>
 	public void CordeCollision ()
 	{
-		if (Config.Step != 1 || myBalloons.isFinished || isExplose) {
+		if (Config.Step != Config.stepInGame || myBalloons.isFinished || isExplose) {
 			return;
 		}
 		rope.DetachObject (this.gameObject);

@@ -114,7 +114,7 @@ public class Battle : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1 && wait1sec >= 0)
+        if (Config.Step == Config.stepInGame && wait1sec >= 0)
         {
             if (!once)
             {
@@ -249,7 +249,7 @@ public class Battle : MonoBehaviour
         }
         else
         {
-            if (Config.Step == 1)
+            if (Config.Step == Config.stepInGame)
             {
                 wait1sec += Time.deltaTime;
             }
@@ -400,7 +400,7 @@ public class Battle : MonoBehaviour
     void youWin()
     {
         if (myMove.fireGun) myMove.FireGun();
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
 
         myMove.AllStop();
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.currentScore3.ToString(), false);

@@ -27,7 +27,7 @@ public class BirdExt : MonoBehaviour {
 	}
 
 	void Update () {
-		if(Config.Step==1 && !isFinished)
+		if(Config.Step==Config.stepInGame && !isFinished)
 		{
 			mytime+=Time.deltaTime;
 			// Live timer shown as the score, one decimal, until the last bird leaves.

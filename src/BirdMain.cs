@@ -87,7 +87,7 @@ public class BirdMain : MonoBehaviour {
 	void FixedUpdate () {
 
 		// Runs only during steps 0, 1 and 5; other steps freeze the bird.
-		if(Config.Step!=1 && Config.Step!=5 && Config.Step!=0)
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady && Config.Step!=Config.stepRotationHeli)
 			return;
 		
 		if(!once)
@@ -312,7 +312,7 @@ public class BirdMain : MonoBehaviour {
 					PlayerPrefs.Save();
 					
 					//FinishMission!
-					Config.Step=2;
+					Config.Step=Config.stepFin;
 					playerMove.fireGun=false;
 					playerMove.fireRocket=false;
 					playerMove.AllStop();

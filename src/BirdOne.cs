@@ -99,7 +99,7 @@ public class BirdOne : MonoBehaviour {
 			
 			
 			//Single Sound
-			if(Config.Step==1 && myCounter>6)
+			if(Config.Step==Config.stepInGame && myCounter>6)
 			{
 				myCounter=-2;
 				if(thisAudio.isPlaying)

@@ -47,13 +47,13 @@ public class BoatDrive : MonoBehaviour {
 	void Update () {
 		
 		// The sound starts during Step 0, before the run starts, unlike the truck and train.
-		if (Config.Step==0 && once)
+		if (Config.Step==Config.stepRotationHeli && once)
 		{	
 		   once=false;
 		   audio.Play();
 		}
 		
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 		// Score is the distance travelled on Z divided by 6.5; 13 units gives 2.0.
@@ -70,7 +70,7 @@ public class BoatDrive : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 			
 			// The boat is pushed every physics step until the mission ends.
@@ -103,7 +103,7 @@ public class BoatDrive : MonoBehaviour {
 		
 		Config.winScore=mytimeround.ToString("F1");
 		
-       	Config.Step=2;
+       	Config.Step=Config.stepFin;
 		
 		copterPhysique.Reset(false);
 		// A FixedJoint fastens the helicopter to the boat so they move together after landing.

@@ -24,7 +24,7 @@ public class CanImpact : MonoBehaviour
 
 	private void OnTriggerEnter(Collider check)
 	{
-		if (Config.Step != 1)
+		if (Config.Step != Config.stepInGame)
 		{
 			return;
 		}

@@ -115,7 +115,7 @@ public class CanMagnet : MonoBehaviour {
 				
 				
 				posWater2.y = watterYsurface;
-				if (heliSplash != null && Config.Step == 1){
+				if (heliSplash != null && Config.Step == Config.stepInGame){
 					Instantiate(heliSplash, thisTransform.position, Quaternion.identity);
 				}
 			}

@@ -54,7 +54,7 @@ public class CandleMain : MonoBehaviour
 
 
 
-		if(Config.currentMISSION.Type==106)
+		if(Config.currentMISSION.Type==Config.typeCanadairIn)
 
 		{
 
@@ -75,7 +75,7 @@ public class CandleMain : MonoBehaviour
 	{
 
 		// The elapsed time is the score, shown with one decimal.
-		if(Config.Step == 1&&!isFinished)
+		if(Config.Step == Config.stepInGame&&!isFinished)
 
 		{
 
@@ -132,7 +132,7 @@ public class CandleMain : MonoBehaviour
 
 
 			// Stars are only given in mission 5, where less time means more stars.
-			if(Config.currentMISSION.Type==5)
+			if(Config.currentMISSION.Type==Config.typeCandle)
 
 			{
 

@@ -68,7 +68,7 @@ CandleMain myMission;
 
 	{
 
-		if(Config.Step==1)
+		if(Config.Step==Config.stepInGame)
 		{
 			if (Life > 0)
 			{

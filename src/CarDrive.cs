@@ -87,7 +87,7 @@ public class CarDrive : MonoBehaviour
 	void FixedUpdate ()
 	{
 		// Physics only runs while Config.Step is 1; other steps leave wheel torques as they were.
-		if (Config.Step != 1) {
+		if (Config.Step != Config.stepInGame) {
 			return;
 		}
 		// Once attached, wheels off the ground get a brake torque of 8 and drive torque is cut.
@@ -157,14 +157,14 @@ public class CarDrive : MonoBehaviour
 	void  Update ()
 	{
 		// The start clip plays once; idle loop takes over after 1.8 s.
-		if (!onceStart && Config.Step == 0) {
+		if (!onceStart && Config.Step == Config.stepRotationHeli) {
 			onceStart = true;
 			thisAudio.clip = audioStart;
 			thisAudio.loop = false;
 			thisAudio.Play ();
 			Invoke ("playIdle", 1.8f);
 		}
-		if (Config.Step != 1 || Finnished) {
+		if (Config.Step != Config.stepInGame || Finnished) {
 			return;
 		}
 		// rpm to degrees per frame: 60 rpm at deltaTime 0.02 gives 60/60*360*0.02 = 7.2 degrees.
@@ -227,7 +227,7 @@ public class CarDrive : MonoBehaviour
 
 	void OnTriggerEnter (Collider check)
 	{
-		if (Config.Step != 1 || Finnished) {
+		if (Config.Step != Config.stepInGame || Finnished) {
 			return;
 		}
 		// Finish also re-enables collision with layer 4 so the edges are solid there.
@@ -281,7 +281,7 @@ public class CarDrive : MonoBehaviour
 
 	void OnCollisionEnter (Collision check)
 	{
-		if (isAttach || Config.Step != 1 || Finnished) {
+		if (isAttach || Config.Step != Config.stepInGame || Finnished) {
 			return;
 		}
 		if (check.gameObject.layer == 8) {
@@ -320,7 +320,7 @@ public class CarDrive : MonoBehaviour
 
 	private void Success ()
 	{
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		playerMove.AllStop ();
 		myWinLostGui.ShowResultBox (true, Config.winNbStar, Config.currentScore2.ToString (), false);
 	}

@@ -12,7 +12,7 @@ public class CarteCol : MonoBehaviour
 
 	void OnCollisionEnter (Collision check)
 	{
-		if (Config.Step != 1 || myCarte.isFinished) {
+		if (Config.Step != Config.stepInGame || myCarte.isFinished) {
 			return;
 		}
 		// Layer 13 marks the pile as hit by a ball; a layer 8 contact with a standing, unhit pile

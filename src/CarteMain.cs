@@ -50,7 +50,7 @@ public class CarteMain : MonoBehaviour
 
 	void Update ()
 	{
-		if (Config.Step != 1 || isFinished) {
+		if (Config.Step != Config.stepInGame || isFinished) {
 			return;
 		}
 
@@ -59,7 +59,7 @@ public class CarteMain : MonoBehaviour
 			timeBTW2Plop += Time.deltaTime;
 		}
 
-		if (Config.currentMISSION.Type == 8) { // MISSION 8
+		if (Config.currentMISSION.Type == Config.typeCarte) { // MISSION 8
 			Config.winScore = playerMove.nbRocket.ToString ();
 		} else { // MISSION 9
 			Config.winScore = myCopter.colMap.ToString ();
@@ -95,7 +95,7 @@ public class CarteMain : MonoBehaviour
 						myWarn.setWarning ();
 						myWrite.ecrire ("All Decks are fallen", "Go landing !", 6f, 1);
 						float nb;
-						if (Config.currentMISSION.Type == 8) {
+						if (Config.currentMISSION.Type == Config.typeCarte) {
 							nb = playerMove.nbRocket;
 						} else {
 							nb = myCopter.colMap;
@@ -132,7 +132,7 @@ public class CarteMain : MonoBehaviour
 	public void Failed ()
 	{
 		// Mission 9 never fails from the copter touching decks.
-		if (Config.currentMISSION.Type == 9) { // MISSION 9
+		if (Config.currentMISSION.Type == Config.typeDemolition) { // MISSION 9
 			return;
 		}
 		isFinished = true;

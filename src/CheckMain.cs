@@ -33,7 +33,7 @@ public class CheckMain : MonoBehaviour
 
 	void Update ()
 	{
-		if (Config.Step != 1 || isFinnished) {
+		if (Config.Step != Config.stepInGame || isFinnished) {
 			return;
 		}
 		mytime += Time.deltaTime;

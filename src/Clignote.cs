@@ -56,7 +56,7 @@ public class Clignote : MonoBehaviour
 		this.time += Time.deltaTime;
 		// In mission type 103 the pad stays green while the helicopter is over its XZ bounds. The
 		// timer keeps running meanwhile.
-		if (Config.currentMISSION.Type == 103 && this.myHeli.position.x > this.thisRenderer.bounds.min.x && this.myHeli.position.x < this.thisRenderer.bounds.max.x && this.myHeli.position.z > this.thisRenderer.bounds.min.z && this.myHeli.position.z < this.thisRenderer.bounds.max.z)
+		if (Config.currentMISSION.Type == Config.typeLandBoat && this.myHeli.position.x > this.thisRenderer.bounds.min.x && this.myHeli.position.x < this.thisRenderer.bounds.max.x && this.myHeli.position.z > this.thisRenderer.bounds.min.z && this.myHeli.position.z < this.thisRenderer.bounds.max.z)
 		{
 			this.thisRenderer.material.color = Color.green;
 		}

@@ -47,7 +47,7 @@ public class Clock : MonoBehaviour
 		if (this.secondTime >= 1f)
 		{
 			// The tick sound plays only when Config.Step is 1, but the hands always move.
-			if (Config.Step == 1)
+			if (Config.Step == Config.stepInGame)
 			{
 				this.thisAudio.Play();
 			}

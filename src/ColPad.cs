@@ -19,7 +19,7 @@ public class ColPad : MonoBehaviour {
 	void OnTriggerEnter(Collider check)
 	{
 		// Stops Success from running twice or outside the active step.
-		if (myTruck.isFinnished || Config.Step!=1)
+		if (myTruck.isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 	    if (check==heliCollider1 || check==heliCollider2)

@@ -19,7 +19,7 @@ public class ColPadBoat : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider check)
 	{
-		if (myBoat.isFinnished || Config.Step!=1)
+		if (myBoat.isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 	    if (check==heliCollider1 || check==heliCollider2)

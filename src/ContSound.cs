@@ -23,13 +23,13 @@ public class ContSound : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision check){
 		
-		if (Config.Step != 1) {
+		if (Config.Step != Config.stepInGame) {
 			return;
 		}
 		
 		if (check.gameObject.layer == 12 || check.gameObject.layer == 13 || check.gameObject.layer == 20){
 			//Cache si le container est accroché par le DockerMagnet
-			if (check.gameObject.CompareTag("DockerCan") && Config.currentMISSION.Type != 107){
+			if (check.gameObject.CompareTag("DockerCan") && Config.currentMISSION.Type != Config.typeCarSave){
 				CanMagnet myCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
 				if (myCan != null && myCan.isConnect) {
 					return;

@@ -72,10 +72,10 @@ public class CopterPhysique : MonoBehaviour {
 		
 		isDemolitionMission = false;
 		isAccMission = false;
-		if (Config.currentMISSION.Type == 9) {
+		if (Config.currentMISSION.Type == Config.typeDemolition) {
 			isDemolitionMission = true;
 		}
-		if (Config.currentMISSION.Type == 111) {
+		if (Config.currentMISSION.Type == Config.typeTetris) {
 			isAccMission = true;
 		}
 		
@@ -103,13 +103,13 @@ public class CopterPhysique : MonoBehaviour {
 		
 		// Layer 4 is water here; Config.Step 1 keeps a splash from failing the mission once it is
 		// already won or lost.
-		if (check.gameObject.layer == 4 && Config.Step == 1 ){
+		if (check.gameObject.layer == 4 && Config.Step == Config.stepInGame ){
 			
 			thisRigidbody.useGravity = true;
 			thisRigidbody.drag = 13;
 			thisRigidbody.angularDrag = 5;
 			thisRigidbody.freezeRotation = false;
-			if (Config.currentMISSION.Type == 106 || Config.currentMISSION.Type == 107){
+			if (Config.currentMISSION.Type == Config.typeCanadairIn || Config.currentMISSION.Type == Config.typeCarSave){
 				Reset(false);
 			}
 			
@@ -117,7 +117,7 @@ public class CopterPhysique : MonoBehaviour {
 			
 		}
 
-		else if (check.gameObject.layer == 19 && Config.Step == 1 ){
+		else if (check.gameObject.layer == 19 && Config.Step == Config.stepInGame ){
 			
 			thisRigidbody.useGravity = true;
 			thisRigidbody.freezeRotation = false;
@@ -166,7 +166,7 @@ public class CopterPhysique : MonoBehaviour {
 			
 		} else if (check.gameObject.layer == 22 ){ //dockermarge
 			check.rigidbody.isKinematic = false;
-		} else if (check.gameObject.layer == 13 && isAccMission && Config.currentMISSION.opt1 == 1 && Config.Step == 1){
+		} else if (check.gameObject.layer == 13 && isAccMission && Config.currentMISSION.opt1 == 1 && Config.Step == Config.stepInGame){
 			HeliFailedFall();
 				
 			return;

@@ -10,7 +10,7 @@ public class DetailImpact : MonoBehaviour
 
 	private void OnCollisionEnter(Collision check)
 	{
-		if (Config.Step != 1)
+		if (Config.Step != Config.stepInGame)
 		{
 			return;
 		}

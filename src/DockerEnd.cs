@@ -25,7 +25,7 @@ public class DockerEnd : MonoBehaviour {
 		isFinnished = false;
 		// "0" marks missions scored by containers held at once; "NO" marks missions without that
 		// score.
-		if (Config.currentMISSION.Type == 6 || Config.currentMISSION.Type == 109){
+		if (Config.currentMISSION.Type == Config.typeDocker || Config.currentMISSION.Type == Config.typeSubMarine){
 			Config.winScore = "0";
 		} else {
 			Config.winScore = "NO";
@@ -36,7 +36,7 @@ public class DockerEnd : MonoBehaviour {
 		Simulatanous = 0;
 		maxSimulatanous = 0;
 		
-		if (Config.currentMISSION.Type != 107){
+		if (Config.currentMISSION.Type != Config.typeCarSave){
 			myWinLostGui = (WinLostGui)GameObject.Find("WinLostBox").GetComponent(typeof(WinLostGui));
 			playerMove = (PlayerMove)GameObject.Find("Apache").GetComponent(typeof(PlayerMove));
 		}
@@ -75,9 +75,9 @@ public class DockerEnd : MonoBehaviour {
 			CanMagnet myCan;
 			// The collider sits deeper in the hierarchy on these missions, so the CanMagnet is
 			// looked up on its parents.
-			if (Config.currentMISSION.Type == 107){
+			if (Config.currentMISSION.Type == Config.typeCarSave){
 				myCan = (CanMagnet)check.transform.parent.parent.GetComponent(typeof(CanMagnet));
-			} else if (Config.currentMISSION.Type == 109){
+			} else if (Config.currentMISSION.Type == Config.typeSubMarine){
 				myCan = (CanMagnet)check.transform.parent.GetComponent(typeof(CanMagnet));
 			} else {
 				myCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
@@ -87,7 +87,7 @@ public class DockerEnd : MonoBehaviour {
 				if (myCan.isConnect){ //Si il est encore connecté
 					// In this mission a container still on the magnet is not counted until
 					// released.
-					if (Config.currentMISSION.Type == 102){
+					if (Config.currentMISSION.Type == Config.typeDockerBoat){
 						return;
 					}
 					// Otherwise the delivered container is released from the magnet.
@@ -97,31 +97,31 @@ public class DockerEnd : MonoBehaviour {
 				Simulatanous++;
 				nbCanInTrash++;
 				Config.currentScore = nbCanInTrash;
-				if (Config.currentMISSION.Type == 6 || Config.currentMISSION.Type == 109){
+				if (Config.currentMISSION.Type == Config.typeDocker || Config.currentMISSION.Type == Config.typeSubMarine){
 					if (maxSimulatanous < Simulatanous){
 						maxSimulatanous = Simulatanous;
 					}
 					Config.winScore = "" + maxSimulatanous;
 				}
 				if (nbCanInTrash >= Config.currentMISSION.opt1){
-					if (Config.currentMISSION.Type == 102){ // Trash down mission
+					if (Config.currentMISSION.Type == Config.typeDockerBoat){ // Trash down mission
 						myWrite.ecrire("All containers are","unloaded !",6,1,-1); 
-					} else if (Config.currentMISSION.Type == 107){ // Car mission
+					} else if (Config.currentMISSION.Type == Config.typeCarSave){ // Car mission
 						myWrite.ecrire("Car is safe !",string.Empty,4,1,-1);
-					} else if (Config.currentMISSION.Type == 109){ // Submarine mission
+					} else if (Config.currentMISSION.Type == Config.typeSubMarine){ // Submarine mission
 						myWrite.ecrire("Submarines are safe !",string.Empty,4,1,-1);
 					} else {
 						myWrite.ecrire("All Cans are in the","Trash, go landing !",6,1,-1); 
 					}
 					
-					if (Config.currentMISSION.Type == 102){ // Trash down mission
+					if (Config.currentMISSION.Type == Config.typeDockerBoat){ // Trash down mission
 						//Victoire !
 						isFinnished = true;
 						Invoke ("Success",2.5f);
-					} else if (Config.currentMISSION.Type == 107){ // Car mission
+					} else if (Config.currentMISSION.Type == Config.typeCarSave){ // Car mission
 						((CarDrive)GameObject.Find("Rebel").GetComponent(typeof(CarDrive))).setWin();
 					} else {
-						if (Config.currentMISSION.Type == 109){ // Submarine mission
+						if (Config.currentMISSION.Type == Config.typeSubMarine){ // Submarine mission
 							((Clignote)GameObject.Find("PlatformEnd").GetComponent(typeof(Clignote))).setWarning(false);
 						}
 						
@@ -149,7 +149,7 @@ public class DockerEnd : MonoBehaviour {
 		
 		// Only this mission lets a container leave the zone and be counted again, which lowers the
 		// count.
-		if (Config.currentMISSION.Type == 102){ //Trash down mission
+		if (Config.currentMISSION.Type == Config.typeDockerBoat){ //Trash down mission
 			if (check.gameObject.CompareTag("DockerCan") ){
 				CanMagnet myCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
 				if (myCan != null && myCan.isInTrash){
@@ -166,9 +166,9 @@ public class DockerEnd : MonoBehaviour {
 	/// Runs 2.5 s after the last delivery so the message stays readable before the result box.
 	/// </summary>
 	void Success(){
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		playerMove.AllStop(); //Ne bouge plus
-		if (Config.currentMISSION.Type == 102){ //Trash down mission
+		if (Config.currentMISSION.Type == Config.typeDockerBoat){ //Trash down mission
 			if (Config.winScore == "NO" && Config.currentScore2 >= Config.currentMISSION.star3){
 				Config.winNbStar = 3;
 			} else if (Config.winScore == "NO" && Config.currentScore2 >= Config.currentMISSION.star2){

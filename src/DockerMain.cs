@@ -59,12 +59,12 @@ public class DockerMain : MonoBehaviour
 
 	void OnTriggerEnter(Collider check)
 	{
-		if (Config.currentMISSION.Type == 102) magnetTouch(check.gameObject);
+		if (Config.currentMISSION.Type == Config.typeDockerBoat) magnetTouch(check.gameObject);
 	}
 
 	void OnCollisionEnter(Collision check)
 	{
-		if (Config.currentMISSION.Type != 102) magnetTouch(check.gameObject);
+		if (Config.currentMISSION.Type != Config.typeDockerBoat) magnetTouch(check.gameObject);
 	}
 
 	void magnetTouch(GameObject check)
@@ -78,7 +78,7 @@ public class DockerMain : MonoBehaviour
 				myAudio.Play();
 				cancmd.isConnect = true;
 				#if !UNITY_WEBPLAYER
-				if (Config.currentMISSION.Type == 107)
+				if (Config.currentMISSION.Type == Config.typeCarSave)
 					cancmd.gameObject.GetComponent<CarDrive>().setAttach();
 				#endif
 				cancmd.rigidbody.useGravity = true;

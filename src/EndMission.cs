@@ -29,7 +29,7 @@ public class EndMission : MonoBehaviour
 	{
 		// Only acts while Step is 1; setting Step to 2 below stops OnCollisionStay from ending the
 		// mission twice.
-		if (Config.Step == 1)
+		if (Config.Step == Config.stepInGame)
 		{
 			if (check.gameObject.layer == 8)
 			{
@@ -40,16 +40,16 @@ public class EndMission : MonoBehaviour
 					{
 						if (isHorizontale(contact.normal))
 						{
-							Config.Step = 2;
+							Config.Step = Config.stepFin;
 							copterPhysique.Reset(true);
 							myHeli.isKinematic = true;
-							if (Config.currentMISSION.Type == 0)
+							if (Config.currentMISSION.Type == Config.typeFreeFlight)
 							{
 								//FreeFlightMain
 								FreeFlightMain freeflightmain = GameObject.Find("Mission").GetComponent<FreeFlightMain>();
 								freeflightmain.missionOK();
 							}
-							else if (Config.currentMISSION.Type == 1)
+							else if (Config.currentMISSION.Type == Config.typeCanadair)
 							{
 								FillWater bucketMain = GameObject.Find("Bucket").GetComponent<FillWater>();
 								bucketMain.missionOK();

@@ -110,13 +110,13 @@ public class FillWater : MonoBehaviour
 
 		// Mission 106 has no end pad, so myWarn stays null there and must not be used in that
 		// mission.
-		if(Config.currentMISSION.Type!=106)
+		if(Config.currentMISSION.Type!=Config.typeCanadairIn)
 
 		myWarn = (Clignote)GameObject.Find("PadFin").GetComponent(typeof(Clignote));
 
 
 
-		if (Config.currentMISSION.Type == 1 || Config.currentMISSION.Type==113)
+		if (Config.currentMISSION.Type == Config.typeCanadair || Config.currentMISSION.Type==Config.typeCanadairTrain)
 
 		{
 
@@ -124,7 +124,7 @@ public class FillWater : MonoBehaviour
 
 		}
 
-		else if (Config.currentMISSION.Type == 106)
+		else if (Config.currentMISSION.Type == Config.typeCanadairIn)
 
 		{
 
@@ -178,7 +178,7 @@ public class FillWater : MonoBehaviour
 
 
 
-		if(Config.currentMISSION.Type==113)
+		if(Config.currentMISSION.Type==Config.typeCanadairTrain)
 
 		{
 
@@ -217,7 +217,7 @@ public class FillWater : MonoBehaviour
 
 		{
 
-			if(Config.Step==1 && !isFinnished)
+			if(Config.Step==Config.stepInGame && !isFinnished)
 
 			{
 
@@ -243,7 +243,7 @@ public class FillWater : MonoBehaviour
 
 		// Fire checks and the raycast run about every 0.1 s, not every frame, and stop once
 		// finished or at Step 2.
-		if(freqHz>=.1 && Config.Step!=2 && !isFinnished)
+		if(freqHz>=.1 && Config.Step!=Config.stepFin && !isFinnished)
 
 		{
 
@@ -255,7 +255,7 @@ public class FillWater : MonoBehaviour
 
 			{
 
-			case 1 :
+			case Config.typeCanadair :
 
 
 
@@ -327,7 +327,7 @@ public class FillWater : MonoBehaviour
 
 			
 
-			case 113 :
+			case Config.typeCanadairTrain :
 
 
 
@@ -405,7 +405,7 @@ public class FillWater : MonoBehaviour
 
 				
 
-			case 106 :
+			case Config.typeCanadairIn :
 
 				
 
@@ -437,7 +437,7 @@ public class FillWater : MonoBehaviour
 
 				{
 
-				case 1 :
+				case Config.typeCanadair :
 
 
 
@@ -461,7 +461,7 @@ public class FillWater : MonoBehaviour
 
 
 
-				case 113 :
+				case Config.typeCanadairTrain :
 
 
 
@@ -485,7 +485,7 @@ public class FillWater : MonoBehaviour
 
 
 
-				case 106 :
+				case Config.typeCanadairIn :
 
 							// In this mission the hit collider is a child of the candle, so the
 							// component is read from its parent.
@@ -638,7 +638,7 @@ vidanging = false;
 	{
 
 		// Layer 4 marks water to fill from; only while Step is 1.
-		if (check.gameObject.layer == 4 && Config.Step==1)
+		if (check.gameObject.layer == 4 && Config.Step==Config.stepInGame)
 
 		{
 
@@ -670,7 +670,7 @@ vidanging = false;
 	
 	void OnTriggerExit (Collider check)
 	{
-		if (check.gameObject.layer == 4 && Config.Step==1)
+		if (check.gameObject.layer == 4 && Config.Step==Config.stepInGame)
 		{
 			filling = false;
 			myGui.RefreshCanadairTexture (filling, vidanging, currentFill);
@@ -769,7 +769,7 @@ vidanging = false;
 
 	void Success()
 	{
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 
 		playerMove.AllStop();
 

@@ -58,7 +58,7 @@ public class FireWater : MonoBehaviour
 
 
 
-		if(Config.currentMISSION.Type==113)
+		if(Config.currentMISSION.Type==Config.typeCanadairTrain)
 
 		{
 
@@ -107,7 +107,7 @@ public class FireWater : MonoBehaviour
 
 			// In 113 the wagon is highlighted instead of the floor; Wagon is only found in that
 			// mission.
-			if(Config.currentMISSION.Type==113)
+			if(Config.currentMISSION.Type==Config.typeCanadairTrain)
 
 			{
 
@@ -143,7 +143,7 @@ public class FireWater : MonoBehaviour
 
 		{
 
-			if(Config.currentMISSION.Type==113)
+			if(Config.currentMISSION.Type==Config.typeCanadairTrain)
 
 			{
 

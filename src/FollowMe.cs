@@ -50,7 +50,7 @@ public class FollowMe : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1 && !isFinnished && wait1sec >= 0.6f)
+        if (Config.Step == Config.stepInGame && !isFinnished && wait1sec >= 0.6f)
         {
             if (!once)
             {
@@ -60,7 +60,7 @@ public class FollowMe : MonoBehaviour
 
             //check distance
             distance = Mathf.Floor(Vector3.Distance(myHeli.position, aiHeli.position)) / 10;
-            if (distance > DistanceFailed && Config.Step == 1)
+            if (distance > DistanceFailed && Config.Step == Config.stepInGame)
             {
                 myWrite.hasFailedExplication = true;
                 myWrite.failedExplication = "You have been distanced";
@@ -118,7 +118,7 @@ public class FollowMe : MonoBehaviour
         }
         else
         {
-            if (Config.Step == 1)
+            if (Config.Step == Config.stepInGame)
             {
                 wait1sec += Time.deltaTime;
             }

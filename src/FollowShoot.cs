@@ -70,7 +70,7 @@ public class FollowShoot : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1 && wait1sec >= 0)
+        if (Config.Step == Config.stepInGame && wait1sec >= 0)
         {
             if (!once)
             {
@@ -200,7 +200,7 @@ public class FollowShoot : MonoBehaviour
         }
         else
         {
-            if (Config.Step == 1)
+            if (Config.Step == Config.stepInGame)
             {
                 wait1sec += Time.deltaTime;
             }
@@ -210,7 +210,7 @@ public class FollowShoot : MonoBehaviour
     void youWin()
     {
         if (myMove.fireGun) myMove.FireGun();
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
 
         myMove.AllStop();
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore, false);

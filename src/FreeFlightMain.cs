@@ -12,7 +12,7 @@ public class FreeFlightMain : MonoBehaviour
 	
 	void Update()
 	{
-		if (Config.Step == 1) mytime += Time.deltaTime;
+		if (Config.Step == Config.stepInGame) mytime += Time.deltaTime;
 	}
 
 	public void missionOK()

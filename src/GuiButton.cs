@@ -35,7 +35,7 @@ public class GuiButton : MonoBehaviour {
 	public void ResetButton(){
 		
 		lastFingerId = -1;
-		status = 0;			
+		status = Config.touchNone;			
 		
 		
 	}
@@ -49,7 +49,7 @@ public class GuiButton : MonoBehaviour {
 		// id even after it leaves the zone.
 		if(touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)){
 			//touch is over my btn
-			status = 1;
+			status = Config.touchDown;
 			lastFingerId = touch.fingerId;
 			
 			
@@ -78,11 +78,11 @@ public class GuiButton : MonoBehaviour {
 
 			//old id touch go on or up(lock)
 			if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary){
-				status = 2;
+				status = Config.touchMove;
 			}
 			else{
 				// fin du touché ici
-				status = 5;
+				status = Config.touchUp;
 				
 			}
 			

@@ -36,7 +36,7 @@ public class GuiPad : MonoBehaviour {
 	public void ResetPad(){
 		
 		lastFingerId = -1;
-		status = 0;			
+		status = Config.touchNone;			
 		position = Vector2.zero;
 		
 	}
@@ -48,17 +48,17 @@ public class GuiPad : MonoBehaviour {
 		
 		if(touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)){
 			//touch is over my btn
-			status = 1;
+			status = Config.touchDown;
 			lastFingerId = touch.fingerId;
 		}
 		else if(lastFingerId == touch.fingerId){
 			//old id touch go on or up(lock)
 			if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary){
-				status = 2;
+				status = Config.touchMove;
 			}
 			else{
 				// fin du touché ici
-				status = 5;
+				status = Config.touchUp;
 			}	
 			
 		}

@@ -28,7 +28,7 @@ public class HeliFailed : MonoBehaviour
 		if (typeCol == 0 || typeCol == 2) audio.PlayOneShot(audioCrash);
 		else if (typeCol == 1) audio.PlayOneShot(audioSplash);
 		// Step 2 ends the mission so the checks gated on Step 1 stop.
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		playerMove.fireGun = false;
 		playerMove.fireRocket = false;
 	  if (typeCol == 0)//Not For Heli Game //Copter Destroy //80 fps

@@ -18,9 +18,9 @@ public static class InitMissions
 		//Le lunch code
 		mission.Id = 113;
 		//Le type de mission
-		mission.Type = 0;
+		mission.Type = Config.typeFreeFlight;
 		//Le type de ttype scoreboard
-		mission.TypeSB = 0;
+		mission.TypeSB = Config.typeSBRocketMitTuto;
 		//Position init camera
 		mission.initCam = new Vector3(0,-100,0);
 		//Nom de la scene
@@ -44,8 +44,8 @@ public static class InitMissions
 		//Step 2
 		mission = new OneMission();
 		mission.Id = 101;
-		mission.Type = 101;
-		mission.TypeSB = 5;
+		mission.Type = Config.typeBirdExt;
+		mission.TypeSB = Config.typeSBRocket;
 		mission.Scene = "BirdExt";//2 austucieuse
 		mission.star3 = 0f;
 		mission.star2 = 24f;
@@ -63,8 +63,8 @@ public static class InitMissions
 		//Step 3
 		mission = new OneMission();
 		mission.Id = 118;
-		mission.Type = 114;
-		mission.TypeSB = 5;
+		mission.Type = Config.typeBalloon;
+		mission.TypeSB = Config.typeSBRocket;
 		mission.Scene = "Balloon";
 		mission.star3 = 3f;
 		mission.star2 = 5f;
@@ -85,8 +85,8 @@ public static class InitMissions
 		//Step 4
 		mission = new OneMission();
 		mission.Id = 107;
-		mission.Type = 107;
-		mission.TypeSB = 4;
+		mission.Type = Config.typeCarSave;
+		mission.TypeSB = Config.typeSBDocker;
 		mission.AngleCam = 16;
 		mission.TargetCam = 2;
 		mission.Scene = "CarSave";
@@ -108,8 +108,8 @@ public static class InitMissions
 		//Step 5
 		mission = new OneMission();
 		mission.Id = 111;
-		mission.Type = 3;
-		mission.TypeSB = 2;
+		mission.Type = Config.typeCheckPoint;
+		mission.TypeSB = Config.typeSBNone;
 		mission.Scene = "CheckMoveEZ";//4 1 cascade + faibles
 			mission.star2 = 26f;
 			mission.starmsg = "Time";
@@ -127,8 +127,8 @@ public static class InitMissions
 		//Step 6
 		mission = new OneMission();
 		mission.Id = 103;
-		mission.Type = 103;
-		mission.TypeSB = 2;
+		mission.Type = Config.typeLandBoat;
+		mission.TypeSB = Config.typeSBNone;
 		mission.AngleCam = 10;
 		mission.Scene = "LandBoat";//5 2 cascade ++faibles
 			mission.star2 = 4f;
@@ -146,8 +146,8 @@ public static class InitMissions
 		mission = new OneMission();
 		mission.Id = 108;
 		mission.TargetCam = -1;
-		mission.Type = 108;
-		mission.TypeSB = 6;
+		mission.Type = Config.typeFollowShoot;
+		mission.TypeSB = Config.typeSBRocketMit;
 		mission.Scene = "FollowShoot";//FSeeYou
 			mission.showExt = false;
 		mission.star3 = 0f;
@@ -168,8 +168,8 @@ public static class InitMissions
 		//Step 8
 		mission = new OneMission();
 		mission.Id = 112;
-		mission.Type = 110;
-		mission.TypeSB = 8;
+		mission.Type = Config.typeSearchLight;
+		mission.TypeSB = Config.typeSBLight;
 		mission.Scene = "Searchlight";//Search
 		mission.star3 = 3f;
 		mission.star2 = 2f;
@@ -193,8 +193,8 @@ public static class InitMissions
 		//step3d
 		mission = new OneMission();
 		mission.Id = 110;
-		mission.Type = 109;
-		mission.TypeSB = 7;
+		mission.Type = Config.typeSubMarine;
+		mission.TypeSB = Config.typeSBTreuil;
 		mission.AngleCam = 16;
 		mission.TargetCam = 2;
 		mission.Scene = "Submarine";
@@ -216,8 +216,8 @@ public static class InitMissions
 		//Step 10
 		mission = new OneMission();
 		mission.Id = 106;
-		mission.Type = 106;
-		mission.TypeSB = 1;
+		mission.Type = Config.typeCanadairIn;
+		mission.TypeSB = Config.typeSBCanadair;
 		mission.AngleCam = 18;
 		mission.TargetCam = 2;
 		mission.Scene = "CanadairIn";//6 1 cascade ++faibles
@@ -241,8 +241,8 @@ public static class InitMissions
 		mission = new OneMission();
 		mission.Id = 115;
 		mission.TargetCam = -1;
-		mission.Type = 112;
-		mission.TypeSB = 6;
+		mission.Type = Config.typeBattle;
+		mission.TypeSB = Config.typeSBRocketMit;
 		mission.Scene = "BattleInt";
 		mission.showExt = false;
 		mission.starsigne = ">=";
@@ -265,8 +265,8 @@ public static class InitMissions
 		//Step 11
 		mission = new OneMission();
 		mission.Id = 102;
-		mission.Type = 102;
-		mission.TypeSB = 4;
+		mission.Type = Config.typeDockerBoat;
+		mission.TypeSB = Config.typeSBDocker;
 		mission.AngleCam = 16;
 		mission.TargetCam = 2;
 		mission.Scene = "DockerBoat";//jetty ou boatlift
@@ -290,8 +290,8 @@ public static class InitMissions
 		//Step 12
 		mission = new OneMission();
 		mission.Id = 100;
-		mission.Type = 100;
-		mission.TypeSB = 5;
+		mission.Type = Config.typeBirdInt;
+		mission.TypeSB = Config.typeSBRocket;
 		mission.initCam = new Vector3(20,-40,0);
 		mission.Scene = "BirdInt";//1 premiere
 			mission.star3 = 3f;
@@ -309,8 +309,8 @@ public static class InitMissions
 		//Step 13
 		mission = new OneMission();
 		mission.Id = 105;
-		mission.Type = 3;
-		mission.TypeSB = 2;
+		mission.Type = Config.typeCheckPoint;
+		mission.TypeSB = Config.typeSBNone;
 		mission.Scene = "CheckMove";//4 2 egeale
 			mission.star2 = 28f;
 			mission.starmsg = "Time";
@@ -329,8 +329,8 @@ public static class InitMissions
 		mission = new OneMission();
 		mission.Id = 109;
 		mission.TargetCam = -1;
-		mission.Type = 108;
-		mission.TypeSB = 6;
+		mission.Type = Config.typeFollowShoot;
+		mission.TypeSB = Config.typeSBRocketMit;
 		mission.Scene = "FollowShootExt";//Followeye
 			mission.star3 = 0f;
 			mission.star2 = 11f;
@@ -351,8 +351,8 @@ public static class InitMissions
 		//2Step
 		mission = new OneMission();
 		mission.Id = 117;
-		mission.Type = 113;
-		mission.TypeSB = 1;
+		mission.Type = Config.typeCanadairTrain;
+		mission.TypeSB = Config.typeSBCanadair;
 		mission.AngleCam = 18;
 		mission.TargetCam = 2;
 		mission.starsigne = ">=";
@@ -375,8 +375,8 @@ public static class InitMissions
 		mission = new OneMission();
 		mission.Id = 116;
 		mission.TargetCam = -1;
-		mission.Type = 112;
-		mission.TypeSB = 6;
+		mission.Type = Config.typeBattle;
+		mission.TypeSB = Config.typeSBRocketMit;
 		mission.Scene = "BattleExt";
 		mission.starsigne = ">=";
 		mission.star3 = 50f;
@@ -398,8 +398,8 @@ public static class InitMissions
 		//Bonus Step3
 		mission = new OneMission();
 		mission.Id = 114;
-		mission.Type = 111;
-		mission.TypeSB = 3;
+		mission.Type = Config.typeTetris;
+		mission.TypeSB = Config.typeSBMittraillette;
 		mission.initCam = new Vector3(0,-100,0);
 		mission.Scene = "Tetris";
 			mission.star3 = 3f;

@@ -68,7 +68,7 @@ public class InputClavier : MonoBehaviour {
 
         }
 
-        if (Config.currentMISSION != null && Config.currentMISSION.Type == 109)
+        if (Config.currentMISSION != null && Config.currentMISSION.Type == Config.typeSubMarine)
         {
             // ButtonUp is tested first, so the release frame sends -1 (stop) instead of another
             // extend.
@@ -184,7 +184,7 @@ public class InputClavier : MonoBehaviour {
 		}
 
 
-        if (Config.currentMISSION.TypeSB == 0 || Config.currentMISSION.TypeSB == 6)
+        if (Config.currentMISSION.TypeSB == Config.typeSBRocketMitTuto || Config.currentMISSION.TypeSB == Config.typeSBRocketMit)
         {
             if (Input.GetButtonDown("Rocket"))
             {
@@ -202,7 +202,7 @@ public class InputClavier : MonoBehaviour {
 
             if (Input.GetButtonDown("Tuto"))
             {
-                if (Config.currentMISSION.TypeSB == 0)
+                if (Config.currentMISSION.TypeSB == Config.typeSBRocketMitTuto)
                     playerMove.Tuto();
             }
 
@@ -216,27 +216,27 @@ public class InputClavier : MonoBehaviour {
         {
             switch (Config.currentMISSION.TypeSB)
             {
-                case 1:
+                case Config.typeSBCanadair:
                     playerMove.Canadair();
                     break;
 
-                case 3:
+                case Config.typeSBMittraillette:
                     playerMove.FireGun();
                     break;
 
-                case 4:
+                case Config.typeSBDocker:
                     playerMove.Docker();
                     break;
 
-                case 7:
+                case Config.typeSBTreuil:
                     playerMove.Docker();
                     break;
 
-                case 8:
+                case Config.typeSBLight:
                     playerMove.SearchLight();
                     break;
 
-                case 5:
+                case Config.typeSBRocket:
                     playerMove.FireRocket();
                     break;
             }

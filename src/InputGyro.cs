@@ -25,7 +25,7 @@ public class InputGyro : MonoBehaviour
 	
         getNormalizeGyroValue();
  	
-        if (Config.Step == 5)
+        if (Config.Step == Config.stepInGameButNotReady)
         {         
             // At step 5, the current tilt becomes the neutral angle on every frame.
             ResetRoll();    

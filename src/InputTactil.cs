@@ -81,22 +81,22 @@ public class InputTactil : MonoBehaviour
 								// listed here leave both fire and Canadair untouched.
 								switch(Config.currentMISSION.TypeSB)
 								{
-									case 0: buttonFire.UpdateMe(touch);
+									case Config.typeSBRocketMitTuto: buttonFire.UpdateMe(touch);
 											buttonCanadair.UpdateMe(touch);
 											break;
-									case 6: buttonFire.UpdateMe(touch);
+									case Config.typeSBRocketMit: buttonFire.UpdateMe(touch);
 											 break;
-									case 1: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBCanadair: buttonCanadair.UpdateMe(touch);
 											 break;
-									case 3: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBMittraillette: buttonCanadair.UpdateMe(touch);
 											 break;
-									case 5: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBRocket: buttonCanadair.UpdateMe(touch);
 											 break;
-									case 4: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBDocker: buttonCanadair.UpdateMe(touch);
 											 break;
-									case 8: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBLight: buttonCanadair.UpdateMe(touch);
 											 break;
-									case 7: buttonCanadair.UpdateMe(touch);
+									case Config.typeSBTreuil: buttonCanadair.UpdateMe(touch);
 											 break;
 								}
 
@@ -112,11 +112,11 @@ public class InputTactil : MonoBehaviour
 				if (Config.Pad == 0)
 						inGyro.UpdateMe();
 				
-			  if (padLeftPad.status != 0)
+			  if (padLeftPad.status != Config.touchNone)
 				{
 						// Status 5 marks release. The pad is reset but its last position is still
 						// applied this frame.
-						if (padLeftPad.status == 5)
+						if (padLeftPad.status == Config.touchUp)
 								padLeftPad.ResetPad();
 						 
 						playerMove.Altitude (padLeftPad.position.y);
@@ -131,9 +131,9 @@ public class InputTactil : MonoBehaviour
 			    
 				if (Config.Pad != 0)
 				{
-						if (padRightPad.status != 0)
+						if (padRightPad.status != Config.touchNone)
 						{
-								if (padRightPad.status == 5)
+								if (padRightPad.status == Config.touchUp)
 										padRightPad.ResetPad();
 
 								if (Config.Pad == 2)
@@ -162,9 +162,9 @@ public class InputTactil : MonoBehaviour
 				//boat
 				if (Config.currentMISSION.controlBoat)
 				{
-					if (padBoatPad.status != 0)
+					if (padBoatPad.status != Config.touchNone)
 					{
-						if (padBoatPad.status == 5)
+						if (padBoatPad.status == Config.touchUp)
 							padBoatPad.ResetPad();
 						
 						playerMove.boatTourner (padBoatPad.position.x);
@@ -174,7 +174,7 @@ public class InputTactil : MonoBehaviour
 				
 				// Status 1 is touch start: it records the start point and time for swipe detection
 				// and for rotation deltas.
-				if (padCenterPad.status == 1)
+				if (padCenterPad.status == Config.touchDown)
 				{
 						demiTourOldX= padCenterPad.position.x;
 						demiTourOldY =padCenterPad.position.y;
@@ -185,7 +185,7 @@ public class InputTactil : MonoBehaviour
 						
 						playerMove.ResetView(false);
 				}
-				else if (padCenterPad.status == 5)
+				else if (padCenterPad.status == Config.touchUp)
 				{
 					// A U-turn needs a release within 0.3 s that covers over 10% of screen width
 					// and under 20% of height. For example, on a 1920 wide screen that is more
@@ -208,7 +208,7 @@ public class InputTactil : MonoBehaviour
 					playerMove.ResetView(true);
 					padCenterPad.ResetPad();
 				}
-				else if (padCenterPad.status == 2)
+				else if (padCenterPad.status == Config.touchMove)
 				{
 						float x= padCenterPad.position.x - previousX;
 		        float y = padCenterPad.position.y - previousY;
@@ -224,27 +224,27 @@ public class InputTactil : MonoBehaviour
 				
 
 
-				if (buttonCamera.status != 0)
+				if (buttonCamera.status != Config.touchNone)
 				{
-						if (buttonCamera.status == 1)
+						if (buttonCamera.status == Config.touchDown)
 								playerMove.ZoomCamera();
-						else if (buttonCamera.status == 5)
+						else if (buttonCamera.status == Config.touchUp)
 								buttonCamera.ResetButton();
 				}
 		
-				if (buttonPause.status != 0)
+				if (buttonPause.status != Config.touchNone)
 				{
-						if (buttonPause.status == 1)
+						if (buttonPause.status == Config.touchDown)
 								playerMove.Pause();
-						else if (buttonPause.status == 5)
+						else if (buttonPause.status == Config.touchUp)
 								buttonPause.ResetButton();
 				}
 								
-				if (Config.currentMISSION.TypeSB == 0 ||Config.currentMISSION.TypeSB == 6)
+				if (Config.currentMISSION.TypeSB == Config.typeSBRocketMitTuto ||Config.currentMISSION.TypeSB == Config.typeSBRocketMit)
 				{
-						if (buttonFire.status != 0)
+						if (buttonFire.status != Config.touchNone)
 						{
-								if (buttonFire.status == 1)
+								if (buttonFire.status == Config.touchDown)
 								{
 										// The left flag picks the gun, otherwise the rocket.
 										if (!buttonFire.left)
@@ -252,35 +252,35 @@ public class InputTactil : MonoBehaviour
 										else
 											playerMove.FireGun();
 								}
-								else if (buttonFire.status == 5)
+								else if (buttonFire.status == Config.touchUp)
 										buttonFire.ResetButton();
 						}
 				}
 				
-				 if (buttonCanadair.status != 0)
+				 if (buttonCanadair.status != Config.touchNone)
 				 	{
-						if (buttonCanadair.status == 5)
+						if (buttonCanadair.status == Config.touchUp)
 						{
 							// In TypeSB 7, letting go of the left half sends -1 to RopeExtend.
-							if (Config.currentMISSION.TypeSB == 7
+							if (Config.currentMISSION.TypeSB == Config.typeSBTreuil
 							    && buttonCanadair.left)
 								playerMove.RopeExtend(-1.0f);
 							buttonCanadair.ResetButton();
 						}
-						else if (buttonCanadair.status == 1)
+						else if (buttonCanadair.status == Config.touchDown)
 						{
 							switch(Config.currentMISSION.TypeSB)
 							{
 								  // Only a press, status 1, fires the action, so holding the
 								  // button does not repeat it.
-								  case 1: playerMove.Canadair(); break;
-								  case 3: playerMove.FireGun(); break;
-								  case 4: playerMove.Docker(); break;
-								  case 5: playerMove.FireRocket(); break;
-							      case 8: playerMove.SearchLight(); break;
-						          case 0: playerMove.Tuto();
+								  case Config.typeSBCanadair: playerMove.Canadair(); break;
+								  case Config.typeSBMittraillette: playerMove.FireGun(); break;
+								  case Config.typeSBDocker: playerMove.Docker(); break;
+								  case Config.typeSBRocket: playerMove.FireRocket(); break;
+							      case Config.typeSBLight: playerMove.SearchLight(); break;
+						          case Config.typeSBRocketMitTuto: playerMove.Tuto();
 								  		  break;
-							      case 7: if (buttonCanadair.left)
+							      case Config.typeSBTreuil: if (buttonCanadair.left)
 											{
 												if (buttonCanadair.up)
 													playerMove.RopeExtend(1.0f);
@@ -293,12 +293,12 @@ public class InputTactil : MonoBehaviour
 							}
 							
 						}
-						else if (buttonCanadair.status == 2)
+						else if (buttonCanadair.status == Config.touchMove)
 						{
 							
 							// While held, the rope keeps receiving 1 or 0 depending on the up
 							// flag.
-							if (Config.currentMISSION.TypeSB == 7
+							if (Config.currentMISSION.TypeSB == Config.typeSBTreuil
 							    && buttonCanadair.left)
 							{
 								if (buttonCanadair.up)

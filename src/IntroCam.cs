@@ -47,7 +47,7 @@ public class IntroCam : MonoBehaviour {
 		if(allPosObj==null)
 		{
 			this.enabled=false;
-			Config.Step=0;
+			Config.Step=Config.stepRotationHeli;
 			return;
 		}
 		
@@ -102,13 +102,13 @@ public class IntroCam : MonoBehaviour {
 		
 		// Runs once when the intro is no longer active: switches to the looping background music
 		// and disables itself.
-		if(!(Config.Step==4))
+		if(!(Config.Step==Config.stepIntro))
 		{
 			myAudio.clip=musicFond;
 			myAudio.loop=true;
 			myAudio.volume=0.7f;
 			myAudio.pitch=1;
-   			if(!Config.muteMusic && Config.currentMISSION.Type!=111)
+   			if(!Config.muteMusic && Config.currentMISSION.Type!=Config.typeTetris)
 			{
    				myAudio.PlayDelayed(1.5f);
 			}
@@ -128,7 +128,7 @@ public class IntroCam : MonoBehaviour {
 			if(wait2sec>=0.5f)
 			{
 				myWrite.Clear();
-				Config.Step=0;
+				Config.Step=Config.stepRotationHeli;
 				return;
 			}
 		}
@@ -211,7 +211,7 @@ public class IntroCam : MonoBehaviour {
 					myAudio.pitch=0.4f+((currentStep-1)*0.1f);
 					myAudio.clip=airMove;
 					myAudio.volume=1.0f;
-					if(Config.currentMISSION.Type!=9)
+					if(Config.currentMISSION.Type!=Config.typeDemolition)
 					{
 						myAudio.PlayDelayed(0.5f);
 					}
@@ -234,7 +234,7 @@ public class IntroCam : MonoBehaviour {
 						lastPos=posTarget+(direction)*Config.currentMISSION.DistanceCam;
 					}
 					
-					if(Config.currentMISSION.Type==9)
+					if(Config.currentMISSION.Type==Config.typeDemolition)
 					{
 						lastPos=new Vector3(-66.50198f,16.71162f,91.42216f);
 					}
@@ -275,7 +275,7 @@ public class IntroCam : MonoBehaviour {
 			else
 			{				
 				// Tour complete; Step 0 lets MonHeli start the take-off sequence.
-				Config.Step=0;
+				Config.Step=Config.stepRotationHeli;
 				delta=-Mathf.PI;
 				once=false;
 				once2=false;

@@ -72,13 +72,13 @@ public class LandMe : MonoBehaviour
     void Update()
     {
         // Sounds start in Step 0, before the mission starts moving.
-        if (Config.Step == 0 && !once)
+        if (Config.Step == Config.stepRotationHeli && !once)
         {
             aiHeli.audio.Play();
             once = true;
             myBoatPhysique.audio.Play();
         }
-        if (Config.Step != 1 || isFinnished) { return; }
+        if (Config.Step != Config.stepInGame || isFinnished) { return; }
         // Boat bounds are read every frame because the boat moves.
         minBoat = myBoatRenderer.bounds.min;
         maxBoat = myBoatRenderer.bounds.max;
@@ -185,7 +185,7 @@ public class LandMe : MonoBehaviour
                 f.connectedBody = myBoatPhysique.rigidbody;
 
 
-                Config.Step = 2;
+                Config.Step = Config.stepFin;
                 aiHeli.audio.Stop();
                 myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore, true);
             }
@@ -201,7 +201,7 @@ public class LandMe : MonoBehaviour
             FixedJoint f = aiHeli.gameObject.AddComponent<FixedJoint>();
             f.connectedBody = myBoatPhysique.rigidbody;
 
-            Config.Step = 2;
+            Config.Step = Config.stepFin;
             aiHeli.audio.Stop();
             myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore, true);
         }

@@ -32,7 +32,7 @@ public class MachineGun : MonoBehaviour {
 		myGui=(ManageGUI)GameObject.Find("GuiControl").GetComponent(typeof(ManageGUI));
 		typeImpact=0;
 		
-		if(Config.currentMISSION.Type== 108 || Config.currentMISSION.Type== 112){
+		if(Config.currentMISSION.Type== Config.typeFollowShoot || Config.currentMISSION.Type== Config.typeBattle){
 			layerMaskGun=1060880;
 		}
 		else{

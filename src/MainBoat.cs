@@ -69,13 +69,13 @@ public class MainBoat : MonoBehaviour {
 	
 	void Update () {
 
-		if(Config.Step==0 && !once)
+		if(Config.Step==Config.stepRotationHeli && !once)
 		{
 			once=true;
 			myBoatAudio.Play();
 		}
 
-		if(Config.Step!=1)
+		if(Config.Step!=Config.stepInGame)
 			return;
 
 		switch(Step)

@@ -82,49 +82,49 @@ public class ManageGUI : MonoBehaviour
 		currentViseur = false;
 		//Loader
 
-		if(Config.currentMISSION.TypeSB ==6 || Config.currentMISSION.TypeSB ==0 ){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMit || Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto ){
 			Fire0 =(Texture2D) Resources.Load("img/fire4");
 			Fire1 = (Texture2D) Resources.Load("img/fire3");
 			Fire2 = (Texture2D) Resources.Load("img/fire2");
 			Fire3 = (Texture2D) Resources.Load("img/fire1");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==1){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBCanadair){
 			Canadair0 = (Texture2D) Resources.Load("img/canadair0");
 			Canadair1 = (Texture2D) Resources.Load("img/canadair1");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==6){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMit){
 			Viseur0 = (Texture2D) Resources.Load("img/viseur0");
 			Viseur1 = (Texture2D) Resources.Load("img/viseur1");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==3){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBMittraillette){
 			Mit0 = (Texture2D) Resources.Load("img/mit1");
 			Mit1 = (Texture2D) Resources.Load("img/mit2");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==5){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocket){
 			Rock0 = (Texture2D) Resources.Load("img/rock1");
 			Rock1 = (Texture2D) Resources.Load("img/rock2");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==4){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBDocker){
 			Dock0 = (Texture2D) Resources.Load("img/dock1");
 			Dock1 = (Texture2D) Resources.Load("img/dock2");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==7){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBTreuil){
 			Treuil0 = (Texture2D) Resources.Load("img/treuil0");
 			Treuil1 = (Texture2D) Resources.Load("img/treuil1");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==0){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto){
 			Tuto0 = (Texture2D) Resources.Load("img/tuto1");
 			Tuto1 = (Texture2D) Resources.Load("img/tuto2");
 		}
 		
-		if(Config.currentMISSION.TypeSB ==8){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBLight){
 			Light3 = (Texture2D) Resources.Load("img/flashlight3");
 			Light2 = (Texture2D) Resources.Load("img/flashlight2");
 			Light1 = (Texture2D) Resources.Load("img/flashlight1");
@@ -343,16 +343,16 @@ public class ManageGUI : MonoBehaviour
 		// Only the crosshair missions (TypeSB 6), flashlight missions (TypeSB 8) and Type 114
 		// fetch these objects; the other guiViseur, guiVie*, guiLight and guiViseurRocket fields
 		// stay null and must not be used elsewhere.
-		if(Config.currentMISSION.TypeSB ==6){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMit){
 			guiViseur = (GUITexture)GameObject.Find("Viseur").GetComponent(typeof(GUITexture));
 			guiVieVide = (GUITexture)GameObject.Find("VieVide").GetComponent(typeof(GUITexture));
 			guiVieBarre = (GUITexture)GameObject.Find("VieBarre").GetComponent(typeof(GUITexture));
-			if(Config.currentMISSION.Type ==112){
+			if(Config.currentMISSION.Type ==Config.typeBattle){
 				guiVieBarre2 = (GUITexture)GameObject.Find("VieBarre2").GetComponent(typeof(GUITexture));
 			}
-		}else if(Config.currentMISSION.TypeSB ==8){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBLight){
 			guiLight = (GUITexture)GameObject.Find("Flashlight").GetComponent(typeof(GUITexture));
-		}else if(Config.currentMISSION.Type ==114){
+		}else if(Config.currentMISSION.Type ==Config.typeBalloon){
 			
 			guiViseurRocket = (GUITexture)GameObject.Find("ViseurRocket").GetComponent(typeof(GUITexture));
 			// Centred on screen, shifted up by 20 scaled pixels.
@@ -428,7 +428,7 @@ public class ManageGUI : MonoBehaviour
 		
 		
 		
-		if(Config.currentMISSION.TypeSB ==0 || Config.currentMISSION.TypeSB ==6){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto || Config.currentMISSION.TypeSB ==Config.typeSBRocketMit){
 			
 			// Tuto0 is loaded only for TypeSB 0, so for TypeSB 6 this texture is null; that button
 			// is disabled further down in that case.
@@ -451,7 +451,7 @@ public class ManageGUI : MonoBehaviour
 			}
 			
 			
-			if(Config.currentMISSION.TypeSB ==0){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto){
 				leftPos = offset_content_h;
 				if(Config.leftHand){
 					leftPos = Screen.width - size_jaugemax_h-offset_content_h;
@@ -466,15 +466,15 @@ public class ManageGUI : MonoBehaviour
 				guiCanadair.pixelInset=rectTuto0;
 			}
 			
-			if(Config.currentMISSION.TypeSB ==6){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMit){
 				
 				
 				guiViseur.pixelInset = new Rect(0, 0, size_viseur, size_viseur);
 				
-				if(Config.currentMISSION.Type ==108){
+				if(Config.currentMISSION.Type ==Config.typeFollowShoot){
 					guiVieVide.pixelInset = new Rect(Screen.width/2f - size_viseur_w/2, Screen.height-size_viseur_h-offset_content, size_viseur_w, size_viseur_h);
 					guiVieBarre.pixelInset = new Rect(guiVieVide.pixelInset.x +offset_border_viseur, guiVieVide.pixelInset.y+ offset_border_viseur_h, size_viseur_w - 2*offset_border_viseur, size_viseur_h - 2*offset_border_viseur_h);
-				}else if(Config.currentMISSION.Type ==112){
+				}else if(Config.currentMISSION.Type ==Config.typeBattle){
 					guiVieVide.pixelInset = new Rect(Screen.width/2f - width_vie/2, Screen.height-height_fire_vie-offset_content, width_vie, height_fire_vie);
 					guiVieBarre.pixelInset = new Rect(guiVieVide.pixelInset.x +offset_viseur_vie, guiVieVide.pixelInset.y+ offset_viseur_vie2, width_vie_inside, height_fire_vie - 2*offset_viseur_vie2);
 					// The second bar is placed mirrored from the right edge of the frame, so the
@@ -484,7 +484,7 @@ public class ManageGUI : MonoBehaviour
 				
 				
 			}
-		}else if(Config.currentMISSION.TypeSB ==1){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBCanadair){
 			float option_y = 0;
 			float option_x = 0;
 			float option_y2 = -offset_content;
@@ -520,7 +520,7 @@ public class ManageGUI : MonoBehaviour
 			guiFillJauge.pixelInset=new Rect(leftPos, width_pad+(offset_joystick+offset_content_h-offset_screen_h+rehausseControl)+option_y+option_y2, offset_border_jauge, 0);
 			
 			
-		}else if(Config.currentMISSION.TypeSB ==3 || Config.currentMISSION.TypeSB ==4 || Config.currentMISSION.TypeSB ==5 || Config.currentMISSION.TypeSB ==8){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBMittraillette || Config.currentMISSION.TypeSB ==Config.typeSBDocker || Config.currentMISSION.TypeSB ==Config.typeSBRocket || Config.currentMISSION.TypeSB ==Config.typeSBLight){
 			
 			float option_y = 0;
 			float option_x = 0;
@@ -535,11 +535,11 @@ public class ManageGUI : MonoBehaviour
 			}
 			guiCanadair.pixelInset=new Rect(leftPos, width_pad+(offset_joystick+offset_content_h+rehausseControl)+option_y, size_camera, size_camera);
 			
-			if(Config.currentMISSION.TypeSB ==8){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBLight){
 				guiLight.pixelInset=new Rect(offset_content_h, Screen.height - size_jaugemax_h - offset_content - height_jaugemax - offset_content, size_jaugemax, height_jaugemax);
 				
 			}
-		}else if(Config.currentMISSION.TypeSB ==7){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBTreuil){
 			float option_y = 0;
 			float option_x = 0;
 			
@@ -573,8 +573,8 @@ public class ManageGUI : MonoBehaviour
 		
 		// Each mission type enables only the buttons it uses; TypeSB 2 hides every action button
 		// and starts none.
-		if(Config.currentMISSION.TypeSB ==0 || Config.currentMISSION.TypeSB ==6){
-			if(Config.currentMISSION.TypeSB ==0){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto || Config.currentMISSION.TypeSB ==Config.typeSBRocketMit){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto){
 				guiCanadair.enabled=true;
 				buttonCanadair.StartMe ();
 			}else{
@@ -583,28 +583,28 @@ public class ManageGUI : MonoBehaviour
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonFire.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==1){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBCanadair){
 			guiFire.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==3){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBMittraillette){
 			guiFire.enabled=false;
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==5){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBRocket){
 			
 			guiFire.enabled=false;
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==4){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBDocker){
 			// Dock1 is the released-magnet image, matching RefreshDockerTexture(false).
 			guiCanadair.texture=Dock1;
 			guiFire.enabled=false;
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==8){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBLight){
 			// LightOn holds the "lightoff" image and LightOff holds "lighton", so
 			// RefreshLightTexture(true) shows the off image.
 			guiCanadair.texture=LightOn;
@@ -612,13 +612,13 @@ public class ManageGUI : MonoBehaviour
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==7 ){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBTreuil ){
 			guiCanadair.texture=Treuil1;
 			guiFire.enabled=false;
 			guiJaugeWater.enabled=false;
 			guiFillJauge.enabled=false;
 			buttonCanadair.StartMe();
-		}else if(Config.currentMISSION.TypeSB ==2 ){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBNone ){
 			
 			guiCanadair.enabled=false;
 			guiJaugeWater.enabled=false;
@@ -640,7 +640,7 @@ public class ManageGUI : MonoBehaviour
 	/// the secondary button shows the mitrailleuse or rocket state instead.
 	/// </summary>
 	public void RefreshFireTexture(bool fireRocket, bool fireGun){
-		if(Config.currentMISSION.TypeSB ==0 || Config.currentMISSION.TypeSB ==6 ){
+		if(Config.currentMISSION.TypeSB ==Config.typeSBRocketMitTuto || Config.currentMISSION.TypeSB ==Config.typeSBRocketMit ){
 			if(fireRocket == false){
 				if(fireGun == false){
 					guiFire.texture=Fire0;
@@ -654,13 +654,13 @@ public class ManageGUI : MonoBehaviour
 					guiFire.texture=Fire3;
 				}
 			}
-		}else if(Config.currentMISSION.TypeSB ==3){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBMittraillette){
 			if(fireGun == false){
 				guiCanadair.texture=Mit0;
 			}else{
 				guiCanadair.texture=Mit1;
 			}
-		}else if(Config.currentMISSION.TypeSB ==5 ){
+		}else if(Config.currentMISSION.TypeSB ==Config.typeSBRocket ){
 			if(fireRocket == false){
 				guiCanadair.texture=Rock0;
 			}else{
@@ -699,7 +699,7 @@ public class ManageGUI : MonoBehaviour
 	/// images.
 	/// </summary>
 	public void RefreshDockerTexture(bool isMagnet){
-		if(Config.currentMISSION.TypeSB !=7 ){
+		if(Config.currentMISSION.TypeSB !=Config.typeSBTreuil ){
 			if(isMagnet == true){
 				guiCanadair.texture=Dock0;
 			}else{
@@ -772,7 +772,7 @@ public class ManageGUI : MonoBehaviour
 			buttonCamera.setActive (false);
 			
 			// Only in TypeSB 4 is the action button tied to the plane controls.
-			if(Config.currentMISSION.TypeSB ==4 ){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBDocker ){
 				guiCanadair.enabled=false;
 				buttonCanadair.setActive (false);
 			}
@@ -794,7 +794,7 @@ public class ManageGUI : MonoBehaviour
 			buttonCamera.setActive (true);
 			
 			
-			if(Config.currentMISSION.TypeSB ==4 ){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBDocker ){
 				guiCanadair.enabled=true;
 				buttonCanadair.setActive (true);
 			}
@@ -816,7 +816,7 @@ public class ManageGUI : MonoBehaviour
 			guiCamera.enabled=false;
 			buttonCamera.setActive (false);
 			
-			if(Config.currentMISSION.TypeSB ==4 ){
+			if(Config.currentMISSION.TypeSB ==Config.typeSBDocker ){
 				guiCanadair.enabled=false;
 				buttonCanadair.setActive (false);
 			}

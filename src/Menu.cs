@@ -1388,29 +1388,29 @@ public class Menu : MonoBehaviour {
 		boxLigne1.x+= boxLigne1.width+3;
 		GUI.DrawTexture (boxLigne1, starOn);
 		boxLigne1.x+= boxLigne1.width+5*Config.WidthRatio;
-		if(Config.currentMISSION.Type==7 || Config.currentMISSION.Type==103){
+		if(Config.currentMISSION.Type==Config.typeTruck || Config.currentMISSION.Type==Config.typeLandBoat){
 			GUI.Label (boxLigne1, ": Landing Backwards", "GameLabelWin");		
-		}else if( Config.currentMISSION.Type==4  && Config.currentMISSION.opt3==1 ){ // machinegun
+		}else if( Config.currentMISSION.Type==Config.typeTrainSave  && Config.currentMISSION.opt3==1 ){ // machinegun
 			GUI.Label (boxLigne1, ": Don't use MachineGun", "GameLabelWin");	
-		}else if( Config.currentMISSION.Type==3  && Config.currentMISSION.opt1!=0 ){ // ring mixte
+		}else if( Config.currentMISSION.Type==Config.typeCheckPoint  && Config.currentMISSION.opt1!=0 ){ // ring mixte
 			GUI.Label (boxLigne1, ": Use all 3Stars Rings", "GameLabelWin");	
-		}else if( Config.currentMISSION.Type==107 ){ // fast And Furious
+		}else if( Config.currentMISSION.Type==Config.typeCarSave ){ // fast And Furious
 			GUI.Label (boxLigne1, ": Grab the car in the Air", "GameLabelWin");	
-		}else if( Config.currentMISSION.Type==3  && Config.currentMISSION.opt2!=0 ){ // ring sniper
+		}else if( Config.currentMISSION.Type==Config.typeCheckPoint  && Config.currentMISSION.opt2!=0 ){ // ring sniper
 			GUI.Label (boxLigne1, ": Don't touch Rings", "GameLabelWin");	
-		}else if(Config.currentMISSION.Type==101){ // ROCKET
+		}else if(Config.currentMISSION.Type==Config.typeBirdExt){ // ROCKET
 			GUI.Label (boxLigne1, ": Use Rocket to frighten", "GameLabelWin");		
-		}else if(Config.currentMISSION.Type==108){ // ROCKET + STORM MISSION 5
+		}else if(Config.currentMISSION.Type==Config.typeFollowShoot){ // ROCKET + STORM MISSION 5
 			if(Config.currentMISSION.opt3==0){
 				GUI.Label (boxLigne1, ": Don't use Rockets", "GameLabelWin");		
 			}else{
 				GUI.Label (boxLigne1, ": Killed in swimming pool", "GameLabelWin");		
 			}
-		}else if(Config.currentMISSION.Type==112 && Config.currentMISSION.opt3==0){ // OVER DRIVING : ROCKETLESS
+		}else if(Config.currentMISSION.Type==Config.typeBattle && Config.currentMISSION.opt3==0){ // OVER DRIVING : ROCKETLESS
 			GUI.Label (boxLigne1, ": Don't use Rockets", "GameLabelWin");		
-		}else if(Config.currentMISSION.Type==102){ // TUTO ROCKET
+		}else if(Config.currentMISSION.Type==Config.typeDockerBoat){ // TUTO ROCKET
 			GUI.Label (boxLigne1, ": No Collision+3 RightSide", "GameLabelWin");
-		}else if(Config.currentMISSION.Type==104){ // STOP FLIT SECRET
+		}else if(Config.currentMISSION.Type==Config.typeBoatAI){ // STOP FLIT SECRET
 			GUI.Label (boxLigne1, ": No Collision+3 Stars Way", "GameLabelWin");
 		}else{
 			GUI.Label (boxLigne1, ": "+Config.currentMISSION.starmsg+" "+Config.currentMISSION.starsigne+" "+Config.currentMISSION.star3+" "+Config.currentMISSION.starunite, "GameLabelWin");
@@ -1423,9 +1423,9 @@ public class Menu : MonoBehaviour {
 		boxLigne1.x+= boxLigne1.width+3;
 		GUI.DrawTexture (boxLigne1, starOn);	
 		boxLigne1.x+= boxLigne1.width+5*Config.WidthRatio;
-		if(Config.currentMISSION.Type==102){ // TUTO ROCKET
+		if(Config.currentMISSION.Type==Config.typeDockerBoat){ // TUTO ROCKET
 			GUI.Label (boxLigne1, ": No Collision+1 RightSide", "GameLabelWin");		
-		}else if(Config.currentMISSION.Type==104){
+		}else if(Config.currentMISSION.Type==Config.typeBoatAI){
 			GUI.Label (boxLigne1, ": No Collision+2 Stars Way", "GameLabelWin");		
 		}else{
 			GUI.Label (boxLigne1, ": "+Config.currentMISSION.starmsg+" "+Config.currentMISSION.starsigne+" "+Config.currentMISSION.star2+" "+Config.currentMISSION.starunite, "GameLabelWin");
@@ -1437,7 +1437,7 @@ public class Menu : MonoBehaviour {
 		boxLigne1.x+= boxLigne1.width+widthstar;
 		GUI.DrawTexture (boxLigne1, starOn);	
 		boxLigne1.x+= boxLigne1.width+5*Config.WidthRatio;
-		if(Config.currentMISSION.Type==100){
+		if(Config.currentMISSION.Type==Config.typeBirdInt){
 			GUI.Label (boxLigne1, ": Bird number   1", "GameLabelWin");		
 		}else{
 			GUI.Label (boxLigne1, ": Achieve the Mission", "GameLabelWin");

@@ -21,7 +21,7 @@ public class MonHeli : MonoBehaviour {
 	{
 		
 		// Type 102 forces boat control before anything else reads currentVehicleControl.
-		if(Config.currentMISSION.Type==102)
+		if(Config.currentMISSION.Type==Config.typeDockerBoat)
 			{
 				Config.currentMISSION.currentVehicleControl=1;
 			}
@@ -29,11 +29,11 @@ public class MonHeli : MonoBehaviour {
 		// Step 4 means the intro tour is playing; showIntro is then cleared so a replay skips it.
 		if(Config.showIntro && !Config.skipIntro)
 		{
-			Config.Step=4;
+			Config.Step=Config.stepIntro;
 		}
 		else
 		{
-			Config.Step=0;
+			Config.Step=Config.stepRotationHeli;
 		}
 						
 		Config.showIntro=false;
@@ -63,7 +63,7 @@ public class MonHeli : MonoBehaviour {
 			Utils.rendererEnable(GameObject.Find("m1out"),false);
 		}
 		
-		if(Config.currentMISSION.Type==110)
+		if(Config.currentMISSION.Type==Config.typeSearchLight)
 		{
 			QualitySettings.pixelLightCount=1;
 		}
@@ -93,7 +93,7 @@ public class MonHeli : MonoBehaviour {
 		
 		playerMove.StartMe();
 		
-		if(Config.currentMISSION.TypeSB==0)
+		if(Config.currentMISSION.TypeSB==Config.typeSBRocketMitTuto)
 		{
 			Tuto tmpTuto=(Tuto)GameObject.Find("Tuto").GetComponent(typeof(Tuto));
 			tmpTuto.StartMe();
@@ -111,7 +111,7 @@ public class MonHeli : MonoBehaviour {
 		
 		// Starting at 3 already passes the 2 s threshold, so controls appear on the first frame
 		// after the intro.
-		if(Config.currentMISSION.Type==9)
+		if(Config.currentMISSION.Type==Config.typeDemolition)
 		{
 			wait2sec=3;
 		}
@@ -121,7 +121,7 @@ public class MonHeli : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Waits until the intro ends, then plays take-off audio and, 2 s later, enables controls.
-		if(mustWait && Config.Step!=4)
+		if(mustWait && Config.Step!=Config.stepIntro)
 		{
 			if(!once)
 			{
@@ -167,7 +167,7 @@ public class MonHeli : MonoBehaviour {
 					}
 				}
 				// Step 5 is flight; LastStep keeps a copy of it.
-				Config.Step=5;
+				Config.Step=Config.stepInGameButNotReady;
 				Config.LastStep=Config.Step;
 				
 				mustWait=false;
@@ -182,13 +182,13 @@ public class MonHeli : MonoBehaviour {
 			{
 				// Back during the intro skips it, from step 2 it returns to the menu, otherwise it
 				// pauses.
-				if(Config.Step==4)
+				if(Config.Step==Config.stepIntro)
 				{
-					Config.Step=0;
+					Config.Step=Config.stepRotationHeli;
 					Write tmpWrite=(Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 					tmpWrite.Clear();
 				}
-				else if(Config.Step==2)
+				else if(Config.Step==Config.stepFin)
 				{
 					(GameObject.Find("ClicButton")).audio.Play();
 					Application.LoadLevel("menu");
@@ -204,13 +204,13 @@ public class MonHeli : MonoBehaviour {
 			inClavier.UpdateMe(playerMove);
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
-				if(Config.Step==4)
+				if(Config.Step==Config.stepIntro)
 				{
-					Config.Step=0;
+					Config.Step=Config.stepRotationHeli;
 					Write tmpWrite=(Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 					tmpWrite.Clear();
 				}
-				else if(Config.Step==2)
+				else if(Config.Step==Config.stepFin)
 				{
 					(GameObject.Find("ClicButton")).audio.Play();
 					Application.LoadLevel("menu");
@@ -234,11 +234,11 @@ public class MonHeli : MonoBehaviour {
 	{
 		// Backgrounding the app pauses the game unless it is already in step 3, where only the
 		// audio is paused.
-		if(isPause && Config.Step!=3)
+		if(isPause && Config.Step!=Config.stepPause)
 		{
 			pauseMenu.askForPause();
 		}
-		else if(Config.Step==3)
+		else if(Config.Step==Config.stepPause)
 		{
 			AudioListener.pause=true;
 		}

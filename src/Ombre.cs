@@ -27,15 +27,15 @@ public class Ombre : MonoBehaviour {
 		
 		isTetrisMode=false;
 		
-		if(Config.currentMISSION.Type==7)
+		if(Config.currentMISSION.Type==Config.typeTruck)
 		{
 			layerMaskGun=41947152;
 		}
-		else if(Config.currentMISSION.Type==102 || Config.currentMISSION.Type==103)
+		else if(Config.currentMISSION.Type==Config.typeDockerBoat || Config.currentMISSION.Type==Config.typeLandBoat)
 		{
 			layerMaskGun=1052688;
 		}
-		else if(Config.currentMISSION.Type==111)
+		else if(Config.currentMISSION.Type==Config.typeTetris)
 		{
 			isTetrisMode=true;
 			layerMaskGun=33566736;
@@ -90,7 +90,7 @@ public class Ombre : MonoBehaviour {
 		
 		material=ombrePlane.renderer.material;
 		
-		if(Config.currentMISSION.Type==104)
+		if(Config.currentMISSION.Type==Config.typeBoatAI)
 		{
 			enabled=false;
 		}
@@ -139,7 +139,7 @@ public class Ombre : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Config.Step==2 && !isAI)
+		if(Config.Step==Config.stepFin && !isAI)
 		{
 			watterEffect.particleEmitter.emit=false;
 			return;

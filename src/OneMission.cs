@@ -10,7 +10,7 @@ public class OneMission {
 	public string strDesc1=string.Empty;
 	public string strDesc2=string.Empty;
 	public string strDesc3=string.Empty;
-	public int TypeSB=2;
+	public int TypeSB=Config.typeSBNone;
 	public string Scene="FreeFlight";
 	public bool showExt=true;
 	/// <summary>

@@ -133,8 +133,8 @@ public class PauseGui : MonoBehaviour {
                 // Restores the step saved when pausing. If the saved step was 4, play resumes at
                 // step 0.
                 Config.Step = Config.LastStep;
-                if (Config.Step == 4)
-                    Config.Step = 0;
+                if (Config.Step == Config.stepIntro)
+                    Config.Step = Config.stepRotationHeli;
                 myWrite.clearPause();
                 enabled = false;
             }
@@ -149,12 +149,12 @@ public class PauseGui : MonoBehaviour {
     {
         // Step 3 is the paused state, so a second press while open falls through to the else
         // branch and closes the panel.
-        if (Config.Step != 3 && Config.Step != 2) //Can't generate pause during fail or complete state
+        if (Config.Step != Config.stepPause && Config.Step != Config.stepFin) //Can't generate pause during fail or complete state
         {
             // The step is saved before being overwritten so it can be restored when the panel
             // closes.
             Config.LastStep = Config.Step;
-            Config.Step = 3;
+            Config.Step = Config.stepPause;
             Status = 1;
             enabled = true;
             // Captured now because deltaTime reads 0 once timeScale is 0.

@@ -121,10 +121,10 @@ public class PlayerMove : MonoBehaviour
         // Only the helper matching the mission type is looked up; the other helper fields stay
         // null, so Canadair, Docker, SearchLight and Tuto must only be bound in their own
         // missions.
-        if (Config.currentMISSION.Type == 1 || Config.currentMISSION.Type == 106  || Config.currentMISSION.Type == 113) { myFillWater = (FillWater)GameObject.Find("Bucket").GetComponent(typeof(FillWater)); }
-        else if (Config.currentMISSION.Type == 6 || Config.currentMISSION.Type == 109 || Config.currentMISSION.Type == 102 || Config.currentMISSION.Type == 107) { myDocker = (DockerMain)GameObject.Find("Magnet").GetComponent(typeof(DockerMain)); }
-        else if (Config.currentMISSION.Type == 110) { mySearchLight = (SearchLightMain)GameObject.Find("Mission").GetComponent(typeof(SearchLightMain)); }
-        else if (Config.currentMISSION.TypeSB == 0) { myTuto = (Tuto)GameObject.Find("Tuto").GetComponent(typeof(Tuto)); }
+        if (Config.currentMISSION.Type == Config.typeCanadair || Config.currentMISSION.Type == Config.typeCanadairIn  || Config.currentMISSION.Type == Config.typeCanadairTrain) { myFillWater = (FillWater)GameObject.Find("Bucket").GetComponent(typeof(FillWater)); }
+        else if (Config.currentMISSION.Type == Config.typeDocker || Config.currentMISSION.Type == Config.typeSubMarine || Config.currentMISSION.Type == Config.typeDockerBoat || Config.currentMISSION.Type == Config.typeCarSave) { myDocker = (DockerMain)GameObject.Find("Magnet").GetComponent(typeof(DockerMain)); }
+        else if (Config.currentMISSION.Type == Config.typeSearchLight) { mySearchLight = (SearchLightMain)GameObject.Find("Mission").GetComponent(typeof(SearchLightMain)); }
+        else if (Config.currentMISSION.TypeSB == Config.typeSBRocketMitTuto) { myTuto = (Tuto)GameObject.Find("Tuto").GetComponent(typeof(Tuto)); }
 
         //Sons
         if (Config.currentMISSION.maxRocket != 0) { noRocketAudio = GameObject.Find("Ombre").audio; }
@@ -134,7 +134,7 @@ public class PlayerMove : MonoBehaviour
             myBoat = (PhysiqueBoat)GameObject.Find("Boat").GetComponent(typeof(PhysiqueBoat));
         }
 
-        if (Config.currentMISSION.Type == 109)
+        if (Config.currentMISSION.Type == Config.typeSubMarine)
         {
             myRope = (QuickRope2)GameObject.Find("Mesh_Rope_Start").GetComponent(typeof(QuickRope2));
         }
@@ -157,14 +157,14 @@ public class PlayerMove : MonoBehaviour
     {
         // Step 5 is the waiting-to-start state: any nonzero input moves to play (Step 1) but is
         // not applied this call.
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             //On decolle, on pese le gros bouton !!!! pour decoller
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
-                    Config.Step = 1;
+                    Config.Step = Config.stepInGame;
                 }
             }
         }
@@ -249,15 +249,15 @@ public class PlayerMove : MonoBehaviour
     {
         // On the ground only Altitude can start play without a takeOff check; strafe, forward and
         // turn start play only when the mission does not begin landed.
-        if ((Config.Step != 1) || (copterPhysique.Atterissage == 1))
+        if ((Config.Step != Config.stepInGame) || (copterPhysique.Atterissage == 1))
         {
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
                     if (Config.currentMISSION.takeOff == false)
                     {
-                        Config.Step = 1;
+                        Config.Step = Config.stepInGame;
                     }
 
                 }
@@ -291,15 +291,15 @@ public class PlayerMove : MonoBehaviour
 
     public void Avancer(float force)
     {
-        if ((Config.Step != 1) || (copterPhysique.Atterissage == 1))
+        if ((Config.Step != Config.stepInGame) || (copterPhysique.Atterissage == 1))
         {
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
                     if (Config.currentMISSION.takeOff == false)
                     {
-                        Config.Step = 1;
+                        Config.Step = Config.stepInGame;
                     }
                 }
             }
@@ -330,14 +330,14 @@ public class PlayerMove : MonoBehaviour
 
     public void boatAvancer(float force)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             //On decolle, on pese le gros bouton !!!! pour decoller
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
-                    Config.Step = 1;
+                    Config.Step = Config.stepInGame;
                 }
             }
         }
@@ -348,13 +348,13 @@ public class PlayerMove : MonoBehaviour
     }
     public void boatTourner(float force)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
-                    Config.Step = 1;
+                    Config.Step = Config.stepInGame;
                 }
             }
         }
@@ -366,15 +366,15 @@ public class PlayerMove : MonoBehaviour
     }
     public void Tourner(float force)
     {
-        if ((Config.Step != 1) || (copterPhysique.Atterissage == 1))
+        if ((Config.Step != Config.stepInGame) || (copterPhysique.Atterissage == 1))
         {
-            if (Config.Step == 5)
+            if (Config.Step == Config.stepInGameButNotReady)
             {
                 if (force != 0)
                 {
                     if (Config.currentMISSION.takeOff == false)
                     {
-                        Config.Step = 1;
+                        Config.Step = Config.stepInGame;
                     }
                 }
             }
@@ -444,7 +444,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Uturn(int sens)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }
@@ -460,7 +460,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Pause()
     {
-        if ((Config.Step != 1) && (Config.Step != 5))
+        if ((Config.Step != Config.stepInGame) && (Config.Step != Config.stepInGameButNotReady))
         {
             return;
         }
@@ -470,7 +470,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Canadair()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }
@@ -480,7 +480,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Docker()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }
@@ -489,7 +489,7 @@ public class PlayerMove : MonoBehaviour
 
     public void SearchLight()
     {
-        if ((Config.Step != 1) && (Config.Step != 5))
+        if ((Config.Step != Config.stepInGame) && (Config.Step != Config.stepInGameButNotReady))
         {
             return;
         }
@@ -498,7 +498,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Tuto()
     {
-        if ((Config.Step != 1) && (Config.Step != 5))
+        if ((Config.Step != Config.stepInGame) && (Config.Step != Config.stepInGameButNotReady))
         {
             return;
         }
@@ -529,7 +529,7 @@ public class PlayerMove : MonoBehaviour
 
     public void FireRocket()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }
@@ -577,7 +577,7 @@ public class PlayerMove : MonoBehaviour
 
     public void FireGun()
     {
-        if ((Config.Step != 1) && (Config.Step != 5))
+        if ((Config.Step != Config.stepInGame) && (Config.Step != Config.stepInGameButNotReady))
         {
             return;
         }
@@ -587,7 +587,7 @@ public class PlayerMove : MonoBehaviour
         if (fireGun)
         {
             fireGun = false;
-            if ((Config.currentMISSION.Type == 108) || (Config.currentMISSION.Type == 112))
+            if ((Config.currentMISSION.Type == Config.typeFollowShoot) || (Config.currentMISSION.Type == Config.typeBattle))
             {
                 myGui.ViseurSetTexture(false);
             }
@@ -626,7 +626,7 @@ public class PlayerMove : MonoBehaviour
     public void ToggleVisibility(bool state)
     {
         // Mission 104 never hides the model.
-        if (Config.currentMISSION.Type == 104)
+        if (Config.currentMISSION.Type == Config.typeBoatAI)
         {
             return;
         }

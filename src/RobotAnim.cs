@@ -153,7 +153,7 @@ public class RobotAnim : MonoBehaviour
 
 
 
-				if(Config.Step==1 || Config.Step==5)
+				if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady)
 
 				{
 

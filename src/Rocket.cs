@@ -165,7 +165,7 @@ public class Rocket : MonoBehaviour
 		this.timeBTW2Plop = 0f;
 		// Homing is used only in mission types 108 and 112. The AI's rockets chase "Apache", and
 		// the others chase "AI".
-		if (Config.currentMISSION.Type == 108 || Config.currentMISSION.Type == 112)
+		if (Config.currentMISSION.Type == Config.typeFollowShoot || Config.currentMISSION.Type == Config.typeBattle)
 		{
 			this.isTeteChercheuse = true;
 			if (this.isAI)

@@ -55,7 +55,7 @@ public class SearchLightMain : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if ((Config.Step == 1) || (Config.Step == 5))
+        if ((Config.Step == Config.stepInGame) || (Config.Step == Config.stepInGameButNotReady))
         {
             if (!isFinnished && isLightOn)
             {
@@ -129,7 +129,7 @@ public class SearchLightMain : MonoBehaviour {
 
     void Success()
     {
-        Config.Step = 2; 
+        Config.Step = Config.stepFin; 
         playerMove.AllStop();
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore, false);
     }
@@ -140,7 +140,7 @@ public class SearchLightMain : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider check)
 	{
-		if (Config.Step != 1)
+		if (Config.Step != Config.stepInGame)
         {
             return;
         }

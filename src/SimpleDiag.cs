@@ -416,29 +416,29 @@ public class SimpleDiag : MonoBehaviour {
 				
 				// The order of checks matters. Type 3 with opt1 set wins over type 3 with opt2
 				// set.
-				if(Config.AllMissions[currentMission].Type == 7 || Config.AllMissions[currentMission].Type == 103)
+				if(Config.AllMissions[currentMission].Type == Config.typeTruck || Config.AllMissions[currentMission].Type == Config.typeLandBoat)
 					GUI.Label(starRect, ": Landing Backwards", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 4 && Config.AllMissions[currentMission].opt3 == 1)
+				else if(Config.AllMissions[currentMission].Type == Config.typeTrainSave && Config.AllMissions[currentMission].opt3 == 1)
 					GUI.Label(starRect, ": Don't use MachineGun", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 3 && Config.AllMissions[currentMission].opt1 != 0)
+				else if(Config.AllMissions[currentMission].Type == Config.typeCheckPoint && Config.AllMissions[currentMission].opt1 != 0)
 					GUI.Label(starRect, ": Use all 3Stars Rings", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 107)
+				else if(Config.AllMissions[currentMission].Type == Config.typeCarSave)
 					GUI.Label(starRect, ": Grab the car in the Air", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 3 && Config.AllMissions[currentMission].opt2 != 0)
+				else if(Config.AllMissions[currentMission].Type == Config.typeCheckPoint && Config.AllMissions[currentMission].opt2 != 0)
 					GUI.Label(starRect, ": Don't touch Rings", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 101)
+				else if(Config.AllMissions[currentMission].Type == Config.typeBirdExt)
 					GUI.Label(starRect, ": Use Rocket to frighten", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 108){
+				else if(Config.AllMissions[currentMission].Type == Config.typeFollowShoot){
 					if(Config.AllMissions[currentMission].opt3 == 0)
 						GUI.Label(starRect, ": Don't use Rockets", "GameLabelWin");
 					else
 						GUI.Label(starRect, ": Killed in swimming pool", "GameLabelWin");
 				}
-				else if(Config.AllMissions[currentMission].Type == 112 && Config.AllMissions[currentMission].opt3 == 0)
+				else if(Config.AllMissions[currentMission].Type == Config.typeBattle && Config.AllMissions[currentMission].opt3 == 0)
 					GUI.Label(starRect, ": Don't use Rockets", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 102)
+				else if(Config.AllMissions[currentMission].Type == Config.typeDockerBoat)
 					GUI.Label(starRect, ": No Collision + 3 RightSide", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 104)
+				else if(Config.AllMissions[currentMission].Type == Config.typeBoatAI)
 					GUI.Label(starRect, ": No Collision + 3 Stars Way", "GameLabelWin");
 				else
 					GUI.Label(starRect, ": "+Config.AllMissions[currentMission].starmsg+" "+Config.AllMissions[currentMission].starsigne+" "+Config.AllMissions[currentMission].star3+" "+Config.AllMissions[currentMission].starunite, "GameLabelWin");
@@ -457,9 +457,9 @@ public class SimpleDiag : MonoBehaviour {
 				
 				starRect.x += starRect.width + 5*Config.WidthRatio;
 				
-				if(Config.AllMissions[currentMission].Type == 102)
+				if(Config.AllMissions[currentMission].Type == Config.typeDockerBoat)
 					GUI.Label(starRect, ": No Collision + 1 RightSide", "GameLabelWin");
-				else if(Config.AllMissions[currentMission].Type == 104)
+				else if(Config.AllMissions[currentMission].Type == Config.typeBoatAI)
 					GUI.Label(starRect, ": No Collision + 2 Stars Way", "GameLabelWin");
 				else
 					GUI.Label(starRect, ": "+Config.AllMissions[currentMission].starmsg+" "+Config.AllMissions[currentMission].starsigne+" "+Config.AllMissions[currentMission].star2+" "+Config.AllMissions[currentMission].starunite, "GameLabelWin");
@@ -475,7 +475,7 @@ public class SimpleDiag : MonoBehaviour {
 				
 				starRect.x += starRect.width + 5*Config.WidthRatio;
 				
-				if(Config.AllMissions[currentMission].Type == 100)
+				if(Config.AllMissions[currentMission].Type == Config.typeBirdInt)
 					GUI.Label(starRect, ": Bird number   1", "GameLabelWin");
 				else
 					GUI.Label(starRect, ": Achieve the Mission", "GameLabelWin");

@@ -25,7 +25,7 @@ public class SinTrans : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		if (Config.Step == 4) // TEST
+		if (Config.Step == Config.stepIntro) // TEST
 			return;
 		
 		// Phase advances HzX radians per second and wraps at 2π; HzX of π gives one swing every 2

@@ -71,7 +71,7 @@ public class TrainDrive : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		if ((isFinnished)||(Config.Step != 1)) {
+		if ((isFinnished)||(Config.Step != Config.stepInGame)) {
 			return;
 		}
 		
@@ -153,7 +153,7 @@ public class TrainDrive : MonoBehaviour {
 				rigidbody.constraints = RigidbodyConstraints.None;
 
 				//Stop Laveuse de voiture
-                if (Config.currentMISSION.Type == 113)
+                if (Config.currentMISSION.Type == Config.typeCanadairTrain)
                 {
                     // In mission 113 the course only wins if the bucket task is finished;
                     // otherwise reaching the end counts as derailing.
@@ -185,7 +185,7 @@ public class TrainDrive : MonoBehaviour {
 	
 	void Update()
 	{
-		if ((isFinnished)||(Config.Step != 1)) {
+		if ((isFinnished)||(Config.Step != Config.stepInGame)) {
 			return;
 		}
 		

@@ -35,7 +35,7 @@ public class TrainMain : MonoBehaviour
 	
 	void Update ()
 	{
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 		if (!once)
@@ -56,7 +56,7 @@ public class TrainMain : MonoBehaviour
 				myWrite.hasFailedExplication=true;
 				// Type 113 reuses this script for a fire mission, so it gets its own failure text
 				// and skips the success result.
-				if (Config.currentMISSION.Type==113)
+				if (Config.currentMISSION.Type==Config.typeCanadairTrain)
 				{
 					myWrite.failedExplication="you didn't extinguished the fire";
 				}
@@ -115,7 +115,7 @@ public class TrainMain : MonoBehaviour
     	isFinnished=true;
     	wagon1.isFinnished=true;
 		wagon2.isFinnished=true;
-		if (Config.currentMISSION.Type==113)
+		if (Config.currentMISSION.Type==Config.typeCanadairTrain)
 			return;
 		
 		  myWarn.setWarning();

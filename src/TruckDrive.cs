@@ -64,7 +64,7 @@ public class TruckDrive : MonoBehaviour {
 	void FixedUpdate() {	
 		
 		
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 		
@@ -100,7 +100,7 @@ public class TruckDrive : MonoBehaviour {
 	void Update () {
 		
 		
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 		if (!once)
@@ -129,7 +129,7 @@ public class TruckDrive : MonoBehaviour {
 	void OnCollisionEnter(Collision check)
 	{
 		
-		if (isFinnished || Config.Step!=1)
+		if (isFinnished || Config.Step!=Config.stepInGame)
 			return;
 		
 		
@@ -187,7 +187,7 @@ public class TruckDrive : MonoBehaviour {
 		Config.winScore=mytimeround.ToString("F1");
 		
        	// Step 2 makes every Update and trigger guard above skip, so the result is settled once.
-       	Config.Step=2;
+       	Config.Step=Config.stepFin;
 		
 		copterPhysique.Reset(false);
 		FixedJoint fJ=myHeli.gameObject.AddComponent<FixedJoint>();

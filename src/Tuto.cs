@@ -84,7 +84,7 @@ public class Tuto : MonoBehaviour {
 	void Update()
 	{
 		// attend qu'une proposition est validee pour updater
-		if(Config.Step!=1 && Config.Step!=5)
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady)
 			return;
 		
 		if(wait2sec>0)

@@ -39,19 +39,19 @@ public class Waves : MonoBehaviour
         mesh.vertices = vertices;
 		
 		// Only the horizon alpha changes, and other mission types keep the material's value.
-		if(Config.currentMISSION.Type == 1
-			|| Config.currentMISSION.Type == 6
-			|| Config.currentMISSION.Type == 5
-			|| Config.currentMISSION.Type == 102
-			|| Config.currentMISSION.Type == 106
-			|| Config.currentMISSION.Type == 113)
+		if(Config.currentMISSION.Type == Config.typeCanadair
+			|| Config.currentMISSION.Type == Config.typeDocker
+			|| Config.currentMISSION.Type == Config.typeCandle
+			|| Config.currentMISSION.Type == Config.typeDockerBoat
+			|| Config.currentMISSION.Type == Config.typeCanadairIn
+			|| Config.currentMISSION.Type == Config.typeCanadairTrain)
 			{
 				Color c = renderer.material.GetColor("_horizonColor");
 				//alpha : 200
 				c.a = 0.784313725490196f;
 				renderer.material.SetColor("_horizonColor", c);
 			}
-			else if(Config.currentMISSION.Type == 109)
+			else if(Config.currentMISSION.Type == Config.typeSubMarine)
 			{
 				Color c = renderer.material.GetColor("_horizonColor");
 				//alpha : 160

@@ -85,12 +85,12 @@ public class WinLostGui : MonoBehaviour {
 
 
         //On stop le son du bateau et du vehicule
-        if (Config.currentMISSION.controlBoat || Config.currentMISSION.Type == 103)
+        if (Config.currentMISSION.controlBoat || Config.currentMISSION.Type == Config.typeLandBoat)
         {
             GameObject.Find("Boat").audio.Stop();
         }
 
-        if (Config.currentMISSION.Type == 107)
+        if (Config.currentMISSION.Type == Config.typeCarSave)
         {
             GameObject.Find("Rebel").audio.Stop();
         }
@@ -127,7 +127,7 @@ public class WinLostGui : MonoBehaviour {
             myHeli.audio.Stop();
 
             //On stop le son des ennemis
-            if (Config.currentMISSION.Type == 2 || Config.currentMISSION.Type == 108 || Config.currentMISSION.Type == 112)
+            if (Config.currentMISSION.Type == Config.typeFollowMe || Config.currentMISSION.Type == Config.typeFollowShoot || Config.currentMISSION.Type == Config.typeBattle)
             {
                 GameObject.Find("AI").audio.Stop();
             }
@@ -194,7 +194,7 @@ public class WinLostGui : MonoBehaviour {
 
         // Mission types 102 and 104 have longer goal lines, so the box is wider: 348 versus 316
         // scaled units.
-        if (Config.currentMISSION.Type == 102 || Config.currentMISSION.Type == 104)
+        if (Config.currentMISSION.Type == Config.typeDockerBoat || Config.currentMISSION.Type == Config.typeBoatAI)
             halfWidth = 174f;
 
         Rect winRect = new Rect((Screen.width / 2f) - (halfWidth * Config.WidthRatio), currentY, 2f * halfWidth * Config.WidthRatio, Screen.height - currentY);
@@ -260,46 +260,46 @@ public class WinLostGui : MonoBehaviour {
 
             // Branch order matters. Type 3 is checked for opt1 before opt2, so opt1 takes
             // precedence.
-            if (Config.currentMISSION.Type == 7 || Config.currentMISSION.Type == 103)
+            if (Config.currentMISSION.Type == Config.typeTruck || Config.currentMISSION.Type == Config.typeLandBoat)
             {
                 GUI.Label(starRect2, ": Landing Backwards", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 4 && Config.currentMISSION.opt3 == 1f)
+            else if (Config.currentMISSION.Type == Config.typeTrainSave && Config.currentMISSION.opt3 == 1f)
             {
                 GUI.Label(starRect2, ": Don't use MachineGun", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 3 && Config.currentMISSION.opt1 != 0f)
+            else if (Config.currentMISSION.Type == Config.typeCheckPoint && Config.currentMISSION.opt1 != 0f)
             {
                 GUI.Label(starRect2, ": Use all 3Stars Rings", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 107)
+            else if (Config.currentMISSION.Type == Config.typeCarSave)
             {
                 GUI.Label(starRect2, ": Grab the car in the Air", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 3 && Config.currentMISSION.opt2 != 0f)
+            else if (Config.currentMISSION.Type == Config.typeCheckPoint && Config.currentMISSION.opt2 != 0f)
             {
                 GUI.Label(starRect2, ": Don't touch Rings", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 101)
+            else if (Config.currentMISSION.Type == Config.typeBirdExt)
             {
                 GUI.Label(starRect2, ": Use Rocket to frighten", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 108)
+            else if (Config.currentMISSION.Type == Config.typeFollowShoot)
             {
                 if (Config.currentMISSION.opt3 == 0f)
                     GUI.Label(starRect2, ": " + "Don't use Rockets", "GameLabelWin");
                 else
                     GUI.Label(starRect2, ": " + "Killed in swimming pool", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 112 && Config.currentMISSION.opt3 == 0)
+            else if (Config.currentMISSION.Type == Config.typeBattle && Config.currentMISSION.opt3 == 0)
             {
                 GUI.Label(starRect2, ": " + "Don't use Rockets", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 102)
+            else if (Config.currentMISSION.Type == Config.typeDockerBoat)
             {
                 GUI.Label(starRect2, ": No Collision + 3 RightSide", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 104)
+            else if (Config.currentMISSION.Type == Config.typeBoatAI)
             {
                 GUI.Label(starRect2, ": No Collision + 3 Stars Way", "GameLabelWin");
             }
@@ -325,11 +325,11 @@ public class WinLostGui : MonoBehaviour {
 
             starRect2.x += starRect2.width + 5f * Config.WidthRatio;
 
-            if (Config.currentMISSION.Type == 102)
+            if (Config.currentMISSION.Type == Config.typeDockerBoat)
             {
                 GUI.Label(starRect2, ": No Collision + 1 RightSide", "GameLabelWin");
             }
-            else if (Config.currentMISSION.Type == 104)
+            else if (Config.currentMISSION.Type == Config.typeBoatAI)
             {
                 GUI.Label(starRect2, ": No Collision + 2 Stars Way", "GameLabelWin");
             }
@@ -349,7 +349,7 @@ public class WinLostGui : MonoBehaviour {
 
             starRect2.x += starRect2.width + 5f * Config.WidthRatio;
 
-            if (Config.currentMISSION.Type == 100)
+            if (Config.currentMISSION.Type == Config.typeBirdInt)
             {
                 GUI.Label(starRect2, ": Bird number   1", "GameLabelWin");
             }
@@ -371,7 +371,7 @@ public class WinLostGui : MonoBehaviour {
             // reset to sizeTitre at the start of each pass.
             GUI.skin.GetStyle("GameLabelWin").fontSize = Mathf.RoundToInt(sizeTitre*1.3f);
             string extraTXT = "your ";
-            if (Config.currentMISSION.Type == 107)
+            if (Config.currentMISSION.Type == Config.typeCarSave)
                 extraTXT = string.Empty;
 
             GUI.Label(new Rect(0f, starRect2.y, Screen.width, 20f), extraTXT + Config.currentMISSION.starmsg + " : " + myScore + " " + Config.currentMISSION.starunite, "GameLabelWin");
@@ -379,7 +379,7 @@ public class WinLostGui : MonoBehaviour {
             float menuShift = 0f;
             // On type 100 without a full rating, Continue replaces Restart, and Menu is pushed
             // right to make room.
-            if (Config.currentMISSION.Type == 100 && Config.winNbStar != 3)
+            if (Config.currentMISSION.Type == Config.typeBirdInt && Config.winNbStar != 3)
             {
                 menuShift = 100f * Config.WidthRatio;
                 if (GUI.Button(new Rect((Screen.width / 2) - (bWidth * 2.2f) / 2f, winRect.y + (winSize*Config.HeightRealRatio) - bHeight - (15 * Config.HeightRealRatio), bWidth * 2.2f, bHeight), "Continue\nMission", "LongBT"))

@@ -309,12 +309,12 @@ public class Write : MonoBehaviour
                 // mission options differently; an unlisted type shows no counters.
                 switch (Config.currentMISSION.Type)
                 {
-                    case 100:
+                    case Config.typeBirdInt:
                         {
                             GUI.Label(labelRectStar, "Bird number : " + Config.winScore + " / 3", "GameLabel3");
                             break;
                         }
-                    case 101:
+                    case Config.typeBirdExt:
                         {
                             GUI.Label(labelRectStar, "Time : " + Config.winScore + string.Empty, "GameLabel3");
                             // The font is shrunk after the first label so only the second row uses
@@ -323,7 +323,7 @@ public class Write : MonoBehaviour
                             GUI.Label(labelRectStar2, "Birds : " + Config.currentScore + " / " + Config.currentMISSION.opt1, "GameLabel3");
                             break;
                         }
-                    case 102:
+                    case Config.typeDockerBoat:
                         {
                             if (Config.currentMISSION.currentVehicleControl == 0)
                             {
@@ -341,12 +341,12 @@ public class Write : MonoBehaviour
                             }
                             break;
                         }
-                    case 103:
+                    case Config.typeLandBoat:
                         {
                             GUI.Label(labelRectStar, "Distance : " + Config.winScore + " m", "GameLabel3");
                             break;
                         }
-                    case 104:
+                    case Config.typeBoatAI:
                         {
                             if (Config.winScore == "YES")
                             { GUI.color = colorRouge; }
@@ -365,7 +365,7 @@ public class Write : MonoBehaviour
                             }
                             break;
                         }
-                    case 3:
+                    case Config.typeCheckPoint:
                         {
                             GUI.Label(labelRectStar, "Time : " + Config.winScore + " sec", "GameLabel3");
                             // The ring row appears only when opt2 is non-zero.
@@ -384,20 +384,20 @@ public class Write : MonoBehaviour
                             }
                             break;
                         }
-                    case 106:
+                    case Config.typeCanadairIn:
                         {
                             GUI.Label(labelRectStar, "Water Use : " + Config.winScore + " cl", "GameLabel3");
                             GUI.skin.GetStyle("GameLabel3").fontSize = sizeTitreLabelStar2;
                             GUI.Label(labelRectStar2, "Candles : " + Config.currentScore + " / " + Config.currentMISSION.opt3, "GameLabel3");
                             break;
                         }
-                    case 111:
+                    case Config.typeTetris:
                         {
                             GUI.Label(labelRectStar, "Stars : "
                                 + Config.currentScore.ToString() + " / " + Config.currentMISSION.opt3.ToString(), "GameLabel3");
                             break;
                         }
-                    case 107:
+                    case Config.typeCarSave:
                         {
                             GUI.Label(labelRectStar, "Car's Speed : " + Config.currentScore2 + " km/h", "GameLabel3");
                             GUI.skin.GetStyle("GameLabel3").fontSize = sizeTitreLabelStar2;
@@ -406,7 +406,7 @@ public class Write : MonoBehaviour
                             GUI.Label(labelRectStar2, "Air Grab : " + Config.winScore, "GameLabel3");
                             break;
                         }
-                    case 108:
+                    case Config.typeFollowShoot:
                         {
                             GUI.Label(labelRectStar, "Distance : " + Config.winScore + " m", "GameLabel3");
                             GUI.skin.GetStyle("GameLabel3").fontSize = sizeTitreLabelStar2;
@@ -416,7 +416,7 @@ public class Write : MonoBehaviour
                             GUI.Label(labelRectStar2, "Nb Rockets : " + Config.currentScore.ToString() + " / " + Config.currentMISSION.maxRocket.ToString(), "GameLabel3");
                             break;
                         }
-                    case 109:
+                    case Config.typeSubMarine:
                         {
                             GUI.Label(labelRectStar, "Simultaneous : " + Config.winScore + string.Empty, "GameLabel3");
                             GUI.skin.GetStyle("GameLabel3").fontSize = sizeTitreLabelStar2;
@@ -424,20 +424,20 @@ public class Write : MonoBehaviour
                                 + Config.currentScore + " / " + Config.currentMISSION.opt1, "GameLabel3");
                             break;
                         }
-                    case 112:
+                    case Config.typeBattle:
                         {
                             if (Config.currentScore > 0 && Config.currentMISSION.opt3 == 0)
                             { GUI.color = colorRouge; }
                             GUI.Label(labelRectStar, "Nb Rockets : " + Config.currentScore.ToString() + " / " + Config.currentMISSION.maxRocket.ToString(), "GameLabel3");
                             break;
                         }
-                    case 113:
+                    case Config.typeCanadairTrain:
                         {
                             // Floor keeps the percentage whole: 37.8 shows as 37.
                             GUI.Label(labelRectStar, "Coal left : " + Mathf.Floor(Config.currentScore) + " %", "GameLabel3");
                             break;
                         }
-                    case 114:
+                    case Config.typeBalloon:
                         {
                             GUI.Label(labelRectStar, "Nb Rocket : " + Config.winScore + string.Empty, "GameLabel3");
                             GUI.skin.GetStyle("GameLabel3").fontSize = sizeTitreLabelStar2;

@@ -261,7 +261,7 @@ public class CameraMove : MonoBehaviour
 		
 		void LateUpdate(){
 			
-			if (Config.Step==4 || Config.Step==2)return;
+			if (Config.Step==Config.stepIntro || Config.Step==Config.stepFin)return;
 			
 			if (Config.isCockpit == 0 || Config.isCockpit == 2){
 			
@@ -511,7 +511,7 @@ public class CameraMove : MonoBehaviour
 	/// </summary>
 	public void switchMode(bool init){
 		
-		if (Config.currentMISSION.Type==9){
+		if (Config.currentMISSION.Type==Config.typeDemolition){
 			Config.isCockpit=1;
 			myHeliAudio.panLevel = 0.6f;
 			myHeliAudio.maxDistance = 50;
@@ -526,7 +526,7 @@ public class CameraMove : MonoBehaviour
 			}
 			
 		}
-		else if (Config.currentMISSION.Type==108 || Config.currentMISSION.Type==112  || Config.currentMISSION.Type==114){
+		else if (Config.currentMISSION.Type==Config.typeFollowShoot || Config.currentMISSION.Type==Config.typeBattle  || Config.currentMISSION.Type==Config.typeBalloon){
 			
 			if (!init)myWrite.ecrireCameraMode("Can't change View", true);
 			
@@ -537,12 +537,12 @@ public class CameraMove : MonoBehaviour
 		
 			if (Config.isCockpit > 2) Config.isCockpit = 0;
 			
-			if (Config.currentMISSION.TargetCam!=0 || Config.currentMISSION.Type == 1 || Config.currentMISSION.Type == 6 || Config.currentMISSION.Type == 109  || Config.currentMISSION.Type == 102
-				|| Config.currentMISSION.Type == 106  || Config.currentMISSION.Type == 113  || Config.currentMISSION.Type == 107) {
+			if (Config.currentMISSION.TargetCam!=0 || Config.currentMISSION.Type == Config.typeCanadair || Config.currentMISSION.Type == Config.typeDocker || Config.currentMISSION.Type == Config.typeSubMarine  || Config.currentMISSION.Type == Config.typeDockerBoat
+				|| Config.currentMISSION.Type == Config.typeCanadairIn  || Config.currentMISSION.Type == Config.typeCanadairTrain  || Config.currentMISSION.Type == Config.typeCarSave) {
 				if (Config.isCockpit == 2)Config.isCockpit = 0;
 			}
 			
-			if (Config.isCockpit == 1 && Config.currentMISSION.Type == 111){
+			if (Config.isCockpit == 1 && Config.currentMISSION.Type == Config.typeTetris){
 					Config.isCockpit = 2;
 			}
 						
