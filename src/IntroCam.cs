@@ -11,7 +11,7 @@ public class IntroCam : MonoBehaviour {
 	private int currentStep;
 	private Vector3 currentPos;
 	private Vector3 currentVue;
-	private Vector3 tmpAngle2;
+	private Vector3 endVue;
 	private bool once;
 	private bool once2;
 	private Transform[] allPos;
@@ -160,7 +160,7 @@ public class IntroCam : MonoBehaviour {
 					once=true;
 					
 					tmpCamInit=(IntroCamInit)allPos[currentStep].GetComponent(typeof(IntroCamInit));
-					tmpAngle2=Utils.normalizeAngle(allPos[currentStep].eulerAngles,allPos[currentStep+1].eulerAngles,tmpCamInit.shortAngle);
+					endVue=Utils.normalizeAngle(allPos[currentStep].eulerAngles,allPos[currentStep+1].eulerAngles,tmpCamInit.shortAngle);
 					
 					// Pitch rises by 0.1 per leg, starting at 0.4 on the first leg.
 					myAudio.pitch=0.4f+((currentStep-1)*0.1f);
@@ -178,7 +178,7 @@ public class IntroCam : MonoBehaviour {
 				}
 				
 				interpolationVectorPos(allPos[currentStep].position,allPos[currentStep+1].position, delta);
-				interpolationVectorVue(allPos[currentStep].eulerAngles , tmpAngle2, delta);
+				interpolationVectorVue(allPos[currentStep].eulerAngles , endVue, delta);
 				
 			}
 			else
@@ -246,7 +246,7 @@ public class IntroCam : MonoBehaviour {
 					
 					// Angles are adjusted against the destination rotation so the tween does not
 					// spin the long way round when shortAngle is set.
-					tmpAngle2=Utils.normalizeAngle(allPos[currentStep].eulerAngles,allPos[1].eulerAngles,tmpCamInit.shortAngle);
+					endVue=Utils.normalizeAngle(allPos[currentStep].eulerAngles,allPos[1].eulerAngles,tmpCamInit.shortAngle);
 
 				}
 				
@@ -264,7 +264,7 @@ public class IntroCam : MonoBehaviour {
 				}
 				
 				interpolationVectorPos(allPos[currentStep].position,lastPos, delta);
-				interpolationVectorVue(allPos[currentStep].eulerAngles, tmpAngle2, delta);
+				interpolationVectorVue(allPos[currentStep].eulerAngles, endVue, delta);
 				
 				thisTransform.eulerAngles=currentVue;
 				thisTransform.position=currentPos;

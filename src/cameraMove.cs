@@ -68,8 +68,8 @@ public class CameraMove : MonoBehaviour
 	private Vector3 currentVue;
 	private Vector3 startPos;
 	private Vector3 startVue;
-	private Vector3 tmpAngle2;
-	private float deltaTime = 0;
+	private Vector3 endVue;
+	private float glidePhase = 0;
 	
 	// Use this for initialization
 	void Start () {
@@ -161,7 +161,7 @@ public class CameraMove : MonoBehaviour
 		normalCam = targetPosition + Quaternion.Euler(0 + rotateView.x, target.eulerAngles.y + rotateView.y, 0 + rotateView.z) * backwardUp * distance;
 		
 		
-		// This sets up a glide driven by deltaTime running from -PI up to 0. endPos only stores
+		// This sets up a glide driven by glidePhase running from -PI up to 0. endPos only stores
 		// the end position and view, until the glide ends.
 		if (translateCam){
 			endPos = new GameObject();
@@ -176,7 +176,7 @@ public class CameraMove : MonoBehaviour
 			
 			// The end angles are adjusted against the start angles before blending, so that the
 			// blend can avoid spinning the long way round.
-			tmpAngle2 = Utils.normalizeAngle(startVue, endPos.transform.eulerAngles, true);
+			endVue = Utils.normalizeAngle(startVue, endPos.transform.eulerAngles, true);
 			
 			Config.isCockpit = 3;
 			
@@ -190,7 +190,7 @@ public class CameraMove : MonoBehaviour
 			
 			// The blend factor (cos(dt)+1)/2 goes from 0 at -PI to 1 at 0, which gives an ease-in
 			// and ease-out. At 1.1 times real time the glide takes about 2.9 seconds.
-			deltaTime = -Mathf.PI;
+			glidePhase = -Mathf.PI;
 			
 			
 			isRotation = true;
@@ -207,14 +207,14 @@ public class CameraMove : MonoBehaviour
 	private void cameraTranslate(){
 		
 		
-		if (deltaTime<=0){
-			interpolationVectorPos(startPos,endPos.transform.position,deltaTime);
-			interpolationVectorVue(startVue,tmpAngle2,deltaTime);
+		if (glidePhase<=0){
+			interpolationVectorPos(startPos,endPos.transform.position,glidePhase);
+			interpolationVectorVue(startVue,endVue,glidePhase);
 			
 			transform.eulerAngles = currentVue;
     		transform.position = currentPos;
 			
-			deltaTime+=Time.deltaTime*1.1f;
+			glidePhase+=Time.deltaTime*1.1f;
 		}
 		else{
 			audio.clip = myIntroCam.musicFond;
