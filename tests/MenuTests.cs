@@ -6,7 +6,7 @@ using Xunit;
 /// The menu scene as example/ builds it, driven by clicks and keys.
 public abstract class MenuWorld : World {
 	protected static void StartMenu() {
-		Config.StatOnce = true; // no stats request (J09)
+		Config.StatOnce = true; // no stats request
 		OnScreen.LoadMenu();
 	}
 
@@ -48,7 +48,7 @@ public abstract class MenuWorld : World {
 
 public class MenuTests : MenuWorld {
 	[Fact]
-	public void J02_MainMenuSwitchesScreensOpensLinksAndQuits() {
+	public void MainMenuSwitchesScreensOpensLinksAndQuits() {
 		StartMenu();
 		Assert.True(Active("Menu1"));
 		Assert.True(GameObject.Find("Background0").GetComponent<GUITexture>().enabled);
@@ -87,7 +87,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J02_RateOnceFromTheQuitDialog() {
+	public void RateOnceFromTheQuitDialog() {
 		PlayerPrefs.SetInt("mission_113", 2);
 		PlayerPrefs.SetInt("mission_101", 1);
 		StartMenu();
@@ -107,7 +107,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J03_GridShowsLocksStarsAndTheSecretCell() {
+	public void GridShowsLocksStarsAndTheSecretCell() {
 		PlayerPrefs.SetInt("mission_113", 2);
 		PlayerPrefs.SetInt("mission_118", 3);
 		StartMenu();
@@ -131,7 +131,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J04_ControlChoiceIsSavedAndItsHelpSetsLeftHand() {
+	public void ControlChoiceIsSavedAndItsHelpSetsLeftHand() {
 		StartMenu();
 		Click("Play2BT");
 
@@ -163,7 +163,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J05_GoLoadsTheMissionAfterTheLoadingScreen() {
+	public void GoLoadsTheMissionAfterTheLoadingScreen() {
 		StartMenu();
 		Launch(3);
 
@@ -183,7 +183,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J05_WithNoAdsTheLoadingEndsWithoutGo() {
+	public void WithNoAdsTheLoadingEndsWithoutGo() {
 		PlayerPrefs.SetInt("mission1", 1);
 		StartMenu();
 		Launch(0);
@@ -192,7 +192,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J05_BackDuringLoadingReturnsToTheMenu() {
+	public void BackDuringLoadingReturnsToTheMenu() {
 		StartMenu();
 		Launch(0);
 		Click("RetourBT");
@@ -210,7 +210,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J06_OptionsAreSavedAndApplied() {
+	public void OptionsAreSavedAndApplied() {
 		StartMenu();
 		AudioSource music = GameObject.Find("Camera").audio;
 		Assert.True(music.isPlaying);
@@ -240,7 +240,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J06_TheHostSavesTheOptionsWhenTheRunEnds() {
+	public void TheHostSavesTheOptionsWhenTheRunEnds() {
 		Config.StatOnce = true;
 		System.Console.SetIn(new System.IO.StringReader("click OptionBT\nclick Mute Music\nclick Left-Handed Mode\nquit\n"));
 		Program.Main();
@@ -255,7 +255,7 @@ public class MenuTests : MenuWorld {
 	}
 
 	[Fact]
-	public void J07_CreditsScrollByThemselvesAndByDragging() {
+	public void CreditsScrollByThemselvesAndByDragging() {
 		StartMenu();
 		Click("CreditBT");
 		Host.RunSeconds(1f);

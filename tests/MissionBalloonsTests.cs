@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J22: Helium balloons (118): rockets pop the balloons; once opt1 (5) are popped the pad is armed; stars
+/// Helium balloons (118): rockets pop the balloons; once opt1 (5) are popped the pad is armed; stars
 /// by the rockets used. A rocket through a balloon's string sets that balloon free.
 public class MissionBalloonsTests : World {
 	readonly GameObject[] balloons = new GameObject[5];
@@ -32,7 +32,7 @@ public class MissionBalloonsTests : World {
 	}
 
 	[Fact]
-	public void J22_OneRocketThroughTheRowPopsThemAllAndLandingOnTheArmedPadWins() {
+	public void OneRocketThroughTheRowPopsThemAllAndLandingOnTheArmedPadWins() {
 		Build();
 		InFlight.TakeOffAndClimb();
 		InFlight.Shoot(balloons);
@@ -53,7 +53,7 @@ public class MissionBalloonsTests : World {
 	[InlineData(2, 3)]
 	[InlineData(4, 2)]
 	[InlineData(5, 1)]
-	public void J22_StarsByTheRocketsUsed(int missed, int stars) {
+	public void StarsByTheRocketsUsed(int missed, int stars) {
 		Build();
 		InFlight.TakeOff(0.2f);
 		for (int i = 0; i < missed; i++) {
@@ -70,7 +70,7 @@ public class MissionBalloonsTests : World {
 	}
 
 	[Fact]
-	public void J22_TheCopterTouchingABalloonFails() {
+	public void TheCopterTouchingABalloonFails() {
 		Build();
 		InFlight.TakeOffAndClimb();
 		Host.SetAxis("Vertical2", 1);
@@ -86,7 +86,7 @@ public class MissionBalloonsTests : World {
 	}
 
 	[Fact]
-	public void J22_ARocketThroughAStringSetsItsBalloonFreeUncounted() {
+	public void ARocketThroughAStringSetsItsBalloonFreeUncounted() {
 		Build(lowString: true);
 		InFlight.TakeOffAndClimb();
 		InFlight.Shoot(strings[0]);

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// J30: the battle (115, 116) against the AI helicopter.
+/// The battle (115, 116) against the AI helicopter.
 public class MissionBattleTests : World {
 	GameObject ai, ground, pos1, pos2;
 	GUITexture aiBar, heliBar;
@@ -72,7 +72,7 @@ public class MissionBattleTests : World {
 	}
 
 	[Fact]
-	public void J30_TheAiPatrolsAndShotDownAndCrashedGivesTheWin() {
+	public void TheAiPatrolsAndShotDownAndCrashedGivesTheWin() {
 		Build(115, new Vector3(0, 5, 20), 0);
 		Host.RunSeconds(1.5f);
 		Assert.InRange(ai.transform.position.z, 24f, 40f);
@@ -83,7 +83,7 @@ public class MissionBattleTests : World {
 	}
 
 	[Fact]
-	public void J30_TheAiDodgesAndFiresAtAPlayerCloseInFrontUntilHisHealthIsGone() {
+	public void TheAiDodgesAndFiresAtAPlayerCloseInFrontUntilHisHealthIsGone() {
 		Build(116, new Vector3(0, 5, 30), 0);
 		AiPhysique physique = ai.GetComponent<AiPhysique>();
 		Assert.True(physique.forceZ > 0 && physique.forceY == 0 && physique.forceXZ == 0);
@@ -111,7 +111,7 @@ public class MissionBattleTests : World {
 	// In the fast altitude mode the AI weaves: its 3-unit offset flips once it has settled, then waits until it
 	// has settled at the new height.
 	[Fact]
-	public void J30_TheFastAltitudeModeFlipsItsOffsetOnlyOnceTheAiHasSettled() {
+	public void TheFastAltitudeModeFlipsItsOffsetOnlyOnceTheAiHasSettled() {
 		Build(115, new Vector3(0, 5, 20), 0);
 		AiFire fire = ai.GetComponent<AiFire>();
 		FieldInfo fast = typeof(AiFire).GetField("hautbasRapide", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -135,7 +135,7 @@ public class MissionBattleTests : World {
 
 	// 116 counts stars on the health left, at least star3 for three and at least star2 for two.
 	[Fact]
-	public void J30_Mission116GivesTwoStarsForHealthBetweenItsThresholds() {
+	public void Mission116GivesTwoStarsForHealthBetweenItsThresholds() {
 		Build(116, new Vector3(0, 5, 20), 0);
 		Config.currentScore3 = 30;
 		ShootDown();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J32: the bird inside (100): one bird led along BirdChck checkpoints; the saved "birdway" picks the route.
+/// The bird inside (100): one bird led along BirdChck checkpoints; the saved "birdway" picks the route.
 public class MissionBirdTests : World {
 	GameObject bird;
 	Transform c0, c1;
@@ -42,7 +42,7 @@ public class MissionBirdTests : World {
 	}
 
 	[Fact]
-	public void J32_TheBirdFliesOnAsTheHeliNearsAndLandingOnTheLastWinsWithTheRoutesStars() {
+	public void TheBirdFliesOnAsTheHeliNearsAndLandingOnTheLastWinsWithTheRoutesStars() {
 		PlayerPrefs.SetInt("birdway", 4);
 		Build();
 		InFlight.TakeOff();

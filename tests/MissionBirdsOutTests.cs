@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J21: Birds in the garden (101): every bird chased out, by coming near it or by a rocket, arms the pad.
+/// Birds in the garden (101): every bird chased out, by coming near it or by a rocket, arms the pad.
 public class MissionBirdsOutTests : World {
 	readonly BirdOne[] birds = new BirdOne[4];
 
@@ -37,7 +37,7 @@ public class MissionBirdsOutTests : World {
 	}
 
 	[Fact]
-	public void J21_EveryBirdChasedOutArmsThePadAndLandingWins() {
+	public void EveryBirdChasedOutArmsThePadAndLandingWins() {
 		Build();
 		ShootTheFirstThree();
 		InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
@@ -61,7 +61,7 @@ public class MissionBirdsOutTests : World {
 	[Theory]
 	[InlineData(true, 30, 3)]
 	[InlineData(false, 30, 1)]
-	public void J21_ThreeStarsOnlyWhenEveryBirdWasRocketHit(bool lastByRocket, float wait, int stars) {
+	public void ThreeStarsOnlyWhenEveryBirdWasRocketHit(bool lastByRocket, float wait, int stars) {
 		Build();
 		ShootTheFirstThree();
 		InFlight.Climb(1f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J25: landing on the moving boat (103): "Boat" (BoatDrive, PhysiqueBoat) floats on "PiscineWater" and is
+/// Landing on the moving boat (103): "Boat" (BoatDrive, PhysiqueBoat) floats on "PiscineWater" and is
 /// pushed toward "EndPoint"; its deck trigger (ColPadBoat) waits for the heli's skids "ColAtterissage1/2".
 public class MissionBoatTests : World {
 	static GameObject boat, deck;
@@ -38,7 +38,7 @@ public class MissionBoatTests : World {
 	}
 
 	[Fact]
-	public void J25_TheBoatSailsOnAndALandingOnItsDeckWins() {
+	public void TheBoatSailsOnAndALandingOnItsDeckWins() {
 		Build();
 		Host.RunSeconds(3f);
 		Vector3 at = boat.transform.position;
@@ -57,7 +57,7 @@ public class MissionBoatTests : World {
 	[Theory]
 	[InlineData(2f, 300f, "ColAtterissage1", 3)]
 	[InlineData(6f, 100f, "ColAtterissage2", 1)]
-	public void J25_StarsByHeadingThenDistance(float seconds, float heading, string skid, int stars) {
+	public void StarsByHeadingThenDistance(float seconds, float heading, string skid, int stars) {
 		Build();
 		Host.RunSeconds(seconds);
 		LandOnDeck(heading, skid);
@@ -65,7 +65,7 @@ public class MissionBoatTests : World {
 	}
 
 	[Fact]
-	public void J25_TheBoatReachingEndPointFails() {
+	public void TheBoatReachingEndPointFails() {
 		Build();
 		Host.RunSeconds(15f);
 		Assert.Equal(2, Config.Step);

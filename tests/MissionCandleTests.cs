@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J29: candles (106) put out with water from the bucket.
+/// Candles (106) put out with water from the bucket.
 public class MissionCandleTests : World {
 	GameObject bucket, lake;
 	CandleWater[] candles = new CandleWater[2];
@@ -47,7 +47,7 @@ public class MissionCandleTests : World {
 	}
 
 	[Fact]
-	public void J29_TheBucketFillsInTheLakeAndPutsOutEveryCandleWithLittleWaterForThreeStars() {
+	public void TheBucketFillsInTheLakeAndPutsOutEveryCandleWithLittleWaterForThreeStars() {
 		Build();
 		Fill();
 		Drop();
@@ -65,7 +65,7 @@ public class MissionCandleTests : World {
 	}
 
 	[Fact]
-	public void J29_WaterPouredBesideTheCandlesCostsAStar() {
+	public void WaterPouredBesideTheCandlesCostsAStar() {
 		Build();
 		Drop();
 		Assert.False(bucket.GetComponent<FillWater>().vidanging);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J23: Car rescue (107): the car drives itself toward the sea; the magnet under the copter catches it and
+/// Car rescue (107): the car drives itself toward the sea; the magnet under the copter catches it and
 /// dropping it in Trash wins, stars by "caught in the air" or the time it drove loose; the car in the sea fails.
 public class MissionCarRescueTests : World {
 	GameObject car, hull, magnet, trash, sea;
@@ -80,7 +80,7 @@ public class MissionCarRescueTests : World {
 	}
 
 	[Fact]
-	public void J23_TheCarCaughtByTheMagnetAndDroppedInTrashWins() {
+	public void TheCarCaughtByTheMagnetAndDroppedInTrashWins() {
 		Build(40);
 		StartAndCatch();
 		Assert.True(car.GetComponent<CanMagnet>().isConnect);
@@ -97,7 +97,7 @@ public class MissionCarRescueTests : World {
 	}
 
 	[Fact]
-	public void J23_TheCarInTheSeaFails() {
+	public void TheCarInTheSeaFails() {
 		// The copter climbs at once: the car drives under the magnet into the sea.
 		Build(40);
 		InFlight.TakeOffAndClimb();
@@ -115,7 +115,7 @@ public class MissionCarRescueTests : World {
 	[Theory]
 	[InlineData(40, true, 3)]
 	[InlineData(12, false, 1)]
-	public void J23_StarsByCatchInTheAirOrTimeLoose(float carZ, bool inTheAir, int stars) {
+	public void StarsByCatchInTheAirOrTimeLoose(float carZ, bool inTheAir, int stars) {
 		Build(carZ);
 		StartAndCatch(inTheAir);
 		CarryToTrash();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J31: the boat (102) is docked, then the helicopter unloads its containers into the trash.
+/// The boat (102) is docked, then the helicopter unloads its containers into the trash.
 public class MissionDockerBoatTests : World {
 	GameObject boat, boatEnd, trash, magnet;
 	GameObject[] containers = new GameObject[3];
@@ -76,7 +76,7 @@ public class MissionDockerBoatTests : World {
 	}
 
 	[Fact]
-	public void J31_TheDockedBoatHandsOverToTheHelicopterWhichUnloadsAllContainersForThreeStars() {
+	public void TheDockedBoatHandsOverToTheHelicopterWhichUnloadsAllContainersForThreeStars() {
 		Build();
 		Dock();
 		Host.TriggerEnter(magnet, containers[0].collider);
@@ -98,7 +98,7 @@ public class MissionDockerBoatTests : World {
 	}
 
 	[Fact]
-	public void J31_AContainerTurnedOverCostsOneAndAStar() {
+	public void AContainerTurnedOverCostsOneAndAStar() {
 		Build();
 		containers[1].transform.eulerAngles = new Vector3(0, 0, 180);
 		Dock();
@@ -112,7 +112,7 @@ public class MissionDockerBoatTests : World {
 	}
 
 	[Fact]
-	public void J31_AHitWhileSteeringTheBoatLeavesOneStar() {
+	public void AHitWhileSteeringTheBoatLeavesOneStar() {
 		Build();
 		Dock(MissionScene.Block("Quay", 12, new Vector3(3, 0, 14), new Vector3(1, 2, 10)));
 		Assert.Equal("YES", Config.winScore);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J12-J15: start sequence, flight by keyboard, touch and tilt, HUD layout, camera views.
+/// Start sequence, flight by keyboard, touch and tilt, HUD layout, camera views.
 public class MissionFlightTests : World {
 	static Transform Heli => MissionScene.Apache.transform;
 	static CopterPhysique Physique => MissionScene.Apache.GetComponent<CopterPhysique>();
@@ -19,7 +19,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J12_TourThenTakeOffWaitThenControlsThenTheFirstAltitudeInputPlays() {
+	public void TourThenTakeOffWaitThenControlsThenTheFirstAltitudeInputPlays() {
 		MissionScene.Build(113, intro: true);
 		Assert.Equal(4, Config.Step);
 		AudioSource music = MissionScene.Camera.audio;
@@ -45,7 +45,7 @@ public class MissionFlightTests : World {
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J12_EscapeOrAPressAfterHalfASecondSkipsTheTour(bool escape) {
+	public void EscapeOrAPressAfterHalfASecondSkipsTheTour(bool escape) {
 		MissionScene.Build(113, intro: true);
 		if (escape) {
 			Host.Run(5);
@@ -63,7 +63,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J13_KeyboardTakesOffFliesTurnsAndLandsOnAPad() {
+	public void KeyboardTakesOffFliesTurnsAndLandsOnAPad() {
 		GameObject pad = null;
 		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, new Vector3(0, 0, 0), new Vector3(4, 0.2f, 4)));
 		InFlight.TakeOff(1f);
@@ -108,7 +108,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J13_LandingNeedsASlowDescentAndAPadExitBeforeTheNextOne() {
+	public void LandingNeedsASlowDescentAndAPadExitBeforeTheNextOne() {
 		GameObject pad = null;
 		MissionScene.Build(113, extra: () => pad = MissionScene.Block("Pad", 12, Vector3.zero, new Vector3(4, 0.2f, 4)));
 		InFlight.TakeOff(1f);
@@ -137,7 +137,7 @@ public class MissionFlightTests : World {
 	[Theory]
 	[InlineData(4, "Splash")]
 	[InlineData(19, "Explosion")]
-	public void J13_WaterOrFailTriggerEndsInTheFailBoxOnlyInPlay(int layer, string effect) {
+	public void WaterOrFailTriggerEndsInTheFailBoxOnlyInPlay(int layer, string effect) {
 		GameObject zone = null;
 		MissionScene.Build(113, extra: () => zone = MissionScene.Block("Zone", layer, new Vector3(0, -5, 0), new Vector3(50, 1, 50), true));
 		Host.RunSeconds(2.1f);
@@ -152,7 +152,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J13_TouchPadsOnAndroidFlyAndACentreSwipeUTurns() {
+	public void TouchPadsOnAndroidFlyAndACentreSwipeUTurns() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		MissionScene.Build(113);
 		Host.RunSeconds(2.1f);
@@ -188,7 +188,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J13_TiltOnAndroidTurnsAndFliesForwardPastItsDeadZone() {
+	public void TiltOnAndroidTurnsAndFliesForwardPastItsDeadZone() {
 		PlayerPrefs.SetInt("pad", 0);
 		Host.SetPlatform(RuntimePlatform.Android);
 		Host.SetAcceleration(new Vector3(0, 0.3f, -0.9f));
@@ -218,7 +218,7 @@ public class MissionFlightTests : World {
 	[InlineData(106, false, "CanadairButton", 672f, null, true)]
 	[InlineData(106, true, "CanadairButton", 48f, null, true)]
 	[InlineData(111, false, null, 0f, null, false)]
-	public void J14_TheHudIsLaidOutByMissionKindAndMirroredForTheLeftHand(int id, bool leftHand, string action, float actionX, string canadair, bool gauge) {
+	public void TheHudIsLaidOutByMissionKindAndMirroredForTheLeftHand(int id, bool leftHand, string action, float actionX, string canadair, bool gauge) {
 		PlayerPrefs.SetInt("lefthand", leftHand ? 1 : 0);
 		MissionScene.Build(id);
 		Assert.Equal(leftHand ? 632f : 8f, Inset("LeftPad").x);
@@ -235,7 +235,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J14_RefreshMethodsSwapTheButtonTextures() {
+	public void RefreshMethodsSwapTheButtonTextures() {
 		MissionScene.Build(113);
 		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
 		gui.RefreshFireTexture(false, false);
@@ -262,7 +262,7 @@ public class MissionFlightTests : World {
 	[InlineData(107, "dock1", "dock2")]
 	[InlineData(110, "treuil0", "treuil1")]
 	[InlineData(112, "lightoff", "lighton")]
-	public void J14_EachKindSwapsItsActionButtonBetweenItsTwoImages(int id, string on, string off) {
+	public void EachKindSwapsItsActionButtonBetweenItsTwoImages(int id, string on, string off) {
 		MissionScene.Build(id);
 		ManageGUI gui = MissionScene.Gui.GetComponent<ManageGUI>();
 		GUITexture button = InFlight.Hud("CanadairButton");
@@ -280,7 +280,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J14_ABoatMissionStartsOnTheBoatPadAndSwitchesToTheHelicopterPads() {
+	public void ABoatMissionStartsOnTheBoatPadAndSwitchesToTheHelicopterPads() {
 		PhysiqueBoat boat = null;
 		MissionScene.Build(102, extra: () => {
 			boat = MissionScene.Block("Boat", 0, new Vector3(10, 0, 0), Vector3.one).AddComponent<PhysiqueBoat>();
@@ -313,7 +313,7 @@ public class MissionFlightTests : World {
 	static string CameraText() => GUI.Drawn.Where(e => e.Style == "GameLabel3" && e.Owner == "Write").Select(e => e.Text).FirstOrDefault();
 
 	[Fact]
-	public void J15_TheCameraButtonCyclesChaseStaticAndCockpitWithItsModeText() {
+	public void TheCameraButtonCyclesChaseStaticAndCockpitWithItsModeText() {
 		MissionScene.Build(111);
 		InFlight.TakeOff(1f);
 		Transform cam = MissionScene.Camera.transform;
@@ -340,7 +340,7 @@ public class MissionFlightTests : World {
 	[InlineData(114, new[] { 2, 0, 2 }, "Cockpit View")]
 	[InlineData(112, new[] { 1, 0, 1 }, "Static  Cam")]
 	[InlineData(118, new[] { 0, 0, 0 }, "Can't change View")]
-	public void J15_MissionsSkipTheViewsTheyDoNotAllow(int id, int[] modes, string text) {
+	public void MissionsSkipTheViewsTheyDoNotAllow(int id, int[] modes, string text) {
 		MissionScene.Build(id, extra: () => {
 			if (id == 112) {
 				MissionScene.Mission.AddComponent<AudioSource>();
@@ -361,7 +361,7 @@ public class MissionFlightTests : World {
 	}
 
 	[Fact]
-	public void J15_DraggingTheCentrePadTurnsTheViewUntilReleased() {
+	public void DraggingTheCentrePadTurnsTheViewUntilReleased() {
 		MissionScene.Build(111);
 		InFlight.TakeOff(1f);
 		Host.RunSeconds(3);

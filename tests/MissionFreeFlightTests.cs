@@ -1,14 +1,14 @@
 using UnityEngine;
 using Xunit;
 
-/// J20: Free Flight (113): land on the red pad; stars by the time in play.
+/// Free Flight (113): land on the red pad; stars by the time in play.
 public class MissionFreeFlightTests : World {
 	static void Build() {
 		MissionScene.Build(113, extra: () => MissionScene.Mission.AddComponent<FreeFlightMain>());
 	}
 
 	[Fact]
-	public void J20_LandingOnTheRedPadWinsWithStarsByTime() {
+	public void LandingOnTheRedPadWinsWithStarsByTime() {
 		Build();
 		InFlight.TakeOffAndClimb();
 		InFlight.FlyForwardTo(MissionScene.PadFin.transform.position.z);
@@ -25,7 +25,7 @@ public class MissionFreeFlightTests : World {
 	[InlineData(502, 3, "10.0")]
 	[InlineData(2000, 2, "40.0")]
 	[InlineData(2005, 1, "40.1")]
-	public void J20_StarsByTheTimeInPlayRoundedToATenth(int framesInPlay, int stars, string score) {
+	public void StarsByTheTimeInPlayRoundedToATenth(int framesInPlay, int stars, string score) {
 		Build();
 		MissionScene.Apache.transform.position = MissionScene.PadFin.transform.position + Vector3.up;
 		InFlight.TakeOff();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J24: the ring missions (111, 105): CheckMain on "Mission", its CheckWarn rings as children in order,
+/// The ring missions (111, 105): CheckMain on "Mission", its CheckWarn rings as children in order,
 /// CheckCollision on the ring solids, then the red pad.
 public class MissionRingsTests : World {
 	GameObject[] rings;
@@ -42,7 +42,7 @@ public class MissionRingsTests : World {
 	}
 
 	[Fact]
-	public void J24_RingsInOrderArmThePadAndTheLandingWinsThreeStars() {
+	public void RingsInOrderArmThePadAndTheLandingWinsThreeStars() {
 		Build(111);
 		Clignote pad = MissionScene.PadFin.GetComponent<Clignote>();
 		InFlight.PutOnPad();
@@ -64,7 +64,7 @@ public class MissionRingsTests : World {
 	[Theory]
 	[InlineData(true, 5f, 2)]
 	[InlineData(false, 28.5f, 1)]
-	public void J24_ATouchedRingOrTheTimeOverStar2LosesStars(bool touch, float seconds, int stars) {
+	public void ATouchedRingOrTheTimeOverStar2LosesStars(bool touch, float seconds, int stars) {
 		Build(105, 2);
 		Pass(0);
 		if (touch) {
@@ -79,7 +79,7 @@ public class MissionRingsTests : World {
 	}
 
 	[Fact]
-	public void J24_TheThreeStarAlternateValidatesItsCheckpointAndCounts() {
+	public void TheThreeStarAlternateValidatesItsCheckpointAndCounts() {
 		Build(111);
 		Host.TriggerEnter(alternate.gameObject, Heli);
 		Pass(0);
@@ -90,7 +90,7 @@ public class MissionRingsTests : World {
 	}
 
 	[Fact]
-	public void J24_TheFirstCheckpointsAlternateIsOpenFromTheStart() {
+	public void TheFirstCheckpointsAlternateIsOpenFromTheStart() {
 		Build(111, alternateAt: 0);
 		Host.TriggerEnter(alternate.gameObject, Heli);
 		Host.Run(1);

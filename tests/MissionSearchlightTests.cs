@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J27: the searchlight mission (112): SearchLightMain on "Mission", the keys' trigger; the lamp ("Spotlight22",
+/// The searchlight mission (112): SearchLightMain on "Mission", the keys' trigger; the lamp ("Spotlight22",
 /// "Searchlight") drains its battery while on.
 public class MissionSearchlightTests : World {
 	static void Build() {
@@ -28,7 +28,7 @@ public class MissionSearchlightTests : World {
 	static void SwitchLight() => InFlight.Press("Mitraillette");
 
 	[Fact]
-	public void J27_TheKeysFoundWinWithTheBatteryLeftAndTheLampOffSavesIt() {
+	public void TheKeysFoundWinWithTheBatteryLeftAndTheLampOffSavesIt() {
 		Build();
 		Host.RunSeconds(18f);
 		Assert.Equal(2f, Config.currentScore);
@@ -47,7 +47,7 @@ public class MissionSearchlightTests : World {
 	[Theory]
 	[InlineData(10f, 3)]
 	[InlineData(31f, 1)]
-	public void J27_StarsByBatteryLeft(float seconds, int stars) {
+	public void StarsByBatteryLeft(float seconds, int stars) {
 		Build();
 		Host.RunSeconds(seconds);
 		FindKeys();
@@ -55,7 +55,7 @@ public class MissionSearchlightTests : World {
 	}
 
 	[Fact]
-	public void J27_TheBatterySpentFails() {
+	public void TheBatterySpentFails() {
 		Build();
 		Host.RunSeconds(50.5f);
 		Assert.False(GameObject.Find("Spotlight22").light.enabled);

@@ -2,13 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J34: the secret coin unlocks the menu's last cell; the Tetris run (114, type 111) behind it.
+/// The secret coin unlocks the menu's last cell; the Tetris run (114, type 111) behind it.
 public class MissionSecretTetrisTests : World {
 	GameObject start, finish, wall;
 	readonly GameObject[] stars = new GameObject[3];
 
 	[Fact]
-	public void J34_TheCoinSavesTheSecretMissionAndTheMenuOpensItsCellOnTheNextRun() {
+	public void TheCoinSavesTheSecretMissionAndTheMenuOpensItsCellOnTheNextRun() {
 		GameObject coin = null;
 		MissionScene.Build(113, extra: () => {
 			coin = MissionScene.Block("Piece", 0, new Vector3(0, 5, 10), Vector3.one, true);
@@ -63,7 +63,7 @@ public class MissionSecretTetrisTests : World {
 	}
 
 	[Fact]
-	public void J34_TetrisStartGateStarsAndFinishGateThenTheLandingWinsWithTheStarsCollected() {
+	public void TetrisStartGateStarsAndFinishGateThenTheLandingWinsWithTheStarsCollected() {
 		BuildTetris();
 		Collider heli = MissionScene.Apache.collider;
 		Host.TriggerEnter(start, heli);
@@ -85,7 +85,7 @@ public class MissionSecretTetrisTests : World {
 	}
 
 	[Fact]
-	public void J34_TetrisHittingABlockFailsOnlyOnceTheRunHasStarted() {
+	public void TetrisHittingABlockFailsOnlyOnceTheRunHasStarted() {
 		BuildTetris();
 		Host.CollisionEnter(MissionScene.Apache, wall, -Vector3.forward);
 		Assert.Equal(1, Config.Step);

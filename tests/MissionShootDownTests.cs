@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J26: shoot the copter down (108, 109): "AI" (FollowShoot, AiMove, AiPhysique, AiPointToPointMove) flies the
+/// Shoot the copter down (108, 109): "AI" (FollowShoot, AiMove, AiPhysique, AiPointToPointMove) flies the
 /// "ParcoursPos" route; the player's gun and homing rockets take its health; its wreck reaching the ground
 /// (layer 12) or the water (layer 4) brings the win, the route's end the fail.
 public class MissionShootDownTests : World {
@@ -54,7 +54,7 @@ public class MissionShootDownTests : World {
 	}
 
 	[Fact]
-	public void J26_GunAndRocketBringTheCopterDownAndTheWinComes() {
+	public void GunAndRocketBringTheCopterDownAndTheWinComes() {
 		Build(108, true, 25, 50);
 		Rect full = GameObject.Find("VieBarre").GetComponent<GUITexture>().pixelInset;
 		RocketHit();
@@ -74,7 +74,7 @@ public class MissionShootDownTests : World {
 	}
 
 	[Fact]
-	public void J26_TheAiFollowsItsRouteAndItsEndFails() {
+	public void TheAiFollowsItsRouteAndItsEndFails() {
 		Build(108, false, 30, 60);
 		float nearest = float.MaxValue;
 		for (int i = 0; i < 1500 && Config.Step == 1; i++) {
@@ -92,7 +92,7 @@ public class MissionShootDownTests : World {
 	[InlineData(108, 0f, "Ground", 3)]
 	[InlineData(109, 0f, "Lake", 3)]
 	[InlineData(109, 12f, "Ground", 1)]
-	public void J26_StarsByRocketsOrWaterThenTime(int id, float wait, string surface, int stars) {
+	public void StarsByRocketsOrWaterThenTime(int id, float wait, string surface, int stars) {
 		Build(id, true, 25, 50);
 		Host.RunSeconds(wait * 1.5f);
 		InFlight.Press("Mitraillette");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J28: submarines (110) carried on the winch magnet to the trash.
+/// Submarines (110) carried on the winch magnet to the trash.
 public class MissionSubmarineTests : World {
 	GameObject magnet, trash;
 	QuickRope2 rope;
@@ -50,7 +50,7 @@ public class MissionSubmarineTests : World {
 	}
 
 	[Fact]
-	public void J28_TheWinchLowersTheMagnetOntoTheSubmarinesAndAllThreeAtOnceGiveThreeStars() {
+	public void TheWinchLowersTheMagnetOntoTheSubmarinesAndAllThreeAtOnceGiveThreeStars() {
 		Build();
 		float length = rope.length;
 		InFlight.Tap("RopeExtend", 1f);
@@ -75,7 +75,7 @@ public class MissionSubmarineTests : World {
 	}
 
 	[Fact]
-	public void J28_ReleasingTheMagnetStartsANewLoadSoTwoThenOneGiveTwoStars() {
+	public void ReleasingTheMagnetStartsANewLoadSoTwoThenOneGiveTwoStars() {
 		Build();
 		Catch(0, 1);
 		Deliver(0);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// J33: train fire (117, type 113): put out the fire on the coal car before the train ends its track.
+/// Train fire (117, type 113): put out the fire on the coal car before the train ends its track.
 public class MissionTrainTests : World {
 	GameObject train, wagon, fire, bucket, water;
 
@@ -45,7 +45,7 @@ public class MissionTrainTests : World {
 	}
 
 	[Fact]
-	public void J33_TheFireOutBeforeTheEndArmsThePadAndLandingWinsWithStarsByCoalLeft() {
+	public void TheFireOutBeforeTheEndArmsThePadAndLandingWinsWithStarsByCoalLeft() {
 		Build();
 		Host.TriggerEnter(bucket, water.collider);
 		Host.RunSeconds(2);
@@ -78,7 +78,7 @@ public class MissionTrainTests : World {
 	}
 
 	[Fact]
-	public void J33_TheTrainAtTheEndOfItsTrackWithTheFireStillBurningFails() {
+	public void TheTrainAtTheEndOfItsTrackWithTheFireStillBurningFails() {
 		Build();
 		Host.RunSeconds(20);
 		Assert.Equal(1, Config.Step);

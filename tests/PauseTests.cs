@@ -3,7 +3,7 @@ using Xunit;
 
 public class PauseTests : World {
 	[Fact]
-	public void J16_EscapeOrThePauseButtonStopsTimeAndThePanelResumesRestartsOrQuits() {
+	public void EscapeOrThePauseButtonStopsTimeAndThePanelResumesRestartsOrQuits() {
 		InFlight.Load(113);
 		Assert.Equal(5, Config.Step);
 

@@ -15,7 +15,7 @@ public class ResultTests : World {
 	}
 
 	[Fact]
-	public void J17_LandingOnTheArmedPadWinsSavesTheStarsAndOffersRestartAndMenu() {
+	public void LandingOnTheArmedPadWinsSavesTheStarsAndOffersRestartAndMenu() {
 		LoadFreeFlight();
 		InFlight.Lift(0.5f);
 		Land(Vector3.up);

@@ -2,14 +2,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J35: the scene behaviours: low-FPS switch, store link, and the decor, sound, shadow and turret scripts in a scene.
+/// The scene behaviours: low-FPS switch, store link, and the decor, sound, shadow and turret scripts in a scene.
 public class SceneBehaviourTests : World {
 	static int Plays(GameObject go) {
 		return go.audio.plays;
 	}
 
 	[Fact]
-	public void J35_FpsSwitchesToLowAfterMoreThanThreeSlowSecondsAndBackUnlessForced() {
+	public void FpsSwitchesToLowAfterMoreThanThreeSlowSecondsAndBackUnlessForced() {
 		Host.Build(() => MissionScene.Obj("Fps", Vector3.zero, typeof(Fps)));
 		Host.FrameTime = 0.05f; // 20 frames a second, under Config.constLowFps
 		Host.RunSeconds(3.5f);
@@ -29,7 +29,7 @@ public class SceneBehaviourTests : World {
 	}
 
 	[Fact]
-	public void J35_LinkAdOpensItsStorePageASecondAfterTheHelicopterHitsItButNotOnAmazon() {
+	public void LinkAdOpensItsStorePageASecondAfterTheHelicopterHitsItButNotOnAmazon() {
 		GameObject ad = null, heli = null;
 		Host.Build(() => {
 			ad = MissionScene.Obj("Pub", Vector3.zero, typeof(Collider), typeof(AudioSource), typeof(LinkAd));
@@ -52,7 +52,7 @@ public class SceneBehaviourTests : World {
 	}
 
 	[Fact]
-	public void J35_DecorSoundsShadowsWavesAndTurretsRunInAMissionScene() {
+	public void DecorSoundsShadowsWavesAndTurretsRunInAMissionScene() {
 		GameObject ground = null, sea = null, rotor = null, clock = null, led = null, oak = null, cont = null, can = null,
 			canMove = null, ball = null, detail = null, bloc = null, circle = null;
 		GameObject[] sins = null;

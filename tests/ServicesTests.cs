@@ -10,7 +10,7 @@ using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
-/// The menu's outside services: remove-ads purchase (J08), house ad with its server (J09), interstitials (J10), tweet (J11).
+/// The menu's outside services: remove-ads purchase, house ad with its server, interstitials, tweet.
 public class ServicesTests : World {
 	const string Studio = "www.studio.example";
 	const string TwitterJava = "com.teldelin.twitterunity.twitterunity";
@@ -27,7 +27,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J08_RemoveAdsFailsUnpaidThenAReportedPurchaseRemovesAdsAndBackReloadsTheMenu() {
+	public void RemoveAdsFailsUnpaidThenAReportedPurchaseRemovesAdsAndBackReloadsTheMenu() {
 		OnScreen.LoadMenu();
 		OnScreen.Click("BuyBT");
 		OnScreen.Click("$0.99");
@@ -47,7 +47,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J08_BatchRestoresNothingUnpaidAnAdFreeOfferRemovesAdsAndTheNextMenuFindsThePlugin() {
+	public void BatchRestoresNothingUnpaidAnAdFreeOfferRemovesAdsAndTheNextMenuFindsThePlugin() {
 		OnScreen.LoadMenu();
 		Assert.False(Config.NOADS);
 		BatchPlugin plugin = (BatchPlugin)GameObject.Find("BatchUnityPlugin").GetComponent(typeof(BatchPlugin));
@@ -66,7 +66,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J09_FirstPlaySendsTheStatThenTheHouseAdIsSavedShownAndReadBackAtTheNextStart() {
+	public void FirstPlaySendsTheStatThenTheHouseAdIsSavedShownAndReadBackAtTheNextStart() {
 		using HouseAdServer server = new HouseAdServer(0, AppContext.BaseDirectory);
 		WWW.HostOverrides[Studio] = "127.0.0.1:" + server.Port;
 		byte[] served = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "house.png"));
@@ -107,7 +107,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J09_WithoutTheServerTheStatFailsAndTheMenuGoesOnWithTheBuiltInIcon() {
+	public void WithoutTheServerTheStatFailsAndTheMenuGoesOnWithTheBuiltInIcon() {
 		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
 		closed.Start();
 		WWW.HostOverrides[Studio] = "127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
@@ -124,7 +124,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J09_ABadAnswerEndsOnlyTheStatRequestAndTheMenuGoesOn() {
+	public void ABadAnswerEndsOnlyTheStatRequestAndTheMenuGoesOn() {
 		string folder = Path.Combine(dataPath, "server");
 		Directory.CreateDirectory(folder);
 		File.WriteAllLines(Path.Combine(folder, "answer.txt"), new[] { "1", "three", "a", "b", "c", "d", "e" });
@@ -140,7 +140,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J10_EveryThirdReturnShowsChartboostsInterstitialThenTheSelectScreen() {
+	public void EveryThirdReturnShowsChartboostsInterstitialThenTheSelectScreen() {
 		PlayerPrefs.SetInt("pubprovider", 1);
 		OnScreen.LoadMenu();
 		OnScreen.LoadMenu();
@@ -154,7 +154,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J10_OnAndroidAdmobsLoadedInterstitialIsShownEveryThirdReturn() {
+	public void OnAndroidAdmobsLoadedInterstitialIsShownEveryThirdReturn() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		AndroidJavaObject.Answers["isInterstitialLoaded"] = true;
 		Config.nbMissionJouer = 1;
@@ -168,7 +168,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J10_OffAndroidAdmobCallsNoJavaAndWithoutAdsNothingIsShown() {
+	public void OffAndroidAdmobCallsNoJavaAndWithoutAdsNothingIsShown() {
 		Config.nbMissionJouer = 1;
 		OnScreen.LoadMenu();
 		OnScreen.LoadMenu();
@@ -185,7 +185,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J11_OnAndroidTheTweetButtonHandsTheTextToJavasPostFeed() {
+	public void OnAndroidTheTweetButtonHandsTheTextToJavasPostFeed() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		OnScreen.LoadMenu();
 		OnScreen.Click("TwitterBT");
@@ -197,7 +197,7 @@ public class ServicesTests : World {
 	}
 
 	[Fact]
-	public void J11_OffAndroidTheTweetOnlyLogsWithDebug() {
+	public void OffAndroidTheTweetOnlyLogsWithDebug() {
 		Config.DEBUG = true;
 		OnScreen.LoadMenu();
 		OnScreen.Click("TwitterBT");

@@ -13,7 +13,7 @@ public class StartUpTests : World {
 	}
 
 	[Fact]
-	public void J01_SmallScreenReadsTheSavedOptionsAndMakesTheSharedObjects() {
+	public void SmallScreenReadsTheSavedOptionsAndMakesTheSharedObjects() {
 		PlayerPrefs.SetInt("mission1", 1);
 		PlayerPrefs.SetInt("lefthand", 1);
 		PlayerPrefs.SetInt("pad", 2);
@@ -43,7 +43,7 @@ public class StartUpTests : World {
 	}
 
 	[Fact]
-	public void J01_LargeScreenAt400DpiIsAMiniTabletWithWideRatios() {
+	public void LargeScreenAt400DpiIsAMiniTabletWithWideRatios() {
 		Host.SetScreen(1920, 1080, 400f);
 		Boot(113);
 

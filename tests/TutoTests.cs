@@ -36,7 +36,7 @@ public class TutoTests : World {
 	}
 
 	[Fact]
-	public void J18_TheTutorialButtonLeadsThroughNineStepsEachDoneByItsActionThenGivesTheControlsBack() {
+	public void TheTutorialButtonLeadsThroughNineStepsEachDoneByItsActionThenGivesTheControlsBack() {
 		InFlight.Load(113);
 		InFlight.Tap("Tuto");
 		Assert.True(OnScreen.Shown("TUTORIAL"));

@@ -19,7 +19,7 @@ public class WeaponTests : World {
 	}
 
 	[Fact]
-	public void J19_TheGunHitsTheAiEvery012sWhileOnAndARocketHitLowersItsHealth() {
+	public void TheGunHitsTheAiEvery012sWhileOnAndARocketHitLowersItsHealth() {
 		LoadBattle();
 		PlayerMove player = MissionScene.Apache.GetComponent<PlayerMove>();
 		InFlight.Tap("Mitraillette");
